@@ -1,0 +1,15 @@
+namespace Once.Data
+{
+    /// <summary>
+    /// Unknown is first, so a default value of this enum means Unknown.
+    /// </summary>
+    public enum ConnectionProvider
+    {
+        Unknown,
+        Odbc,
+        OleDb,
+        Oracle,
+        SqlServer,
+        MySql
+    }
+}

@@ -1,0 +1,12 @@
+namespace Once.Data
+{
+    public enum JoinTypes
+    {
+        /// <summary>
+        /// Join keyword used when a query is assembled.
+        /// </summary>
+        INNER_JOIN,
+        LEFT_JOIN,
+        RIGHT_JOIN
+    }
+}

@@ -1,0 +1,7 @@
+namespace Once.Data.RuntimeControls
+{
+    /// <summary>
+    /// Fired after the add button has been handled.
+    /// </summary>
+    public delegate void PostAddButtonClickEventHandler(RuntimeInsert sender);
+}

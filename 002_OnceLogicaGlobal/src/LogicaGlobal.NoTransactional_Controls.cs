@@ -1,0 +1,32 @@
+using System.Drawing.Imaging;
+using System.Resources;
+using System.Net.Mail; 
+using System.Windows.Forms;
+using System.Speech.Synthesis;
+using System.Speech.Recognition;
+using System.IO.Compression;
+using Once;
+using Microsoft.Win32;
+using Once.LogicaGlobal; 
+ 
+using Once.Data;
+using Once.Lib;
+using Once.Lib.Sintetizador;
+using Once.Config;
+using Once.Config.Db;
+using Once.Config.Db.Contabilidad;
+using Once.Config.Db.Veterinaria;
+
+
+using LogicaGlobal = Once.LogicaGlobal.LogicaGlobal;
+
+namespace Once.LogicaGlobal
+{  
+    public partial class LogicaGlobal
+    {
+        /// <summary>
+        /// Passes a control to be added to the upper table.
+        /// </summary>
+        public delegate void AddControlToTblSuperiorDelegate(Control notif);
+    }
+}
