@@ -1,0 +1,2 @@
+namespace Once.Lib { }
+namespace Once.Lib.Controls { }

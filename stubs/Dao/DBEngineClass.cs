@@ -1,0 +1,1 @@
+namespace Microsoft.Office.Interop.Access.Dao { }
