@@ -1,2 +1,0 @@
-namespace Once.Lib { }
-namespace Once.Lib.Controls { }
