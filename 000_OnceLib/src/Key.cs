@@ -71,13 +71,12 @@ namespace Once.Lib
         #region KeyDown
 
         /// <summary>
-        /// Enter pasa al control siguiente, salvo en botones, grillas y textos multilínea.
+        /// Enter pasa al control siguiente (Mayús+Enter, al anterior).
         /// </summary>
         public static void TabToEnter_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode != Keys.Enter) return;
             Control ctl = (Control)sender;
-            if (e.KeyCode != Keys.Enter || ctl is ButtonBase || ctl is DataGridView || (ctl is TextBoxBase && ((TextBoxBase)ctl).Multiline))
-                return;
             Control raiz = (Control)ctl.FindForm() ?? ctl.Parent;
             if (raiz != null) raiz.SelectNextControl(ctl, !e.Shift, true, true, true);
             e.Handled = e.SuppressKeyPress = true;
@@ -106,15 +105,20 @@ namespace Once.Lib
         #region Preparación de formularios
 
         /// <summary>
-        /// Enter actúa como Tab en los controles dados y en todos sus hijos.
+        /// Enter actúa como Tab en los controles dados y, dentro de los contenedores, en todos sus controles,
+        /// salvo botones, grillas y textos multilínea, donde Enter conserva su función.
         /// </summary>
         public static void SetTabToEnter(params Control[] controles)
         {
             foreach (Control ctl in controles)
             {
-                ctl.KeyDown -= tabToEnter;
-                ctl.KeyDown += tabToEnter;
-                SetTabToEnter(ctl.Controls.Cast<Control>().ToArray());
+                if (ctl is ContainerControl || ctl is Panel || ctl is GroupBox || ctl is TabControl)
+                    SetTabToEnter(ctl.Controls.Cast<Control>().ToArray());
+                else if (!(ctl is IButtonControl || ctl is DataGridView || (ctl is TextBoxBase && ((TextBoxBase)ctl).Multiline)))
+                {
+                    ctl.KeyDown -= tabToEnter;
+                    ctl.KeyDown += tabToEnter;
+                }
             }
         }
 
