@@ -15,9 +15,9 @@ namespace Once.Lib
                 StrValue = text;
             }
 
-            public object ItemData { get; set; }
+            public object ItemData { get; private set; }
 
-            public string StrValue { get; set; }
+            public string StrValue { get; private set; }
 
             public override string ToString()
             {
