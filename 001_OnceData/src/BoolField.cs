@@ -1,6 +1,5 @@
 using System;
 using Ctl = Once.Lib;
-using Nfo = Once.Data.Metadata;
 using Msg = Once.Properties.Resources;
 
 namespace Once.Data

@@ -6,6 +6,7 @@ namespace Once.Data
     public enum ComboFillMode
     {
         DataSource,
-        Objects
+        Objects,
+        KeyValue = Objects
     }
 }

@@ -14,6 +14,12 @@ namespace Once.Data
         /// </summary>
         AppendFields,
         SimpleSearch,
-        AppendFieldsSearch
+        AppendFieldsSearch,
+        /// <summary>
+        /// Se presentan como el combo simple
+        /// </summary>
+        Auto,
+        ComboBox,
+        TextBox
     }
 }

@@ -10,6 +10,11 @@ namespace Once.Data
         OleDb,
         Oracle,
         SqlServer,
-        MySql
+        MySql,
+        OLEDB = OleDb,
+        Access = OleDb,
+        MSAccess = OleDb,
+        MicrosoftAccess = OleDb,
+        SqlClient = SqlServer
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Once.Data;
 using Ctl = Once.Lib;
-using Nfo = Once.Data.Metadata;
 using Msg = Once.Properties.Resources;
 
 namespace Once.Data

@@ -16,7 +16,7 @@ namespace Once.Data
         /// <summary>
         /// Like Delete but also delete records in the referenced tables by foreign keys in some One-To-One-Derived table.
         /// </summary>
-        DeleteRelated
-
+        DeleteRelated,
+        PermitirEliminar = Delete
     }
 }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 namespace Once.Data
 {  
+#if false // Copia anterior de los enums; se compilan StringInputMode.cs, ComboInputMode.cs y DateTimeInputMode.cs
     public enum StringInputMode
     {
         TextBox,
@@ -33,6 +34,7 @@ namespace Once.Data
         /// </summary>
         TextBox
     }
+#endif
 
     [Serializable()]
     public class FieldConfig : SerializableConfigBase

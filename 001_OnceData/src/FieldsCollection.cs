@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ctl = Once.Lib;
-using Nfo = Once.Data.Metadata;
 using Msg = Once.Properties.Resources;
 
 namespace Once.Data

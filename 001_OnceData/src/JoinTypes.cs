@@ -7,6 +7,8 @@ namespace Once.Data
         /// </summary>
         INNER_JOIN,
         LEFT_JOIN,
-        RIGHT_JOIN
+        RIGHT_JOIN,
+        Left = LEFT_JOIN,
+        Left_Join = LEFT_JOIN
     }
 }

@@ -939,7 +939,7 @@ namespace Once.Data
             }
             catch
             {
-                RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_ReferenciaNull, Resources.g_Mente + " " + creador.Name, "", creador.UserID);
+                RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_ReferenciaNull, Resources.g_Mente + " " + creador.Name, "", creador.UserID, false);
             }
             return nombre;
         }
@@ -954,7 +954,7 @@ namespace Once.Data
             }
             catch
             {
-                RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_ReferenciaNull, Resources.g_Mente + " " + creador.Name, "", creador.UserID);
+                RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_ReferenciaNull, Resources.g_Mente + " " + creador.Name, "", creador.UserID, false);
             }
             return nombre;
         }
@@ -1039,6 +1039,14 @@ namespace Once.Data
             if (orderBy != "") 
                 sql += " ORDER BY " + orderBy;
             return sql;
+        }
+
+        /// <summary>
+        /// Texto SQL del join. JoinTypes tiene alias (Left, Left_Join), así que no se arma con ToString().
+        /// </summary>
+        internal static string GetJoinSQL(JoinTypes join)
+        {
+            return join == JoinTypes.INNER_JOIN ? "INNER JOIN" : join == JoinTypes.RIGHT_JOIN ? "RIGHT JOIN" : "LEFT JOIN";
         }
 
         /// <summary>
@@ -1720,7 +1728,7 @@ namespace Once.Data
                             // return signals failure to the caller, and the warning is logged.
                             if (!ptoAux.Fields.Exists(strnewRight))
                             {
-                                this.RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_GatilloInvalido + " - " + expresion + " - Campo Inexistente: " + strnewRight, this.ToString(), "", creador.UserID);
+                                this.RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_GatilloInvalido + " - " + expresion + " - Campo Inexistente: " + strnewRight, this.ToString(), "", creador.UserID, false);
                                 return "";
                             }
 
@@ -1735,7 +1743,7 @@ namespace Once.Data
                             {
                                 // A field that is neither writable nor a primary key cannot be
                                 // resolved to a value, so the whole expression is rejected.
-                                this.RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_GatilloInvalido + " - " + expresion, this.ToString(), "", creador.UserID);
+                                this.RuntimeConnection.AppendErrorLog(Log.ErrorType.Warning, 0, Resources.err_GatilloInvalido + " - " + expresion, this.ToString(), "", creador.UserID, false);
                                 return ""; // Hay un error y no se puede solucionar localmente
                             }
                         }

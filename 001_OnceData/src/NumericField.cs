@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Ctl = Once.Lib;
-using Nfo = Once.Data.Metadata;
 using Msg = Once.Properties.Resources;
 
 namespace Once.Data

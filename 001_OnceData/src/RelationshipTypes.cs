@@ -29,8 +29,11 @@ namespace Once.Data
         /// <summary>
         /// No tiene FK entonces no hacemos nada.
         /// </summary>
-        No_Fk
-
-
+        No_Fk,
+        /// <summary>
+        /// FK apuntando a un PK, desde la tabla raíz o desde una relacionada (GetTablesPresentation).
+        /// </summary>
+        Fk_Pk_GlobalRoot,
+        Fk_Pk_GlobalRelation
     }
 }

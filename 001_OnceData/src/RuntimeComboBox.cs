@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Once.Enclosures.Comunes.Enclosures;
 using Once.Lib;
 using Microsoft.Office.Interop.Access.Dao;
 

@@ -11,8 +11,7 @@ using System.IO;
 using System.Reflection;
 
 using Once.Lib;
-using Once.Lib.Log;
-using Once.Lib.Log.Handlers;
+using static Once.Lib.Log;
 using Once.Properties;
 using Microsoft.Office.Interop.Access.Dao;
 

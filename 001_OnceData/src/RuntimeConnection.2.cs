@@ -984,7 +984,7 @@ namespace Once.Data
         //</summary>
         private void AddToFrom(ref string from, Field f, RelatedField rf, JoinTypes join)
         {
-            string comando = " " + join.ToString().Replace('_', ' ') + " ";
+            string comando = " " + Mind.GetJoinSQL(join) + " ";
             if (from == " FROM ")
             {
                 from = from.Insert(from.Length, "(");

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using Once.Lib;
-using Once.Lib.ComboList;
-using Once.Lib.DynODBC;
+using static Once.Lib.ComboList;
 
 namespace Once.Data {
     /// <summary>

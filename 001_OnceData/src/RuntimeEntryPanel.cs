@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Once.Lib;
 using System.ComponentModel.Design;
 using System.Security.Cryptography;
-using Once.Lib.Forms;
 using Once.Lib.Controls;
 
 

@@ -20,21 +20,25 @@ namespace Once.Data
         public enum DataSections
         {
             Tab,
-            LongPanel
+            LongPanel,
+            TabPages = Tab,
+            METagMCSag = LongPanel
         }
 
         public enum ErrorHighLight
         {
             MessageBox,
             HighLight,
-            ToolTip
+            ToolTip,
+            ShowMessageBoxAndCancel = MessageBox
         }
 
         public enum FieldFlagsType
         {
             LabelRight,
             EntryRight,
-            WithoutFlags
+            WithoutFlags,
+            EntryLeft
         }
 
         public enum AfterSaveActions
@@ -43,7 +47,10 @@ namespace Once.Data
             Clear,
             Read,
             NA,
-            DefaultValues
+            DefaultValues,
+            NoAction = NA,
+            Nothing = NA,
+            CallInsertIfSaveOk = DefaultValues
         }
 
         public enum TablePresentationType
@@ -52,9 +59,8 @@ namespace Once.Data
             PK_panelDown,
             PK_grid,
             PK_notVisible,
-            PK_runtimeFilesPanel
-            
-            
+            PK_runtimeFilesPanel,
+            NA
         }
         #endregion
 
@@ -394,7 +400,7 @@ namespace Once.Data
         /// Modo etiqueta izquierda. Pone las las relaciones a la izquierda, el resto como  PK_notVisible
         /// </summary>
         /// <param name="tablasParaPresentarAIzquierda"></param>
-        public void SetVisivilidadTablas(string[] tablasParaPresentarAIzquierda)
+        public void SetVisivilidadTablas(params string[] tablasParaPresentarAIzquierda)
         {
             // Starts from the one-to-one layout and then switches each named table to a grid;
             // names that do not match are ignored.
@@ -419,7 +425,7 @@ namespace Once.Data
         /// Modo etiqueta arriba. Pone los 1 a 1 como tabcontrol, 1 a n como gridview
         /// </summary>
         /// <param name="tablasOneToOne"></param>
-        public void SetVisivilidadTablasOneToOne(string[] tablasOneToOne)
+        public void SetVisivilidadTablasOneToOne(params string[] tablasOneToOne)
         {
             // Only one-to-one relations are reset. Tables listed in tablasOneToOne become tabs
             // whatever their relation type.

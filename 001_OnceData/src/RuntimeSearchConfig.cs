@@ -195,6 +195,12 @@ namespace Once.Data
             set { texts = value; }
         }
 
+        // Fuente y color de combos y cajas de texto, como los edita RuntimeSearchConfigForm
+        public Font ComboFont { get { return combos.Font; } set { combos.Font = value; } }
+        public Color ComboFontColor { get { return combos.ForeColor; } set { combos.ForeColor = value; } }
+        public Font TextboxFont { get { return texts.Font; } set { texts.Font = value; } }
+        public Color TextboxFontColor { get { return texts.ForeColor; } set { texts.ForeColor = value; } }
+
         internal SerializableGridView GridViewConfig
         {
             get { return gridViewConfig; }
@@ -286,7 +292,7 @@ namespace Once.Data
         }
 
         
-        public void Invisivilizar(string[] tables)
+        public void Invisivilizar(params string[] tables)
         {
             InvisivilizarTablas.Clear();
             InvisivilizarTablas.AddRange(tables);

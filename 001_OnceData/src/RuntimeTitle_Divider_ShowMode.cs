@@ -12,6 +12,7 @@ namespace Once.Data
         /// <summary>
         /// Aparce sólo en páginas contenedoras (Páginas de agrupación generales)
         /// </summary>
-        StandaloneForm
+        StandaloneForm,
+        Panel = Always
     }
 }

@@ -17,6 +17,11 @@ namespace Once.Data
         PathToImage,
         PathToFixImage,
         LongText,
-        EmailText
+        EmailText,
+        MemoBox = LongText,
+        /// <summary>
+        /// Usado en el campo de contraseña de Usuarios
+        /// </summary>
+        ComboBox = Password
     }
 }

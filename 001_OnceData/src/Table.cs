@@ -4,7 +4,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml;
-using Once.Lib.ComboList;
+using static Once.Lib.ComboList;
 
 namespace Once.Data
 {
@@ -739,7 +739,7 @@ namespace Once.Data
         private void GetSQLSelectJoinRec(string table, string anterior, JoinTypes joinType, ref string select, ref string from, ref List<string> fkDestinationTable, string fkTableName, JoinTo joinTo)
         {
             int count;
-            string sJoinSQL = " " + joinType.ToString().Replace('_', ' ') + " ";
+            string sJoinSQL = " " + Mind.GetJoinSQL(joinType) + " ";
             if (fkTableName == "")
                 fkTableName = table;
             //Si rc.ConnectionProvider = OleDb genero consulta con formato 'Tabla.Campo' si no 'Campo AS Tabla.Campo'

@@ -16,6 +16,13 @@ namespace Once.Data
         /// <summary>
         /// [One-To-One-Derived (Left)]  The normal Runtime Insert behabiour tag all referenced tables by left properly. It allow you tò configure DBNull values using tag [i]JoinTo
         /// </summary>
-        Table_OneToOne_Left
+        Table_OneToOne_Left,
+        // Nombres con que lo llaman los formularios: solo la tabla, o la tabla con sus uno a uno
+        Normal = Table,
+        Default = Table,
+        InsertForm = Table,
+        AllowAllForms = Table_OneToOne,
+        ForceAll = Table_OneToOne,
+        MAXIMIZED = Table_OneToOne
     }
 }

@@ -20,6 +20,17 @@ namespace Once.Data
         /// <summary>
         /// La consulta no presenta comodines
         /// </summary>
-        noWildcard
+        noWildcard,
+        No = noWildcard,
+        None = noWildcard,
+        /// <summary>
+        /// Comienza con: comodín por derecha
+        /// </summary>
+        STARTED_WITH = right,
+        /// <summary>
+        /// Sin comodines en AppendWildCardCharacter: sus llamadas buscan por ID, donde un comodín rompe el SQL
+        /// </summary>
+        EndsWith,
+        MatchStartOfString
     }
 }

@@ -6,6 +6,9 @@ namespace Once.Data.RuntimeControls
     public enum ContextMenuStripUser
     {
         Programmer,
-        User
+        User,
+        Nunca,
+        BlancoNegro,
+        OBS
     }
 }

@@ -321,7 +321,7 @@ namespace Once.Data.RuntimeControls
             // 
             // gridViewConfigBindingSource
             // 
-            this.gridViewConfigBindingSource.DataSource = typeof(Once.Data.RuntimeControls.SerializableGridView);
+            this.gridViewConfigBindingSource.DataSource = typeof(Once.Data.SerializableGridView);
             // 
             // alignmentComboBox1
             // 

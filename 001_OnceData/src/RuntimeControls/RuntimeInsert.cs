@@ -1080,7 +1080,7 @@ namespace Once.Data.RuntimeControls
         {
             if (config.TopBar != null)
                 if (config.TopBar.PanelShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (config.TopBar.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (config.TopBar.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 {
                     DegradePanel topBar = new DegradePanel();
                     topBar.SuspendLayout();
@@ -1122,7 +1122,7 @@ namespace Once.Data.RuntimeControls
         {
             if (config.TopDivider1 != null)
                 if (config.TopDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (config.TopDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (config.TopDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 {
                     DegradePanel topDivider1 = new DegradePanel();
                     topDivider1.SuspendLayout();
@@ -1139,7 +1139,7 @@ namespace Once.Data.RuntimeControls
         {
             if (config.TopDivider2 != null)
                 if (config.TopDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (config.TopDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (config.TopDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 {
                     DegradePanel topDivider2 = new DegradePanel();
                     topDivider2.SuspendLayout();
@@ -1156,7 +1156,7 @@ namespace Once.Data.RuntimeControls
         {
             if (config.BottomDivider1 != null)
                 if (config.BottomDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (config.BottomDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (config.BottomDivider1.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 {
                     DegradePanel bottomDivider1 = new DegradePanel();
                     bottomDivider1.SuspendLayout();
@@ -1173,7 +1173,7 @@ namespace Once.Data.RuntimeControls
         {
             if (config.BottomDivider2 != null)
                 if (config.BottomDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (config.BottomDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (config.BottomDivider2.PanelShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 {
                     DegradePanel bottomDivider2 = new DegradePanel();
                     bottomDivider2.SuspendLayout();
@@ -2280,7 +2280,7 @@ namespace Once.Data.RuntimeControls
                 labelFixedSize = ic.GlobalInsertFieldObject.Label.FixedWidth;
             #region 2.1 - Margen superior
             if (Config.TopMarginShowMode == RuntimeTitle_Divider_ShowMode.Panel ||
-                    (Config.TopMarginShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == RuntimePresentationType.FormAsStandalone))
+                    (Config.TopMarginShowMode == RuntimeTitle_Divider_ShowMode.StandaloneForm && ContextPresentationType == ContextPresentationTypes.StandaloneForm))
                 InsertEmptyRow(newPanel, stl.ColumnCount, Config.TopMargin);
             #endregion 2.1
 

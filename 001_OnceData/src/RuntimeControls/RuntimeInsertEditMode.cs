@@ -1,10 +1,14 @@
 namespace Once.Data.RuntimeControls
 {
     /// <summary>
-    /// Fixed is the only edit mode and also the default value.
+    /// Fixed is the default value.
     /// </summary>
     public enum RuntimeInsertEditMode
     {
-        Fixed
+        Fixed,
+        /// <summary>
+        /// Los controles quedan en solo lectura al leer y se habilitan al agregar o modificar.
+        /// </summary>
+        CommonMode
     }
 }

@@ -11,6 +11,8 @@ namespace Once.Data.RuntimeControls
         Init,
         CancelInsert,
         CancelUpdate,
-        Delete
+        Delete,
+        Adding = Insert,
+        Excecute = Update
     }
 }

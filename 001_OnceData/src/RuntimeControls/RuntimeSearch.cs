@@ -6,16 +6,10 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Once.Lib.Log;
+using static Once.Lib.Log;
 using Once.Lib;
 using Once.Lib.Controls;
-using Once.Lib.Gad;
-using Once.Lib.Globalization;
 using Once.Lib.Mail;
-using Once.Lib.Mapaper;
-using Once.Lib.Misc;
-using Once.Lib.Phone;
-using Once.Lib.Print;
 using Once.Data;
 
 #endregion
@@ -422,7 +416,7 @@ namespace Once.Data.RuntimeControls
                 {
                     IDSelected(this, new IDSelectedEventArgs(Table, PrimaryKey, Descriptor));
                 }
-                if (ContextPresentationType == ContextPresentationTypes.StandAlone)
+                if (ContextPresentationType == ContextPresentationTypes.StandaloneForm)
                 {
                     FindForm().Close();
                 }
@@ -789,7 +783,7 @@ namespace Once.Data.RuntimeControls
 
             #region "Me lleno de SearchFields"
 
-            foreach (FieldConfig fc in Sc.SearchFields)
+            foreach (SearchFieldConfig fc in Sc.SearchFields)
             {
                 if (fc.ComboVisible)
                 {
@@ -904,7 +898,7 @@ namespace Once.Data.RuntimeControls
             searchControl1.Select();
             searchControl1.Focus();
 
-            if (ContextPresentationType == ContextPresentationTypes.StandAlone)
+            if (ContextPresentationType == ContextPresentationTypes.StandaloneForm)
             {
                 if (sc.EscToClose_StandAlone)
                 {

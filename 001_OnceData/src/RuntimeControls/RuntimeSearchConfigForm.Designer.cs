@@ -271,7 +271,7 @@ namespace Once.Data.RuntimeControls
             // 
             // searchConfigBindingSource
             // 
-            this.searchConfigBindingSource.DataSource = typeof(Once.Data.RuntimeControls.RuntimeSearchConfig);
+            this.searchConfigBindingSource.DataSource = typeof(Once.Data.RuntimeSearchConfig);
             // 
             // lb1
             // 

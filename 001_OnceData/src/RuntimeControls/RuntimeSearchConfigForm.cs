@@ -4,7 +4,7 @@ using System.Data.OleDb;
 
 namespace Once.Data.RuntimeControls
 {
-    public class RuntimeSearchConfigForm : RuntimeConfigBaseForm
+    public partial class RuntimeSearchConfigForm : RuntimeConfigBaseForm
     {
         RuntimeSearch rs;
 
