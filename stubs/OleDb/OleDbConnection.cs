@@ -87,8 +87,7 @@ namespace System.Data.OleDb
         /// </summary>
         internal int Execute(string jet, OleDbParameterCollection parameters, CommandBehavior behavior, OleDbDataReader[] reader)
         {
-            OleDbDataReader empty = new OleDbDataReader(new string[0], new Type[0], new List<object[]>(), null, 0);
-            if (reader != null) reader[0] = empty;
+            if (reader != null) reader[0] = new OleDbDataReader(new string[0], new Type[0], new List<object[]>(), null, 0);
             try
             {
                 string sql = (jet ?? "").Trim().TrimEnd(';');
