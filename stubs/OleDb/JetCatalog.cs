@@ -218,7 +218,7 @@ namespace System.Data.OleDb
                     if (Rows("SELECT 1 FROM " + Br(table) + " WHERE NOT (" + JetSql.Rewrite(JetSql.Parse(clause)) + ") LIMIT 1").Count > 0)
                         throw JetSql.Error("Existing data in table '" + table + "' violates the validation rule '" + clause + "'.");
                     CatalogAdd("CHK", name, table, null, null, null, clause);
-                    Triggers(table);
+                    CheckTriggers(Cat().Find(r => r[0] == "CHK" && Same(r[1], name)));
                     return;
                 }
                 // FOREIGN KEY [NO INDEX] (columns) REFERENCES parent (columns) [ON UPDATE CASCADE] [ON DELETE CASCADE | SET NULL]
@@ -230,8 +230,9 @@ namespace System.Data.OleDb
                     throw JetSql.Error("Data in table '" + table + "' violates referential integrity rules.");
                 CatalogAdd("FK", name, table, string.Join(",", fc), parent, string.Join(",", pc),
                     (rules.Contains("UPDATE CASCADE") ? "C" : "-") + (rules.Contains("DELETE CASCADE") ? "C" : rules.Contains("DELETE SET NULL") ? "N" : "-"));
-                Triggers(table);
-                Triggers(parent);
+                string[] added = Cat().Find(r => r[0] == "FK" && Same(r[1], name));
+                RelationTriggers(added, table);
+                if (!Same(parent, table)) RelationTriggers(added, parent);
             }
             else if (t[3].Is("ADD"))
             {
@@ -403,32 +404,39 @@ namespace System.Data.OleDb
                     when.Add("typeof(" + v + ") IN ('integer', 'real') OR " + v + " <> datetime(" + v + ")");
                 }
             }
+            if (set.Count > 0)
+                foreach (string ev in new[] { "INSERT", "UPDATE" })
+                    Trigger("norm " + ev + " " + table, table, "AFTER " + ev, string.Join(" OR ", when), "UPDATE " + t + " SET " + string.Join(", ", set) + " WHERE rowid = NEW.rowid");
+            foreach (string[] k in Cat("CHK").Where(x => Same(x[2], table))) CheckTriggers(k);
+            foreach (string[] f in Cat("FK")) RelationTriggers(f, table);
+        }
+
+        void CheckTriggers(string[] k)
+        {
             foreach (string ev in new[] { "INSERT", "UPDATE" })
+                Trigger("chk " + ev + " " + k[1], k[2], "AFTER " + ev, null, "SELECT RAISE(ABORT, " + JetSql.Quote("One or more values are prohibited by the validation rule '" + k[6] + "' set for '" + k[2] + "'.")
+                    + ") FROM " + Br(k[2]) + " WHERE rowid = NEW.rowid AND NOT (" + JetSql.Rewrite(JetSql.Parse(k[6])) + ")");
+        }
+
+        /// <summary>The triggers of a relationship that belong to the table: its child side, its parent side, or both.</summary>
+        void RelationTriggers(string[] f, string table)
+        {
+            string[] fc = f[3].Split(','), pc = f[5].Split(',');
+            if (Same(f[2], table))
             {
-                if (set.Count > 0) Trigger("norm " + ev + " " + table, table, "AFTER " + ev, string.Join(" OR ", when), "UPDATE " + t + " SET " + string.Join(", ", set) + " WHERE rowid = NEW.rowid");
-                foreach (string[] k in Cat("CHK").Where(x => Same(x[2], table)))
-                    Trigger("chk " + ev + " " + k[1], table, "AFTER " + ev, null, "SELECT RAISE(ABORT, " + JetSql.Quote("One or more values are prohibited by the validation rule '" + k[6] + "' set for '" + table + "'.")
-                        + ") FROM " + t + " WHERE rowid = NEW.rowid AND NOT (" + JetSql.Rewrite(JetSql.Parse(k[6])) + ")");
+                string raise = "SELECT RAISE(ABORT, " + JetSql.Quote("You cannot add or change a record because a related record is required in table '" + f[4] + "'.") + ")";
+                Trigger("fk insert " + f[1], table, "AFTER INSERT", Missing("NEW.", fc, f[4], pc), raise);
+                Trigger("fk update " + f[1], table, "AFTER UPDATE OF " + string.Join(", ", fc.Select(Br)), Missing("NEW.", fc, f[4], pc), raise);
             }
-            foreach (string[] f in Cat("FK"))
+            if (Same(f[4], table))
             {
-                string[] fc = f[3].Split(','), pc = f[5].Split(',');
-                if (Same(f[2], table))
-                {
-                    string raise = "SELECT RAISE(ABORT, " + JetSql.Quote("You cannot add or change a record because a related record is required in table '" + f[4] + "'.") + ")";
-                    Trigger("fk insert " + f[1], table, "AFTER INSERT", Missing("NEW.", fc, f[4], pc), raise);
-                    Trigger("fk update " + f[1], table, "AFTER UPDATE OF " + string.Join(", ", fc.Select(Br)), Missing("NEW.", fc, f[4], pc), raise);
-                }
-                if (Same(f[4], table))
-                {
-                    string child = Br(f[2]), match = string.Join(" AND ", fc.Select((c, i) => child + "." + Br(c) + " = OLD." + Br(pc[i])));
-                    string restrict = "SELECT RAISE(ABORT, " + JetSql.Quote("The record cannot be deleted or changed because table '" + f[2] + "' includes related records.")
-                        + ") WHERE EXISTS (SELECT 1 FROM " + child + " WHERE " + match + ")";
-                    Trigger("fk delete " + f[1], table, "BEFORE DELETE", null, f[6][1] == 'C' ? "DELETE FROM " + child + " WHERE " + match
-                        : f[6][1] == 'N' ? "UPDATE " + child + " SET " + string.Join(", ", fc.Select(c => Br(c) + " = NULL")) + " WHERE " + match : restrict);
-                    Trigger("fk key " + f[1], table, "AFTER UPDATE OF " + string.Join(", ", pc.Select(Br)), string.Join(" OR ", pc.Select(p => "OLD." + Br(p) + " IS NOT NEW." + Br(p))),
-                        f[6][0] == 'C' ? "UPDATE " + child + " SET " + string.Join(", ", fc.Select((c, i) => Br(c) + " = NEW." + Br(pc[i]))) + " WHERE " + match : restrict);
-                }
+                string child = Br(f[2]), match = string.Join(" AND ", fc.Select((c, i) => child + "." + Br(c) + " = OLD." + Br(pc[i])));
+                string restrict = "SELECT RAISE(ABORT, " + JetSql.Quote("The record cannot be deleted or changed because table '" + f[2] + "' includes related records.")
+                    + ") WHERE EXISTS (SELECT 1 FROM " + child + " WHERE " + match + ")";
+                Trigger("fk delete " + f[1], table, "BEFORE DELETE", null, f[6][1] == 'C' ? "DELETE FROM " + child + " WHERE " + match
+                    : f[6][1] == 'N' ? "UPDATE " + child + " SET " + string.Join(", ", fc.Select(c => Br(c) + " = NULL")) + " WHERE " + match : restrict);
+                Trigger("fk key " + f[1], table, "AFTER UPDATE OF " + string.Join(", ", pc.Select(Br)), string.Join(" OR ", pc.Select(p => "OLD." + Br(p) + " IS NOT NEW." + Br(p))),
+                    f[6][0] == 'C' ? "UPDATE " + child + " SET " + string.Join(", ", fc.Select((c, i) => Br(c) + " = NEW." + Br(pc[i]))) + " WHERE " + match : restrict);
             }
         }
     }

@@ -105,7 +105,9 @@ namespace System.Data.OleDb
                 {
                     foreach (DbParameter p in parameters) c.Parameters.AddWithValue(p.ParameterName, p.Value ?? DBNull.Value);
                     int n;
-                    if (reader != null) n = (reader[0] = Read(c, behavior)).RecordsAffected;
+                    // SELECT * FROM T (how Mind reads a table's key information) needs no column origins from SQLite.
+                    string single = t.Count == 4 && t[0].Is("SELECT") && t[1].S == "*" && t[2].Is("FROM") && t[3].IsName ? t[3].S : null;
+                    if (reader != null) n = (reader[0] = Read(c, behavior, single)).RecordsAffected;
                     else n = c.ExecuteNonQuery();
                     if (t[0].Is("INSERT") && n > 0 && t.Count > 2 && Columns(t[2].S).Exists(x => x.Counter))
                         lastIdentity = Convert.ToInt32(Rows("SELECT last_insert_rowid()")[0][0], Inv);
@@ -154,7 +156,7 @@ namespace System.Data.OleDb
         }
 
         /// <summary>Reads the whole result, naming and typing the columns as Jet does.</summary>
-        OleDbDataReader Read(SqliteCommand c, CommandBehavior behavior)
+        OleDbDataReader Read(SqliteCommand c, CommandBehavior behavior, string single)
         {
             using (SqliteDataReader r = c.ExecuteReader())
             {
@@ -175,14 +177,20 @@ namespace System.Data.OleDb
                 }
                 bool keyInfo = (behavior & CommandBehavior.KeyInfo) != 0;
                 bool[] dup = names.Select(x => names.Count(y => Same(x, y)) > 1).ToArray();
-                DataTable origin = keyInfo || dup.Contains(true) ? r.GetSchemaTable() : null;
+                string[] tables = new string[n], columns = (string[])names.Clone();
+                if (single != null) tables = Array.ConvertAll(tables, x => single);
+                else if (keyInfo || dup.Contains(true))
+                {
+                    DataTable origin = r.GetSchemaTable();
+                    for (int i = 0; i < n; i++)
+                    {
+                        tables[i] = origin.Rows[i]["BaseTableName"] as string;
+                        columns[i] = origin.Rows[i]["BaseColumnName"] as string;
+                    }
+                }
                 // Jet names a column that the result holds twice "Table.Column".
                 for (int i = 0; i < n; i++)
-                {
-                    string table = dup[i] ? origin.Rows[i]["BaseTableName"] as string : null;
-                    if (!string.IsNullOrEmpty(table) && Same(origin.Rows[i]["BaseColumnName"] as string, names[i]))
-                        names[i] = table + "." + names[i];
-                }
+                    if (dup[i] && !string.IsNullOrEmpty(tables[i]) && Same(columns[i], names[i])) names[i] = tables[i] + "." + names[i];
                 List<object[]> rows = new List<object[]>();
                 while (r.Read())
                 {
@@ -192,7 +200,7 @@ namespace System.Data.OleDb
                 }
                 for (int i = 0; i < n; i++)
                     if (types[i] == null) types[i] = Infer(rows, i);
-                return new OleDbDataReader(names, types, rows, SchemaTable(names, types, decl, origin, keyInfo), r.RecordsAffected);
+                return new OleDbDataReader(names, types, rows, SchemaTable(names, types, decl, tables, columns, keyInfo), r.RecordsAffected);
             }
         }
 
@@ -267,12 +275,12 @@ namespace System.Data.OleDb
         /// GetSchemaTable of a result. Keys, autonumbers, sizes and required columns are given only for
         /// CommandBehavior.KeyInfo, as OleDb does.
         /// </summary>
-        DataTable SchemaTable(string[] names, Type[] types, string[] decl, DataTable origin, bool keyInfo)
+        DataTable SchemaTable(string[] names, Type[] types, string[] decl, string[] tables, string[] columns, bool keyInfo)
         {
             DataTable s = Table("ColumnName,ColumnOrdinal:int,ColumnSize:int,NumericPrecision:int,DataType:type,IsLong:bool,AllowDBNull:bool,IsReadOnly:bool,IsRowVersion:bool,IsUnique:bool,IsKey:bool,IsAutoIncrement:bool,BaseTableName,BaseColumnName");
             for (int i = 0; i < names.Length; i++)
             {
-                string table = origin != null ? origin.Rows[i]["BaseTableName"] as string : null, column = origin != null ? origin.Rows[i]["BaseColumnName"] as string : null;
+                string table = tables[i], column = columns[i];
                 JetColumn c = keyInfo && !string.IsNullOrEmpty(table) ? Columns(table).Find(x => Same(x.Name, column)) : null;
                 Type t = types[i];
                 string d = (decl[i] ?? "").ToUpperInvariant();
