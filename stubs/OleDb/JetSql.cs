@@ -213,7 +213,8 @@ namespace System.Data.OleDb
 
         /// <summary>
         /// Reworks the select list that starts at l[start]: drops TOP n (returned, to become LIMIT n),
-        /// names a bare [T.F] item "T.F", gives comparisons Jet's -1 for true, and puts the expression
+        /// names a bare [T.F] item "T.F" and an expression without alias "Expr1000", "Expr1001"...,
+        /// gives comparisons Jet's -1 for true, and puts the expression
         /// of an alias where a later item of the same list uses that alias.
         /// </summary>
         static string SelectList(List<JetTok> l, int start)
@@ -228,6 +229,7 @@ namespace System.Data.OleDb
             int end = start;
             while (end < l.Count && !(l[end].Is("FROM") || l[end].Is("INTO") || l[end].Is("WHERE") || l[end].Is("UNION") || l[end].Is("ORDER") || l[end].Is("GROUP") || l[end].Is("HAVING"))) end++;
             Dictionary<string, JetTok> aliases = new Dictionary<string, JetTok>(StringComparer.OrdinalIgnoreCase);
+            int expr = 0;
             List<JetTok> list = new List<JetTok>();
             List<JetTok> item = new List<JetTok>();
             for (int i = start; i <= end; i++)
@@ -239,6 +241,7 @@ namespace System.Data.OleDb
                 if (n >= 3 && item[n - 2].Is("AS")) { alias = item[n - 1]; item.RemoveRange(n - 2, 2); }
                 else if (n >= 2 && item[n - 1].K == 'b' && item[n - 2].K != 'o' && !Keywords.Contains(item[n - 2].S)) { alias = item[n - 1]; item.RemoveAt(n - 1); }
                 else if (n == 1 && item[0].K == 'b' && item[0].S.IndexOf('.') > 0) alias = new JetTok { K = 'b', S = item[0].S };
+                else if (!item.TrueForAll(x => x.IsName || x.S == "." || x.S == "*")) alias = new JetTok { K = 'w', S = "Expr" + (1000 + expr++) };
                 List<JetTok> inner = item.Count == 1 && item[0].K == '(' ? item[0].Items : item;
                 if (!(inner.Count > 0 && inner[0].Is("SELECT")) && inner.Exists(IsBoolOp))
                     item = new List<JetTok> { new JetTok { K = 'o', S = "-" }, item.Count == 1 ? item[0] : new JetTok { K = '(', S = "(", Items = item } };
