@@ -21,16 +21,16 @@ namespace Once.Data
         /// La consulta no presenta comodines
         /// </summary>
         noWildcard,
+        /// <summary>
+        /// Sin comodines en AppendWildCardCharacter: sus llamadas buscan por ID, donde un comodín rompe el SQL
+        /// </summary>
+        EndsWith,
+        MatchStartOfString,
         No = noWildcard,
         None = noWildcard,
         /// <summary>
         /// Comienza con: comodín por derecha
         /// </summary>
-        STARTED_WITH = right,
-        /// <summary>
-        /// Sin comodines en AppendWildCardCharacter: sus llamadas buscan por ID, donde un comodín rompe el SQL
-        /// </summary>
-        EndsWith,
-        MatchStartOfString
+        STARTED_WITH = right
     }
 }
