@@ -71,7 +71,7 @@ namespace Once.Data
 			{
 				Format = initFormat;
 				CustomFormat = initCustomFormat;
-				Text = valor.ToString();
+				Value = Convert.ToDateTime(valor); // Mono lee Text sólo con el formato exacto del control
 				Checked = true;
 			}
 			else

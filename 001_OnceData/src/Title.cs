@@ -107,9 +107,9 @@ namespace Once.Data {
                 rutaYNombreBDOri = connectionString.Substring(indiceDataSource, indiceAuxiliar - indiceDataSource);
                 nombreBDComp = ".accdb";
 
-                // The folder ends at the last backslash of the whole connection string, so no item
-                // after the path may contain a backslash.
-                indiceAuxiliar = connectionString.LastIndexOf(@"\") + 1;//RECORTAR  ESA PARTE DE LA RUTA
+                // The folder ends at the last backslash (or slash) of the whole connection string, so no
+                // item after the path may contain one.
+                indiceAuxiliar = connectionString.LastIndexOfAny(new[] { '\\', '/' }) + 1;//RECORTAR  ESA PARTE DE LA RUTA
                 String rutaBD = connectionString.Substring(indiceDataSource, indiceAuxiliar - indiceDataSource);
                 String pass = null;
 
@@ -163,7 +163,7 @@ namespace Once.Data {
                 pathOrigen = connectionString.Substring(inicioPath1, finPath1 - inicioPath1);
                 extencion = ".mdb";
 
-                int position = connectionString.LastIndexOf(@"\") + 1;//RECORTAR  ESA PARTE DE LA RUTA
+                int position = connectionString.LastIndexOfAny(new[] { '\\', '/' }) + 1;//RECORTAR  ESA PARTE DE LA RUTA
                 String path = connectionString.Substring(inicioPath1, position - inicioPath1);
                 // JRO takes source and destination as connection strings, so the destination is
                 // the original string with only the path swapped, keeping provider and password.
@@ -201,7 +201,7 @@ namespace Once.Data {
             rutaYNombreBDOri = connectionString.Substring(indiceDataSource, indiceAuxiliar - indiceDataSource);
             nombreSoloBDComp = ".accdb";
 
-            indiceAuxiliar = connectionString.LastIndexOf(@"\") + 1;//RECORTAR  ESA PARTE DE LA RUTA
+            indiceAuxiliar = connectionString.LastIndexOfAny(new[] { '\\', '/' }) + 1;//RECORTAR  ESA PARTE DE LA RUTA
             String rutaBD = connectionString.Substring(indiceDataSource, indiceAuxiliar - indiceDataSource);
 
             nombreBDDest = rutaBD + "dbComp" + nombreSoloBDComp;
