@@ -3,10 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Once.Data;
-using Once.Service.Mailing;
-using Once.Service.Mensajeria.WhatsApp.WhatsAppWs;
 
-using Once.Utils;
 
 namespace Once.LogicaGlobal
 {
@@ -73,6 +70,19 @@ namespace Once.LogicaGlobal
                 SuscripcionVencida,
                 SuscripcionPorVencerEn20Dias,
                 Suscripcion_NoSePuedeConectar,
+                HospedajeEntrando,
+                CuponesADebitar,
+                ClienteSinEmail,
+                Banner1,
+                Banner2,
+                MensajeImportante,
+                Mensaje,
+                MensajeEnGrande,
+                MensajeEnGrande_CumpleañosDoctor,
+                MensajeEnGrande_CumpleañosCliente,
+                MensajeEnGrande_Aniversario,
+                MensajeConsejo,
+                MensajeNovedades,
             }
         }
     }

@@ -24,7 +24,7 @@ namespace Once.LogicaGlobal
                 grd.Columns["Clientes.ID"].Visible = false;
                 // Pet columns exist only in the pet-shop build, so they are touched only there; an
                 // indexer call on a missing column would throw.
-                if (LogicaGlobal.Lg.tipoAplicacion == LogicaGlobal.ProgramType.PetShop)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     grd.Columns["Mascotas.ID"].Visible = false;
                 }
@@ -46,7 +46,7 @@ namespace Once.LogicaGlobal
                 grd.Columns["Suministro.FechaSuministro"].HeaderText = Resources.planificadas_FechaDeSuministro;
                 grd.Columns["Suministro.FechaSuministro"].DefaultCellStyle.Format = "d";
                 grd.Columns["Clientes.Nombre"].HeaderText = Resources.g_Propietario;
-                if (LogicaGlobal.Lg.tipoAplicacion == LogicaGlobal.ProgramType.PetShop)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     grd.Columns["Mascotas.Nombre"].HeaderText = Resources.g_Mascota;
                 }
@@ -88,7 +88,7 @@ namespace Once.LogicaGlobal
                 grd.Columns["Suministro.ID"].Visible = false;
                 grd.Columns["ProductosCategorias.ID"].Visible = false;
                 grd.Columns["Clientes.ID"].Visible = false;
-                if (LogicaGlobal.Lg.tipoAplicacion == LogicaGlobal.ProgramType.PetShop)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     grd.Columns["Mascotas.ID"].Visible = false;
                 }
@@ -110,7 +110,7 @@ namespace Once.LogicaGlobal
                 grd.Columns["Suministro.FechaSuministro"].HeaderText = Resources.planificadas_FechaDeSuministro;
                 grd.Columns["Suministro.FechaSuministro"].DefaultCellStyle.Format = "d";
                 grd.Columns["Clientes.Nombre"].HeaderText = Resources.g_Propietario;
-                if (LogicaGlobal.Lg.tipoAplicacion == LogicaGlobal.ProgramType.PetShop)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     grd.Columns["Mascotas.Nombre"].HeaderText = Resources.g_Mascota;
                 }
@@ -376,7 +376,7 @@ namespace Once.LogicaGlobal
                 string sql = "";
                 sql =
                     "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                    " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.ClienteNuevo_Propietario +
+                    " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AgradecimientoNuevosClientes +
                     " AND DATEVALUE(TareasDoctorVet.FechaHoraCreacion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                 return Int32.Parse(LogicaGlobal.Lg.rc.ExecuteScalar(sql).ToString());
             }
@@ -394,42 +394,42 @@ namespace Once.LogicaGlobal
                     case ListadosClass.TiposListados.NuevosClientes:
                         sql =
                             "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.ClienteNuevo_Propietario +
+                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AgradecimientoNuevosClientes +
                             " AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                             " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                         break;
                     case ListadosClass.TiposListados.DeudoresXTiempo_Recordatorios:
                         sql =
                             "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Deudor_Propietario +
+                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoDeuda +
                             " AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                             " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                         break;
                     case ListadosClass.TiposListados.ExFrecuentes_Recordatorios:
                         sql =
                             "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Baja_Propietario +
+                            " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoExFrecuente +
                             " AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                             " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                         break;
                     case ListadosClass.TiposListados.CumpleañosDia_Recordatorios:
                         // The birthday count covers every birthday task kind together: client,
-                        // supplier, user, and the three pet variants.
+                        // supplier, user and pet, plain and featured.
                         sql =
                            "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                           " WHERE (TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosCliente_Propietario +
-                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosProveedor_Propietario +
-                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosMascota_Propietario +
-                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosMascota_Tag1 +
-                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosMascota_Tag2 +
-                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.CumpleañosUsuario_Propietario +
+                           " WHERE (TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente +
+                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor +
+                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota +
+                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada +
+                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado +
+                           " OR TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario +
                            " ) AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                             " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                         break;
                     case ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_Recordatorios:
                         sql =
                            "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                           " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.NoSeRealizoTareaPlanificada_Propietario +
+                           " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto +
                            " AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                             " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + LogicaGlobal.Lg.rc.GetSQLString(desde, true) + " AND " + LogicaGlobal.Lg.rc.GetSQLString(hasta, true);
                         break;
@@ -444,7 +444,7 @@ namespace Once.LogicaGlobal
             public Datos_Cumpleaños GetCumpleaños(DateTime dateTime)
             {
                 string sql = "";
-                if (LogicaGlobal.Lg.rc.ConnectionProvider == ConnectionProvider.OLEDB && LogicaGlobal.Lg.tipoAplicacion == LogicaGlobal.ProgramType.PetShop)
+                if (LogicaGlobal.Lg.rc.ConnectionProvider == Once.Data.ConnectionProvider.OLEDB && LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     sql =
                         "SELECT ('Mascota') AS Tipo, (Mascotas.ID) AS Sujeto_ID, (Mascotas.Nombre & ' / ' & Clientes.Nombre) AS Sujeto_Nombre, DATEVALUE(Mascotas.Nacimiento) AS Sujeto_FechaNacimiento, " +
@@ -468,7 +468,7 @@ namespace Once.LogicaGlobal
                         " WHERE MONTH(Usuarios.FechaNacimiento) = MONTH(DATE()) AND DAY(Usuarios.FechaNacimiento) = DAY(DATE()) " +
                         " ORDER BY Tipo, Sujeto_Nombre ";
                 }
-                else if (LogicaGlobal.Lg.rc.ConnectionProvider == ConnectionProvider.OLEDB && LogicaGlobal.Lg.tipoAplicacion != LogicaGlobal.ProgramType.PetShop)
+                else if (LogicaGlobal.Lg.rc.ConnectionProvider == Once.Data.ConnectionProvider.OLEDB && LogicaGlobal.Lg.tipoAplicacion != TipoAplicacion.SelvoLix)
                 {
                     // Outside the pet shop the client birth date is read from Clientes itself
                     // rather than ClientesAmpliado, and there is no AuxMascota column.

@@ -22,7 +22,7 @@ namespace Once.LogicaGlobal
 
                 // VetPet is checked before the provider, so a VetPet database on OleDb takes the
                 // pet query and not this one.
-                if (Lg.rc.ConnectionProvider == ConnectionProvider.OleDb && Lg.tipoAplicacion != TiposAplicaciones.VetPet)
+                if (Lg.rc.ConnectionProvider == ConnectionProvider.OleDb && Lg.tipoAplicacion != TipoAplicacion.SelvoLix)
                 {
                     sql =
 @"SELECT [Productos.ID], [Productos.Nombre], [Suministro.ID], [Clientes.Nombre], [Suministro.FechaTentativa], [Suministro.FechaSuministro], [ClientesComunicacion.PlanificadasTarea], "
@@ -34,7 +34,7 @@ namespace Once.LogicaGlobal
 +" WHERE DATEVALUE(Suministro.FechaTentativa) BETWEEN " + Lg.rc.GetSQLString(desde, true) + " AND " + Lg.rc.GetSQLString(hasta, true)
 +"  ORDER BY ClientesComunicacion.PlanificadasTarea, Suministro.FechaTentativa, Clientes.Nombre";
                 }
-                else if(Lg.tipoAplicacion == TiposAplicaciones.VetPet)
+                else if(Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     // Access and SQL Server differ in how they truncate a date and build booleans.
                     // Access uses DATEVALUE and IIF, while SQL Server uses DATEADD/DATEDIFF and
@@ -323,9 +323,9 @@ namespace Once.LogicaGlobal
                 {
                     foreach (string s in Enum.GetNames(typeof(TiposMediosTareasDoctorVet)))
                     {
-                        string sql = "SELECT TareasDoctorVet.FechaHoraEjecucion FROM TareasDoctorVet WHERE TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.RecordatorioSuministroPlanificado).ToString()
-                            + " AND TiposMediosDoctorVet = " + ((int)Enum.Parse(typeof(TiposMediosTareasDoctorVet), s))
-                            + " AND TareasDoctorVet.TablaEntidad = '" + TiposEntitys.Suministro.ToString()
+                        string sql = "SELECT TareasDoctorVet.FechaHoraEjecucion FROM TareasDoctorVet WHERE TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString()
+                            + " AND TiposMediosTareasDoctorVet = " + ((int)Enum.Parse(typeof(TiposMediosTareasDoctorVet), s))
+                            + " AND TareasDoctorVet.TablaEntidad = 'Suministro"
                             + "'  AND TareasDoctorVet.IDEntidad = 'ID'"
                             + " AND TareasDoctorVet.ValorEntidad = '" + dr["Suministro.ID"].ToString() + "'";
                         // ExecuteScalar is only compared with DBNull here. A null result, meaning

@@ -109,14 +109,14 @@ namespace Once.LogicaGlobal
             if (estados.FaltaDireccion)
             {
                 mensaje = "Se intentó imprimir una carta a este cliente, pero faltan datos de dirección. Por favor, presiona modificar y complétalos.";
-                if (Lg.tipoAplicacion == TiposAplicacion.DoctorVet)
+                if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                     mensaje = "Se intentó imprimir una carta a este propietario, pero faltan datos de dirección. Por favor, presiona modificar y complétalos.";
                 grd.Rows.Add(new object[] { TiposAvisosClientes.FaltaDireccion, mensaje, Properties.Resources.Warning, null });
             }
             if (estados.FaltaEmail)
             {
                 mensaje = "Se intentó enviar un email a este cliente, pero faltan datos de email. Por favor, presiona modificar y complétalos. Gracias.";
-                if (Lg.tipoAplicacion == TiposAplicacion.DoctorVet)
+                if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                     mensaje = "Se intentó enviar un email a este propietario, pero faltan datos de email. Por favor, presiona modificar y complétalos. Gracias.";
                 grd.Rows.Add(new object[] { TiposAvisosClientes.FaltaEmail, mensaje, Properties.Resources.Warning, null });
             }
@@ -239,12 +239,12 @@ namespace Once.LogicaGlobal
             }
             // In DoctorVet only agenda entries with no pet (IDMascota IS NULL) count as the
             // client's own pending items.
-            if (Lg.tipoAplicacion == TiposAplicacion.DoctorVet)
+            if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 estados.TurnoTarea = GetTurnosTareaClienteNoRealizado_DoctorVet(idCliente);
             else
                 estados.TurnoTarea = GetTurnosTareaClienteNoRealizado(idCliente);
             object fechaNacimiento = null;
-            if (Lg.tipoAplicacion == TiposAplicacion.DoctorVet)
+            if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 fechaNacimiento = Lg.rc.Tables["ClientesAmpliado"].FindScalar(idCliente, "FechaNacimiento");
             else
                 fechaNacimiento = Lg.rc.Tables["Clientes"].FindScalar(idCliente, "FechaNacimiento");
@@ -254,7 +254,7 @@ namespace Once.LogicaGlobal
                 estados.EsCumpleaños = Lib.Common.IsBirthDay(DateTime.Parse(fechaNacimiento.ToString()));
             // Prepaid standing is computed only in DoctorVet with the option on; otherwise it
             // keeps the enum default, AlDia.
-            if (Lg.tipoAplicacion == TiposAplicacion.DoctorVet && Config.Config.Cfg.General.UsarMedicinaPrepaga)
+            if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix && Config.Config.Cfg.General.UsarMedicinaPrepaga)
                 estados.MedinaPrepaga = Lg.Propietarios.GetEstadoMedicinaPrepaga(idCliente);
             return estados;
         }

@@ -28,7 +28,7 @@ namespace Once.LogicaGlobal
 
             public void EnviarEmailBase(string subject, string mensaje, string to, int auxIDTareasDoctorVet)
             {                
-                if (Config.Config.Cfg.Email.TipoEmail == TipoEmailCliente.Inet)
+                if (Config.Config.Cfg.Email.TipoEmail == Config.Email.EmailType.SmtpNet)
                 {
                     this.EnviarEmail(subject, mensaje, to, auxIDTareasDoctorVet);
                 }

@@ -461,7 +461,7 @@ namespace Once.LogicaGlobal
                     //si tiene flag frecuente en true y la comprobacion que acaba de pasar es false, es decir no es frecuente porque dejo de serlo registrarSeguimiento
                     //("pasó de ser frecuente y dejó de serlo, posible seguimiento al cliente para que vuelva")
                     if (Config.Config.Cfg.Automatizacion.EnviarRecordatoriosExFrecuentes && bool.Parse(rowToUpdate["EsFrecuente"].ToString()) && !value)
-                        Lg.Hoy.CrearTareaCliente(idCliente, Hoy.TiposTareasDoctorVet.AvisoExFrecuente);
+                        Lg.Hoy.CrearTareaCliente(idCliente, TiposTareasDoctorVet.AvisoExFrecuente);
 
                     Lg.rc.ExecuteNonQuery("UPDATE ClientesFlags SET EsFrecuente = " + Lg.rc.GetSQLString(value) + " WHERE IDCliente = " + idCliente.ToString());
                 }
@@ -617,7 +617,7 @@ namespace Once.LogicaGlobal
                 // products table, so the two names must match.
                 string campo = preciosProductos.ToString(); //en esta caso y dentro de este proyecto el botonprecio tiene el mismo 
                                                     //nombre en bdd que en la propIedad ID del objeto
-                Lg.rc.ExecuteNonQuery("UPDATE Produtos SET " + campo + " = " + Lg.rc.GetSQLString(precio_) + " WHERE ID = " + idProducto_.ToString());
+                Lg.rc.ExecuteNonQuery("UPDATE Productos SET " + campo + " = " + Lg.rc.GetSQLString(precio_) + " WHERE ID = " + idProducto_.ToString());
             }
 
             //************ Reemplazo a llamada directa a BdD visible publicamente *************

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Once.Data;
-using Once.LogicaInterfaz;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
@@ -114,7 +113,7 @@ namespace Once.LogicaGlobal
                 }
 
                 DataTable dtTareasAgendaSuministro;
-                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.DoctorVet)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     dtTareasAgendaSuministro = LogicaGlobal.Lg.Listados.GetTareasAgendaSuministro_DoctorVet(fecha, fecha).tabla;
                 }
@@ -150,7 +149,7 @@ namespace Once.LogicaGlobal
                 grd.ShowCellErrors = false;
 
                 DataTable dtTableToShow;
-                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.DoctorVet)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     dtTableToShow = LogicaGlobal.Lg.Listados.GetTareasAgendaSuministro_DoctorVet(fecha, fecha).tabla;
                 }
@@ -316,7 +315,7 @@ namespace Once.LogicaGlobal
             {
                 vectorAlarmas.Clear();
                 DataTable dtTareasAgendaSuministro;
-                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.DoctorVet)
+                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     dtTareasAgendaSuministro = LogicaGlobal.Lg.Listados.GetTareasAgendaSuministro_DoctorVet(fecha, fecha).tabla;
                 }
@@ -572,7 +571,7 @@ namespace Once.LogicaGlobal
                                 // The DoctorVet type shows pet and owner, other types show the
                                 // client. The labels come from resources so they follow the
                                 // resource language.
-                                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.DoctorVet)
+                                if (LogicaGlobal.Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                                 {
                                     detalles += Once.LogicaGlobal.Properties.Resources.g_Mascota + ": ";
                                     detalles += currentGrid["Mascota", e.RowIndex].Value.ToString() + Environment.NewLine;
@@ -706,7 +705,7 @@ namespace Once.LogicaGlobal
                 // The folder is looked up under the PUBLIC profile, where SetServidor creates it.
                 // The name chosen for each application type must stay in step with SetServidor.
                 string dataDir = "DoctorVet_Ges_SharedDir\\";
-                if (tipoApp == TipoAplicacion.DoctorVet)
+                if (tipoApp == TipoAplicacion.SelvoLix)
                 {
                     dataDir = "SelvoLix_SharedDir\\";
                 }
@@ -765,7 +764,7 @@ namespace Once.LogicaGlobal
                     //
 
                     String appName = "";
-                    if (tipoAlpicacion == TipoAplicacion.DoctorVet)
+                    if (tipoAlpicacion == TipoAplicacion.SelvoLix)
                     {
                         appName = "DoctorVet.exe";
                     }

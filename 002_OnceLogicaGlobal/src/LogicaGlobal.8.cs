@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;            
-using Once.Lib.ComboList;
-using Once.Windows;                    
+using static Once.Lib.ComboList;
 using Once.Data;
 using System.Drawing;
 
@@ -657,7 +656,7 @@ namespace Once.LogicaGlobal
                 string sql = "SELECT TOP 1 * FROM TareasDoctorVet WHERE " + sqlWhereFecha +
                                 " AND TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoEmailNoConfigurado +
                                 " AND TiposMediosTareasDoctorVet = " + (int)TiposMediosTareasDoctorVet.Email +
-                                " AND TipoNoEjecucion = " + (int)TiposNoEjecucionTareaDoctorVet.NoSePuedeEnviarPoqueElEmailClienteNoEstaConfigurado;
+                                " AND TipoNoEjecucion = " + (int)TiposNoEjecucionTareaDoctorVet.EmailNoConfigurado;
                 if (Lg.rc.ExecuteScalar(sql) == null) return false;
                 return true;
             }

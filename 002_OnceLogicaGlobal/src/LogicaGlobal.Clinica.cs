@@ -11,10 +11,8 @@ using Once.LogicaGlobal.Properties;
 using Once.Config;
 using System.Drawing.Imaging;
 using Once.Data;
-using Rutinas = LogicaGlobal.Rutinas_LogicaGlobal;
 using System.Linq;
 using ProductResources = Once.LogicaGlobal.Properties.Resources;
-using Once.Multimedia;
 using Microsoft.Win32;
 
 
@@ -347,7 +345,7 @@ namespace Once.LogicaGlobal
                 // same ID.
                 switch (Lg.tipoAplicacion)
                 {
-                    case TipoAplicacion.Clinic:
+                    case TipoAplicacion.SelvoLix:
                         tRecursosMascotas = Lg.rc.Tables[OnceTabla.Recursos.TableName].Select(OnceTabla.Recursos.TableName + "." + OnceTabla.Recursos.TablaEntidad.ColumnName + " = 'MascotasClinica' AND " + OnceTabla.Recursos.TableName + "." + OnceTabla.Recursos.IDEntidad.ColumnName + " = " + idMascotasClinica + "");
                         break;
                     case TipoAplicacion.DoctorGes:
@@ -377,7 +375,7 @@ namespace Once.LogicaGlobal
                         c.SetEnDescripcionMode();
                         switch (Lg.tipoAplicacion)
                         {
-                            case TipoAplicacion.Clinic:
+                            case TipoAplicacion.SelvoLix:
                                 c.Size = new Size(118, 130);
                                 break;
                             case TipoAplicacion.DoctorGes:
@@ -754,7 +752,7 @@ namespace Once.LogicaGlobal
                 // Iniciamos la tabla
                 string sqlTablaPlanificadas = "";
 
-                if (Lg.tipoAplicacion == TipoAplicacion.Clinic)
+                if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                 {
                     sqlTablaPlanificadas = "SELECT [" + OnceTabla.Productos.Nombre.TableDotColumnName(OnceTabla.Productos.TableName) + "], [" + OnceTabla.Suministro.ID.TableDotColumnName(OnceTabla.Suministro.TableName) + "], [" + OnceTabla.Suministro.FechaTentativa.TableDotColumnName(OnceTabla.Suministro.TableName) + "], [" + OnceTabla.Suministro.FechaSuministro.TableDotColumnName(OnceTabla.Suministro.TableName) + "] "
                         + " FROM ((" + OnceTabla.Suministro.TableName + " LEFT JOIN " + OnceTabla.Productos.TableName + " ON " + OnceTabla.Suministro.IDProducto.TableDotColumnName(OnceTabla.Suministro.TableName) + " = " + OnceTabla.Productos.ID.TableDotColumnName(OnceTabla.Productos.TableName) + ") "

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Net.Mail; 
 using System.Windows.Forms;
 using System.Speech.Synthesis;
-using System.Speech.Recognition;
 using System.IO.Compression;
 using Once;
 
@@ -16,11 +15,7 @@ using Once.LogicaGlobal;
  
 using Once.Data;
 using Once.Lib;
-using Once.Lib.Sintetizador;
 using Once.Config;
-using Once.Config.Db;
-using Once.Config.Db.Contabilidad;
-using Once.Config.Db.Veterinaria;
 
 using LogicaGlobal = Once.LogicaGlobal.LogicaGlobal; 
 
@@ -37,7 +32,8 @@ namespace Once.LogicaGlobal
             /// </summary>
             public enum TiposListados { SuministroPlanificado, CumpleañosDia, DeudoresXTiempo_Recordatorios, Hospedaje, SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl, TurnosTareas, SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias,
             SuministroPlanificadoNoSuministrado_Recordatorios, Ventas, Deudores, CumpleañosDia_Recordatorios, MascotasDeMuchaEdad_CheckDeceso, SuministroPlanificadoNoSuministrado_SegundoVencimiento_Recordatorios, SuministroPlanificado_Vencidas, SuministroPlanificado_Pendientes,
-            SuministroPlanificado_Pendientes_Vencidas, SuministroPlanificado_Pendientes_ConAnterioresVencidas, NuevosClientes, ExFrecuentes_Recordatorios, AccesosAFicha, ProductosPorDebajoDelMinimoEstablecido, Productos_Cantidad, Ventas_Horas, Ventas_Categorias };
+            SuministroPlanificado_Pendientes_Vencidas, SuministroPlanificado_Pendientes_ConAnterioresVencidas, NuevosClientes, ExFrecuentes_Recordatorios, AccesosAFicha, ProductosPorDebajoDelMinimoEstablecido, Productos_Cantidad, Ventas_Horas, Ventas_Categorias,
+            CalendarioVacunacionDesparasitacion, CalendarioVacunacionDesparasitacion_Vencidos, PresupuestoVencido, ReferenciaClientes, NuevosClientes_Recordatorios };
 
             #region Cumpleaños
             /// <summary>
@@ -68,27 +64,27 @@ namespace Once.LogicaGlobal
                 {
                     string sqlTarea = "";
 
-                    // Each subject type maps to its own table name and task kinds. Pets accept
-                    // either a greeting or a wellbeing check, clients an email or a message
-                    // reminder, and staff and suppliers only a greeting.
+                    // Each subject type maps to its own table name and birthday task kinds. Pets
+                    // and clients accept the plain or the featured reminder, staff and suppliers
+                    // only their own one.
                     if (rw["Tipo"].ToString() == "Mascota")
                     {
-                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Mascotas' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.EnvioFelicitacionesCumpleaños + " OR TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.ConstatacionBienestar
+                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Mascotas' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota + " OR TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada
                         + ") AND ValorEntidad = " + rw["Sujeto_ID"].ToString() + " AND DATEVALUE(FechaHoraCreacion) = " + Lg.rc.GetSQLString(dateTime, true);
                     }
                     else if (rw["Tipo"].ToString() == "Cliente")
                     {
-                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Clientes' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.RecordatorioClienteCumpleaños_EnviarEmail + " OR TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.RecordatorioClienteCumpleaños_EnviarMensaje 
+                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Clientes' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente + " OR TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado 
                             + ") AND ValorEntidad = " + rw["Sujeto_ID"].ToString() + " AND DATEVALUE(FechaHoraCreacion) = " + Lg.rc.GetSQLString(dateTime, true);
                     }
                     else if (rw["Tipo"].ToString() == "Usuario")
                     {
-                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Usuarios' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.EnvioFelicitacionesCumpleaños + ") AND ValorEntidad = " 
+                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Usuarios' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario + ") AND ValorEntidad = " 
                             + rw["Sujeto_ID"].ToString() + " AND DATEVALUE(FechaHoraCreacion) = " + Lg.rc.GetSQLString(dateTime, true);
                     }
                     else if (rw["Tipo"].ToString() == "Proveedor")
                     {
-                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Proveedores' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.EnvioFelicitacionesCumpleaños + ") AND ValorEntidad = " 
+                        sqlTarea = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Proveedores' AND (TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor + ") AND ValorEntidad = " 
                             + rw["Sujeto_ID"].ToString() + " AND DATEVALUE(FechaHoraCreacion) = " + Lg.rc.GetSQLString(dateTime, true);
                     }
 

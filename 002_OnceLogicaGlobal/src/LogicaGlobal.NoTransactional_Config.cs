@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Net.Mail; 
 using System.Windows.Forms;
 using System.Speech.Synthesis;
-using System.Speech.Recognition;
 using System.IO.Compression;
 using Once;
 using Microsoft.Win32;
@@ -15,11 +14,7 @@ using Once.LogicaGlobal;
  
 using Once.Data;
 using Once.Lib;
-using Once.Lib.Sintetizador;
 using Once.Config;
-using Once.Config.Db;
-using Once.Config.Db.Contabilidad;
-using Once.Config.Db.Veterinaria;
 
 
 using LogicaGlobal = Once.LogicaGlobal.LogicaGlobal;

@@ -3,7 +3,6 @@ using System.Resources;
 using System.Net.Mail; 
 using System.Windows.Forms;
 using System.Speech.Synthesis;
-using System.Speech.Recognition;
 using System.IO.Compression;
 using Once;
 using Microsoft.Win32;
@@ -11,11 +10,7 @@ using Once.LogicaGlobal;
  
 using Once.Data;
 using Once.Lib;
-using Once.Lib.Sintetizador;
 using Once.Config;
-using Once.Config.Db;
-using Once.Config.Db.Contabilidad;
-using Once.Config.Db.Veterinaria;
 
 
 using LogicaGlobal = Once.LogicaGlobal.LogicaGlobal;

@@ -428,7 +428,7 @@ namespace Once.LogicaGlobal
                 string tipoSuministro = "";
 
                 // obtener información específica de la mascota o cliente
-                if (Lg.tipoAplicacion == Lg.TiposAplicacion.CLINICA_VETERINARIA)
+                if (Lg.tipoAplicacion == TipoAplicacion.SelvoLix)
                     tipoSuministro = "Mascota";
                 else //VETERINARIA o FARMACIA
                     tipoSuministro = "Cliente";

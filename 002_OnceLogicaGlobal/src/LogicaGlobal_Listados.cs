@@ -336,7 +336,7 @@ namespace Once.LogicaGlobal
                         " Clientes.Nombre AS Cliente, [Usuarios.Nombre], " +
                         " Ventas.Total AS Total, " +
                         "('" + FinanzasClass.TiposMovimientos.Ventas.ToString() + "') AS Tipo, " +
-                        " Ventas.Cancelado AS Cancelado, [Clientes.ID] " +
+                        " Ventas.Cancelado AS Cancelado, [Clientes.ID], " +
                         " (SELECT SUM(VentasPagos.Pago) AS Pagado FROM VentasPagos " +
                         "WHERE VentasPagos.IDVenta = Ventas.ID AND DATEVALUE(VentasPagos.FechaHora) " +
                         " BETWEEN " + Lg.rc.GetSQLString(desde, true) + " AND " + Lg.rc.GetSQLString(hasta, true) + " " +
@@ -457,7 +457,7 @@ namespace Once.LogicaGlobal
                         "(ListaTiposComprobantes.DenominacionCorta & Ventas.NumeroComprobanteSerie & '-' & Ventas.NumeroComprobante) AS Comprobante, " +
                         " [Clientes.Nombre], [Usuarios.Nombre], " +
                         "Ventas.Total AS Total," +
-                        " Ventas.Cancelado AS Cancelado, [Clientes.ID] " +
+                        " Ventas.Cancelado AS Cancelado, [Clientes.ID], " +
                         " (SELECT SUM(VentasPagos.Pago) AS Pagado FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Entrada, " +
                         "(Ventas.Total - Entrada) AS Saldo " +
                         " FROM (((Ventas LEFT JOIN Clientes ON Ventas.IDCliente = Clientes.ID) " +
@@ -529,10 +529,10 @@ namespace Once.LogicaGlobal
 
                 foreach (DataRow fila in datos.tabla.Rows)
                 {
-                    // Only reminders of type Recordatorios_ManualesCargados stored against the
+                    // Only reminders of type AgradecimientoNuevosClientes stored against the
                     // Clientes entity are looked up.
                     string sql_recordatorios = "SELECT * FROM TareasDoctorVet WHERE TablaEntidad = 'Clientes' AND ValorEntidad = " +
-                        fila["Clientes.ID"].ToString() + " AND TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorios_ManualesCargados;
+                        fila["Clientes.ID"].ToString() + " AND TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AgradecimientoNuevosClientes;
                     DataTable tabla = Lg.rc.ExecuteDataTable(sql_recordatorios);
                     // Clients with no such reminder keep null task columns and are counted as not
                     // sent.
@@ -580,7 +580,7 @@ namespace Once.LogicaGlobal
                     " [TareasDoctorVet.TiposTareasDoctorVet], TareasDoctorVet.FechaHoraCreacion AS FechaHoraCreacionTarea, TareasDoctorVet.FechaHoraEjecucion AS FechaHoraEjecucionTarea, " +
                     " [TareasDoctorVet.TiposMediosTareasDoctorVet], [TareasDoctorVet.TipoNoEjecucion], TareasDoctorVet.Texto AS Texto " +
                      " FROM (TareasDoctorVet LEFT JOIN Clientes ON TareasDoctorVet.ValorEntidad = Clientes.ID) " +
-                     " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.Recordatorios_AutomaticosServicios +
+                     " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoExFrecuente +
                      " AND DATEVALUE(TareasDoctorVet.FechaHoraCreacion) = DATE()";
                 // DATE() is the current date of the database engine, so the result changes from
                 // day to day.

@@ -176,7 +176,7 @@ namespace Once.LogicaGlobal
         /// The panel is built first because every case below writes into its label and PictureBox.
         /// Any type without a case keeps default text, image and display time.
         /// </summary>
-        public NotificacionItem(TipoNotificacion tipoNotificacion, Once.LogicaGlobal.AgendaClass.TurnosTareasAgenda auxTurnoTareaAgenda)
+        public NotificacionItem(TipoNotificacion tipoNotificacion, LogicaGlobal.AgendaClass.TurnosTareasAgenda auxTurnoTareaAgenda)
         {
             turnoTareaAgendaAux = auxTurnoTareaAgenda;
             this.tipoNotificacion = tipoNotificacion;

@@ -10,6 +10,8 @@ namespace Once.LogicaGlobal {
 		ErrorDeLogin_Host, 
 		EmailNoConfigurado, 
 		NoEstaHabilitadoEnConfiguracion_VencimientoX,
-		Desconocido
+		Desconocido,
+		NoEsLaIntencionDelUsuario,
+		EsperandoUsuario
 	 }
 }

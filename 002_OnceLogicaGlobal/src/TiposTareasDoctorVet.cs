@@ -30,6 +30,12 @@ namespace Once.LogicaGlobal {
 		Recordatorio_Cumpleaños_Cliente,
 		Recordatorio_Cumpleaños_Proveedor,
 		Recordatorio_Cumpleaños_Usuario,
-		Recordatorio_Cumpleaños_ClienteDestacado
+		Recordatorio_Cumpleaños_ClienteDestacado,
+		AvisoEmailNoConfigurado,
+		Citacion,
+		CitacionBasadaEnProductoOServicio,
+		AccionManual,
+		TareaCalendarizada,
+		MedicinaPrepaga
 	}
 }

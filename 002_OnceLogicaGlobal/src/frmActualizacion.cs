@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using Once.Lib;
-using Once.LogicaGlobal.Lg;
+using static Once.LogicaGlobal.LogicaGlobal;
 using Once.Config;
 
 namespace Once.LogicaGlobal

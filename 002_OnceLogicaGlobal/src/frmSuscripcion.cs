@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Once.Config;
-using Once.LogicaGlobal.Lg;
+using static Once.LogicaGlobal.LogicaGlobal;
 using Once.Lib;
 using Once.LogicaGlobal.Properties;
 
@@ -70,7 +70,7 @@ namespace Once.LogicaGlobal
 					Once.LogicaGlobal.Properties.Resources.Inicio_ProbarLblAccesos;
 
                 if (accesosRestantes <= 0)
-                    Inicio.SuscripcionVencida = true;
+                    Lg.Inicio.SuscripcionVencida = true;
 			}
 
             this.lblTitulo.Text += " " + appName;
@@ -105,11 +105,11 @@ namespace Once.LogicaGlobal
                 Lib.Common.Execute(this.activarPath);
             else if (this.optTengoNumero.Checked)
             {
-                if (!Inicio.EsNumeroDeActivacionCorrecto(this.txtActivacion.Text))
+                if (!Lg.Inicio.EsNumeroDeActivacionCorrecto(this.txtActivacion.Text))
                     Lib.DisplayMessages.Informacion(Once.LogicaGlobal.Properties.Resources.Inicio_NumeroActivacionIncorrecto);
                 else
                 {
-                    Inicio.Activar(this.txtActivacion.Text);
+                    Lg.Inicio.Activar(this.txtActivacion.Text);
 
                     if (this.tipoAplicacion == TipoAplicacion.SelvoLix)
                         Lib.DisplayMessages.Informacion(Once.LogicaGlobal.Properties.Resources.Inicio_GraciasPorActivar_DoctorVet + " " +

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Once.Data;
 using Once.Lib;
+using static Once.LogicaGlobal.LogicaGlobal;
 
 namespace Once.LogicaGlobal.Template
 {

@@ -4,8 +4,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Speech.Recognition;
 using System.Speech.Synthesis;
+using static Once.LogicaGlobal.LogicaGlobal;
 
 namespace Once.LogicaGlobal.Template
 {

@@ -4,35 +4,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using Once.Lib;
 using Once.Data;
-using Once.Data.Misc;
 using Once.Config;
-using Once.Data.Entidades;
-using Once.Data.Contexts;
-using Once.Data.Tablas;
-using Once.Data.Campos;
-using Once.Data.FuncionesSQL;
-using Once.Data.TablasMisc;
-using Once.Data.TablasView;
-using Once.Data.Interfaces.Vista;
-using Once.Data.Interfaces.General;
-using Once.Data.Interfaces.Tabla;
-using Once.Data.Acciones;
-using Once.Data.Acciones.AccionesPre;
-using Once.Data.Acciones.AccionesPre.AccionesPreNuevo;
-using Once.Data.Acciones.AccionesPost;
-using Once.Data.Acciones.AccionesPost.AccionesPostNuevoExtras;
-using Once.Data.Eventos.AccionesDelClick.ClickNuevoExtras.PreConfirEnviaMail;
-using Once.Pest;
-using Once.Identificador;
-using Once.Terminal;
-using Once.Veterinaria.Campos;
-using Once.Moodle;
-using Once.Veterinaria.FuncionesSQL;
 
 namespace Once.LogicaGlobal.Template
 {
     public partial class DoctorGesDiceForm : Form
     {
+        /// <summary>
+        /// OpcionElegida de cada respuesta de AutomatizacionRecordatorios (1 = la primera opción).
+        /// </summary>
+        public enum OpcionesElegidasRespuesta { Si = 1, SiYNoLePreguntesMas = 2 }
 
         #region Variables
 
@@ -172,7 +153,7 @@ namespace Once.LogicaGlobal.Template
         {
             List<Opcion> opciones = new List<Opcion>();
             // Any other tipo adds no message and no options.
-            if (tipo == TipoFrmDoctorVetDice.PreguntaMsgsAEnviar)
+            if (tipo == TipoFrmDoctorVetDice.AutomatizacionRecordatorios)
             {
                 AgregarLabel("¡Buen día! Hay tareas de mensajería para hoy. ¿Procedo a enviar los mensajes?");
                 opciones.Add(new Opcion("Sí, envíalos"));

@@ -6,8 +6,8 @@ using Once.Data;
 using System.IO.Compression;
 using System.Windows.Forms;
 using Once.LogicaGlobal;
-using Once.LogicaGlobal.LogicaGlobal;
-using Once.LogicaGlobal.LogicaGlobal.HoyClass;
+using static Once.LogicaGlobal.LogicaGlobal;
+using static Once.LogicaGlobal.LogicaGlobal.HoyClass;
 namespace Once.Config
 {
     [Serializable]
@@ -140,7 +140,11 @@ namespace Once.Config
         public enum TipoBotones
         {
             Generic = 1,
-            DoctorVet = 2
+            DoctorVet = 2,
+            Degrade2 = 3,
+            Icono = 4,
+            IconoMasLetras = 5,
+            ImagenL = 6
         }
         private TipoBotones tipoBotones = TipoBotones.DoctorVet;
         public TipoBotones TipoBotones1 { get { return tipoBotones; } set { tipoBotones = value; } }
