@@ -843,7 +843,7 @@ namespace Once.LogicaGlobal
             /// no es necesario ponernos tan dilíferos como para que si hay 160 sarnas vencidas, nos aparezcan 160 veces el mimso recordatorio con el texto "1 sarna vencida"
             /// </summary>
             /// <param name="datos_pizarra_OBJ"></param>
-            public void InsertPizarraHoy(Datos_Pizarra datos_pizarra_OBJ, bool save)
+            public void InsertPizarraHoy(Datos_Pizarra datos_pizarra_OBJ, bool save = false)
             {
                 // Most notice types are allowed only once on the board. For example, many expired
                 // items produce a single notice rather than one per item. The missing-text notice

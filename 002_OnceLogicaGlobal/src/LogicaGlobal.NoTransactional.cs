@@ -33,7 +33,7 @@ namespace Once.LogicaGlobal
             public enum TiposListados { SuministroPlanificado, CumpleañosDia, DeudoresXTiempo_Recordatorios, Hospedaje, SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl, TurnosTareas, SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias,
             SuministroPlanificadoNoSuministrado_Recordatorios, Ventas, Deudores, CumpleañosDia_Recordatorios, MascotasDeMuchaEdad_CheckDeceso, SuministroPlanificadoNoSuministrado_SegundoVencimiento_Recordatorios, SuministroPlanificado_Vencidas, SuministroPlanificado_Pendientes,
             SuministroPlanificado_Pendientes_Vencidas, SuministroPlanificado_Pendientes_ConAnterioresVencidas, NuevosClientes, ExFrecuentes_Recordatorios, AccesosAFicha, ProductosPorDebajoDelMinimoEstablecido, Productos_Cantidad, Ventas_Horas, Ventas_Categorias,
-            CalendarioVacunacionDesparasitacion, CalendarioVacunacionDesparasitacion_Vencidos, PresupuestoVencido, ReferenciaClientes, NuevosClientes_Recordatorios };
+            CalendarioVacunacionDesparasitacion, CalendarioVacunacionDesparasitacion_Vencidos, PresupuestoVencido, NuevosClientes_Recordatorios };
 
             #region Cumpleaños
             /// <summary>
