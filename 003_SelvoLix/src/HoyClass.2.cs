@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Once.Lib;
-using Once.Data.DataSetTableAdapters;
 using Once.LogicaGlobal;
 using Once.LogicaGlobal.Template;
 using Once.Config;

@@ -17,8 +17,6 @@ namespace SelvoLix
         internal partial class HoyClass
         {
 
-            internal bool permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy;
-
 
             /// <summary>
             /// Every row must carry a numeric ID and TiposTareasDoctorVet; int.Parse throws on

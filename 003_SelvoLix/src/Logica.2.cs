@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace SelvoLix {
 	internal partial class Logica {
-		internal class HoyClass {
+		internal partial class HoyClass {
 			internal void SetConfiguracionVisual() {
 				//Fuentes
 				Lg.rc.Config.SetStyle_Global(FontStyle.Bold);

@@ -1,14 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Once.Lib.Persistencia;
-using Once.Lib.Configuracion;
-using Once.Lib.TypeHelpers;
 using Once.Lib.Controls;
-using Once.Lib.Dispositivos;
-using Once.Lib.TextoVoz;
 using Once.Lib;
-using Once.Lib.Datos;
-using Once.Lib.PlanUso;
 
 namespace SelvoLix
 {

@@ -6,12 +6,10 @@ using System.Windows.Forms;
 
 using Once.Config;
 using Once.Data;
-using Once.Data.Database;
 using Once.Data.RuntimeControls;
 using Once.Lib;
 using Once.LogicaGlobal;
 using Once.LogicaGlobal.Template;
-using Once.LogicaGlobal.CustomControls;
 
 using SelvoLix.Hoy;
 using SelvoLix.Propietarios;

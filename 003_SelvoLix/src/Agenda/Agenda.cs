@@ -7,7 +7,7 @@ using Once.LogicaGlobal;
 namespace SelvoLix.Agenda
 {
     using Once.LogicaGlobal.Template;
-    using Once.LogicaGlobal.LogicaGlobal;
+    using static Once.LogicaGlobal.LogicaGlobal;
 
     public partial class Agenda : AddPanelPrincipal
     {

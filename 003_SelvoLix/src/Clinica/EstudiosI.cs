@@ -8,7 +8,7 @@ using SelvoLix.Properties;
 using Once.LogicaGlobal;
 using Once.LogicaGlobal.Template;
 using Once.Lib;
-using Once.Lib.ComboList;
+using static Once.Lib.ComboList;
 using Once.Data.RuntimeControls;
 
 namespace SelvoLix.Clinica

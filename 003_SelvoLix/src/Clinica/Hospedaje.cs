@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Once.LogicaGlobal.Template;
-using SelvoLix.Logica;
+using static SelvoLix.Logica;
 using Once.LogicaGlobal;
 using Once.Lib;
 using SelvoLix.Properties;

@@ -4,18 +4,13 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Once.Lib;
-using Once.Lib.ComboList;
+using static Once.Lib.ComboList;
 using SelvoLix.Properties;
-using Once.Lib.Date;
 using Once.LogicaGlobal;
 using Logica = Once.LogicaGlobal.LogicaGlobal;
 using Once.Config;
 using Once.Data;
 using System.Data;
-using Once.Lib.HTML;
-using Once.Data.Routines;
-using Once.Capas;
-using Once.Lib.SqlAccess;
 
 namespace SelvoLix.Clinica
 {

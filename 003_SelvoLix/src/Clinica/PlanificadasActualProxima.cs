@@ -7,7 +7,6 @@ using Once.Lib;
 using Once.LogicaGlobal.Template;
 using Once.LogicaGlobal;
 using Once.Data.RuntimeControls;
-using SelvoLix.Venta;
 using SelvoLix.Properties;
 using LogicaGlobal = Once.LogicaGlobal.LogicaGlobal;
 

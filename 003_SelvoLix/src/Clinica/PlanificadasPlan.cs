@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Logica;
+using static SelvoLix.Logica;
 using Once.Data.RuntimeControls;
 using Once.Lib;
 using Once.LogicaGlobal;

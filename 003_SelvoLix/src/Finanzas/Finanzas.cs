@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Once.LogicaGlobal.LogicaGlobal;
+using static Once.LogicaGlobal.LogicaGlobal;
 using Once.LogicaGlobal;
 using Microsoft.Reporting.WinForms;
 using System.Data;

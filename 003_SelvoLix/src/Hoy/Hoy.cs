@@ -7,7 +7,6 @@ namespace SelvoLix.Hoy
     using Once.LogicaGlobal.Template;
     using SelvoLix;
     using System.Drawing;
-    using SelvoLix.LogicaGlobal;
 
     public class Hoy : AddPanelPrincipal
     {

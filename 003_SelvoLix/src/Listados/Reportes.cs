@@ -11,9 +11,7 @@ using Once;
 using Once.Config;
 using Once.Lib;
 using Once.LogicaGlobal;
-using Once.LogicaGlobal.DbTablas;
-using Once.LogicaGlobal.Listados;
-using Once.LogicaGlobal.LogicaGlobal;
+using static Once.LogicaGlobal.LogicaGlobal;
 using Once.LogicaGlobal.Template;
 
 using SelvoLix.Reportes;

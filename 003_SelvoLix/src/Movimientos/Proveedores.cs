@@ -1,7 +1,5 @@
 using System;
-using Once.Grillas;
 using Once.Data.RuntimeControls;
-using Once.Data.ControlBasico;
 using Once.LogicaGlobal;
 using Once.LogicaGlobal.Template;
 using Once.Lib;

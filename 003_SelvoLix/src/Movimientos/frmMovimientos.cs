@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Once.Grillas;
 using Once.LogicaGlobal;
 using Once.LogicaGlobal.Template;
 using Once.Lib;

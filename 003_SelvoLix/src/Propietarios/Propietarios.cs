@@ -7,10 +7,8 @@ using Once.Config;
 using Once.Data.RuntimeControls;
 using Once.Lib;
 using Once.LogicaGlobal;
-using Once.Lib.Caching;
-using Logica;
+using static SelvoLix.Logica;
 using Once.LogicaGlobal.Template;
-using Once.LogicaGlobal.Imprimir;
 
 namespace SelvoLix.Propietarios
 {
