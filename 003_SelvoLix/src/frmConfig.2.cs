@@ -58,7 +58,7 @@ namespace SelvoLix
             numAutomatizacionRecordatorioDiasAntes.ValueChanged += new EventHandler(numRecordatorio_ValueChanged);
             // If the stored reminder mode matches none of the three values, no option is checked
             // and the group shows no choice.
-            if (Once.Config.Config.Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Once.Config.Automatizacion.TiposAutomatizacionRecordatorios.EnviarSinPreguntar)
+            if (Once.Config.Config.Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Once.Config.Automatizacion.TiposAutomatizacionRecordatorios.SinPreguntar)
             {
                 optAutomatizacionRecordatorios_EnviarSinPreguntar.Checked = true;
             }
@@ -156,11 +156,11 @@ namespace SelvoLix
             txtDatosVetEmails.Text = Once.Config.Config.Cfg.General.DatosVeterinaria.Emails;
 
             // Only two units are handled. Any other stored value leaves both options unchecked.
-            if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == Once.Config.DatosVeterinaria.UnidadesMedida.Kilos)
+            if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == Once.Config.DatosVeterinaria.UnidadesMedida.KgCentigrado)
             {
                 optDatosVetKg.Checked = true;
             }
-            else if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == Once.Config.DatosVeterinaria.UnidadesMedida.Libras)
+            else if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == Once.Config.DatosVeterinaria.UnidadesMedida.LbsFarenheit)
             {
                 optDatosVetLbs.Checked = true;
             }

@@ -284,7 +284,7 @@ namespace SelvoLix {
             // so switching options saves twice. If no option is checked, the stored value is left
             // as it was and saved again.
             if (this.optAutomatizacionRecordatorios_EnviarSinPreguntar.Checked) {
-                Once.Config.Config.Cfg.Automatizacion.TipoAutomatizacionRecordatorios = Once.Config.Automatizacion.TiposAutomatizacionRecordatorios.EnviarSinPreguntar;
+                Once.Config.Config.Cfg.Automatizacion.TipoAutomatizacionRecordatorios = Once.Config.Automatizacion.TiposAutomatizacionRecordatorios.SinPreguntar;
             } else if (this.optAutomatizacionRecordatorios_Preguntar.Checked) {
                 Once.Config.Config.Cfg.Automatizacion.TipoAutomatizacionRecordatorios = Once.Config.Automatizacion.TiposAutomatizacionRecordatorios.Preguntar;
             } else if (this.optAutomatizacionRecordatorios_NoEnviar.Checked) {

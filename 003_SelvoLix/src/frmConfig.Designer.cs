@@ -13,10 +13,10 @@ namespace SelvoLix {
 
     private void optDatosVetKg_CheckedChanged(object sender, EventArgs e) {
       if (optDatosVetKg.Checked) {
-        Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida = Once.Config.DatosVeterinaria.UnidadesMedida.KiloGramos;
+        Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida = Once.Config.DatosVeterinaria.UnidadesMedida.KgCentigrado;
 
       } else if (optDatosVetLbs.Checked) {
-        Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida = Once.Config.DatosVeterinaria.UnidadesMedida.Libras;
+        Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida = Once.Config.DatosVeterinaria.UnidadesMedida.LbsFarenheit;
       }
       Once.Config.Config.Cfg.Save();
     }
@@ -98,7 +98,7 @@ namespace SelvoLix {
         CargarUnidadesUSB(cmbResguardoDrives);
       } else if (e.TabPage.Name == "tabRed") {
         lblExplicacionRed.Text = Properties.Resources.frmConfig_Red_Explicacion;
-        if (Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.EstaMaquinaEsServidor()) {
+        if (Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.EstaMaquinaEsServidor(Once.LogicaGlobal.TipoAplicacion.SelvoLix)) {
           btnEstablecerComoServidor.Enabled = false;
           btnEstablecerComoCliente.Enabled = false;
           lblInfoRed.Text = Properties.Resources.frmConfig_Red_Servidor;
@@ -339,7 +339,7 @@ namespace SelvoLix {
         return;
       }
       Cursor.Current = Cursors.WaitCursor;
-      if (Once.LogicaGlobal.LogicaGlobal.Lg.Update.MakeResguardo((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem)) {
+      if (Once.LogicaGlobal.LogicaGlobal.Lg.Update.MakeResguardo((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem, Once.LogicaGlobal.TipoAplicacion.SelvoLix)) {
         Once.Config.Config.Cfg.UltimoResguardo = DateTime.Now.Date;
         Once.Config.Config.Cfg.Save();
         Once.Lib.DisplayMessages.Informacion(Properties.Resources.frmConfig_ResguardosExito);
@@ -389,7 +389,7 @@ namespace SelvoLix {
           }
         } else {
           Cursor.Current = Cursors.WaitCursor;
-          if (Once.LogicaGlobal.LogicaGlobal.Lg.Update.RestablecerResguardo((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem)) {
+          if (Once.LogicaGlobal.LogicaGlobal.Lg.Update.RestablecerResguardo((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem, Once.LogicaGlobal.TipoAplicacion.SelvoLix)) {
             Once.Lib.DisplayMessages.Informacion(Properties.Resources.frmConfig_ReestablecerExito);
             Application.Restart();
           }

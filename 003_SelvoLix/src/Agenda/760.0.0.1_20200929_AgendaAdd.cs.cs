@@ -47,7 +47,7 @@ namespace SelvoLix.Agenda
             this.EnablearBotones(false);
             // The buttons stay disabled unless the grid loaded successfully, so delete and done
             // cannot act on a stale grid.
-            if (LogicaGlobal.LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, this.fecha))
+            if (LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, this.fecha))
                 this.EnablearBotones(true);
         }
 
@@ -143,7 +143,7 @@ namespace SelvoLix.Agenda
                 regABM(sender);
             }
             // recargar la grilla y posicionarse en el registro
-            LogicaGlobal.LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, this.dtpFecha.Value);
+            LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, this.dtpFecha.Value);
             this.EnablearBotones(true);
             // After the reload the new record is located by ID and selected, and the current
             // scroll position is kept.
@@ -180,7 +180,7 @@ namespace SelvoLix.Agenda
         {
             // Cambio el IDUsuario por defecto
             ComboBox cb = (ComboBox)sender.GetEntry("Agenda.IDUsuario");
-            int indice = ComboList.IndexByItemData(LogicaGlobal.LogicaGlobal.Lg.Usuarios.ID, cb);
+            int indice = ComboList.IndexByItemData(LogicaGlobal.Lg.Usuarios.ID, cb);
             cb.SelectedIndex = indice;
             // Limpio la seleccion del servicio
             ((ComboBox)sender.GetEntry("Agenda.IDServicio")).SelectedIndex = 0;
@@ -192,7 +192,7 @@ namespace SelvoLix.Agenda
             // date change does not reload the grid.
             if (runtimeInsert1.State == RuntimeInsertStates.Adding || runtimeInsert1.State == RuntimeInsertStates.Excecute)
             {
-                LogicaGlobal.LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, ((DateTimePicker)sender).Value);
+                LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, ((DateTimePicker)sender).Value);
                 this.MostrarProximos(((DateTimePicker)sender).Value);
             }
         }
@@ -213,7 +213,7 @@ namespace SelvoLix.Agenda
                     if (dr.Cells["Tipo"].Value.ToString() == "Suministro")
                         DisplayMessages.Informacion(Resources.Agenda_NoEsPosibleModificarSuministros);
                     else
-                        LogicaGlobal.LogicaGlobal.Lg.Agenda.DeleteAgenda(dr.Cells["ID"].Value.ToString());
+                        LogicaGlobal.Lg.Agenda.DeleteAgenda(dr.Cells["ID"].Value.ToString());
                         
                 }
                 this.UpdateUI();
@@ -241,7 +241,7 @@ namespace SelvoLix.Agenda
                 // and supplies count as done when their date cell is not DBNull. SetTareaRealizada
                 // receives the negation, so each click toggles the state.
                 TipoTareaAgendaSuministro tt = (TipoTareaAgendaSuministro)Enum.Parse(typeof(TipoTareaAgendaSuministro), dr.Cells["Tipo"].Value.ToString());
-                if (tt == TipoTareaAgendaSuministro.Servicio)
+                if (tt == TipoTareaAgendaSuministro.Agenda)
                     realizado = bool.Parse(dr.Cells["EstadoRealizadoAgenda"].Value.ToString());
                 else if (tt == TipoTareaAgendaSuministro.Suministro)
                 {
@@ -251,12 +251,12 @@ namespace SelvoLix.Agenda
                     else
                         realizado = true;
                 }
-                LogicaGlobal.LogicaGlobal.Lg.Agenda.SetTareaRealizada(dr.Cells["ID"].Value.ToString(), (!realizado), this.dtpFecha.Value, tt);
+                LogicaGlobal.Lg.Agenda.SetTareaRealizada(dr.Cells["ID"].Value.ToString(), (!realizado), this.dtpFecha.Value, tt);
             }
             // The grid is reloaded keeping the selected row index and scroll position. It is not
             // reloaded when nothing is selected.
             if (this.grdTurnosTareas.SelectedRows.Count > 0)
-                LogicaGlobal.LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(
+                LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(
                     this.grdTurnosTareas, this.dtpFecha.Value, 
                     this.grdTurnosTareas.SelectedRows[0].Index, 
                     this.grdTurnosTareas.FirstDisplayedScrollingRowIndex);

@@ -103,11 +103,11 @@ namespace SelvoLix.Clinica
         {
             Control control = null;
             control = this.GetControlFromPosition(0, 1);
-            if ((this.clinicaBaseTipo == ClinicaBaseTipos.Exploracion) || (this.clinicaBaseTipo == ClinicaBaseTipos.SuministroControl))
+            if ((this.clinicaBaseTipo == ClinicaBaseTipos.Exploracion) || (this.clinicaBaseTipo == ClinicaBaseTipos.Suministro))
             {
                 control = this.GetControlFromPosition(0, 1);
             }
-            else if ((this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosComplementarios) || (this.clinicaBaseTipo == ClinicaBaseTipos.Internacion))
+            else if ((this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosC) || (this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosI))
             {
                 control = this.GetControlFromPosition(0, 1);
                 control = control.Controls.Find("txtContenido", true)[0];
@@ -128,7 +128,7 @@ namespace SelvoLix.Clinica
             {
                 text = control_TextDeContenido_ForSpeech.Text;
             }
-            if ((this.clinicaBaseTipo == ClinicaBaseTipos.Exploracion) || (this.clinicaBaseTipo == ClinicaBaseTipos.Internacion))
+            if ((this.clinicaBaseTipo == ClinicaBaseTipos.Exploracion) || (this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosI))
             {
                 Control[] controlArray = this.Controls.Find("flowLayout", true);
                 if (controlArray.Length != 0)
@@ -138,7 +138,7 @@ namespace SelvoLix.Clinica
                     text = text + "\r\n Recursos adjuntos: " + controlArray[0].Controls.Count;
                 }
             }
-            else if (this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosComplementarios)
+            else if (this.clinicaBaseTipo == ClinicaBaseTipos.EstudiosC)
             {
                 DataGridView grdEstudiosComplementarios = this.GetGrdEstudiosComplementarios();
                 foreach (DataGridViewRow row in grdEstudiosComplementarios.Rows)
@@ -190,8 +190,8 @@ namespace SelvoLix.Clinica
             {
                 case ClinicaBaseTipos.Exploracion:
                     {
-                        Control clinicaExploracionMascotas = LogicaGlobal.LogicaGlobal.Lg.Clinica.GetClinicaExploracionMascotas(this.idMascotasClinica, this.rtfCode);
-                        Control controlDdatosDeRecursos = LogicaGlobal.LogicaGlobal.Lg.Clinica.GetClinicaExploracionRecursosMascotas(this.idMascotasClinica);
+                        Control clinicaExploracionMascotas = LogicaGlobal.Lg.Clinica.GetClinicaExploracionMascotas(this.idMascotasClinica, this.rtfCode);
+                        Control controlDdatosDeRecursos = LogicaGlobal.Lg.Clinica.GetClinicaExploracionRecursosMascotas(this.idMascotasClinica);
                         // The resources column is shown only when it has at least one control;
                         // otherwise the exploration takes the whole row.
                         if (controlDdatosDeRecursos.Controls.Count > 0)
@@ -205,21 +205,21 @@ namespace SelvoLix.Clinica
                         }
                         break;
                     }
-                case ClinicaBaseTipos.EstudiosComplementarios:
+                case ClinicaBaseTipos.EstudiosC:
                     {
-                        Control clinicaECMascotas = LogicaGlobal.LogicaGlobal.Lg.Clinica.GetClinicaECMascotas(this.idMascotasClinica);
+                        Control clinicaECMascotas = LogicaGlobal.Lg.Clinica.GetClinicaECMascotas(this.idMascotasClinica);
                         this.AddFilaCompleta(clinicaECMascotas);
                         break;
                     }
-                case ClinicaBaseTipos.Internacion:
+                case ClinicaBaseTipos.EstudiosI:
                     {
-                        Control control = LogicaGlobal.LogicaGlobal.Lg.Clinica.GetClinicaEIMascotas(this.idMascotasClinica);
+                        Control control = LogicaGlobal.Lg.Clinica.GetClinicaEIMascotas(this.idMascotasClinica);
                         this.AddFilaCompleta(control);
                         break;
                     }
-                case ClinicaBaseTipos.SuministroControl:
+                case ClinicaBaseTipos.Suministro:
                     {
-                        Control control2 = LogicaGlobal.LogicaGlobal.Lg.Clinica.GetClinicaSuministroControl(this.NombreProductoAux);
+                        Control control2 = LogicaGlobal.Lg.Clinica.GetClinicaSuministroControl(this.NombreProductoAux);
                         this.AddFilaCompleta(control2);
                         break;
                     }

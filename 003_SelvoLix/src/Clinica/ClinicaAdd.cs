@@ -380,9 +380,9 @@ namespace SelvoLix.Clinica
             {
                 // The last weight is printed with two decimals and a unit suffix, for example 12.5
                 // becomes "12.50Kg."; for any other unit setting no weight line is added.
-                if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == DatosVeterinaria.UnidadesMedida.Kg)
+                if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == DatosVeterinaria.UnidadesMedida.KgCentigrado)
                     rtfPanel.Text += Resources.ClinicaAdd_PesoAnterior + decimal.Parse(mascota["Peso"].ToString()).ToString("f2") + "Kg.\r\n";
-                else if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == DatosVeterinaria.UnidadesMedida.Lbs_Onzas)
+                else if (Once.Config.Config.Cfg.General.DatosVeterinaria.UnidadDeMedida == DatosVeterinaria.UnidadesMedida.LbsFarenheit)
                     rtfPanel.Text += Resources.ClinicaAdd_PesoAnterior + decimal.Parse(mascota["Peso"].ToString()).ToString("f2") + "Lbs.\r\n";
             }
 

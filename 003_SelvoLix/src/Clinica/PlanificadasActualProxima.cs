@@ -89,7 +89,7 @@ namespace SelvoLix.Clinica
 				// With no pending dose of that product, the user is asked to pick an overdue or
 				// pending planned dose to replace, unless the planned state is closed. Picking
 				// "<Ninguno>" yields null and falls through to a normal supply.
-				if (idMascotasSuministro == null && LogicaGlobal.Lg.Clinica.GetEstadoProductosPlanificadosMascotas(idMascota) != LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Cerrados)
+				if (idMascotasSuministro == null && LogicaGlobal.Lg.Clinica.GetEstadoProductosPlanificadosMascotas(idMascota) != LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Nada)
 				{
 					DataTable dtSPVyP = LogicaGlobal.Lg.Clinica.GetSuministroPlanificadoVencidoYPendiente(idMascota);
 					DoctorGesDiceForm dgdFrm = new DoctorGesDiceForm();

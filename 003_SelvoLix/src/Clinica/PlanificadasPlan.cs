@@ -19,7 +19,7 @@ namespace SelvoLix.Clinica
         public PlanificadasPlan()
         {
             InitializeComponent();
-            this.SetTextResources(SelvoLix.Properties.Resources.ResourceManager, "planificadasPlan_");
+            Common.SetTextResources(this, SelvoLix.Properties.Resources.ResourceManager, "planificadasPlan_");
 
             this.txtDias.KeyPress += new KeyPressEventHandler(Key.JustInteger_KeyPress);
 

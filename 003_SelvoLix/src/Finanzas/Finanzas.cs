@@ -320,26 +320,26 @@ namespace SelvoLix.Finanzas
             // The Tipo cell holds the name of a TiposMovimientos value, so it is compared with the
             // ToString of each value; a type with no branch here leaves the payments and products
             // grids as they were.
-            if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Venta.ToString()) //ventas
+            if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Ventas.ToString()) //ventas
             {
                 int ID_VentaCompra = LogicaGlobal.Lg.Finanzas.GetIDVentaCompra(grdCajaDiaria.SelectedRows[0]);
-                LogicaGlobal.Lg.Finanzas.CargarGrillaProductosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Venta, this.grdProductosVentaCompra);
-                LogicaGlobal.Lg.Finanzas.CargarGrillaPagosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Venta, this.grdPagos);
+                LogicaGlobal.Lg.Finanzas.CargarGrillaProductosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Ventas, this.grdProductosVentaCompra);
+                LogicaGlobal.Lg.Finanzas.CargarGrillaPagosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Ventas, this.grdPagos);
             }
-            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Deuda_Ventas.ToString()) //ventas pagos
+            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.VentasPagos.ToString()) //ventas pagos
             {
                 // Payment movements have no products or payments of their own to show, so both
                 // detail grids are emptied instead of keeping the data of an earlier selection.
                 this.grdPagos.DataSource = null;
                 this.grdProductosVentaCompra.DataSource = null;
             }
-            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Compra.ToString()) //compras
+            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Compras.ToString()) //compras
             {
                 int ID_VentaCompra = LogicaGlobal.Lg.Finanzas.GetIDVentaCompra(grdCajaDiaria.SelectedRows[0]);
-                LogicaGlobal.Lg.Finanzas.CargarGrillaProductosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Compra, this.grdProductosVentaCompra);
-                LogicaGlobal.Lg.Finanzas.CargarGrillaPagosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Compra, this.grdPagos);
+                LogicaGlobal.Lg.Finanzas.CargarGrillaProductosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Compras, this.grdProductosVentaCompra);
+                LogicaGlobal.Lg.Finanzas.CargarGrillaPagosVentasCompras(ID_VentaCompra, FinanzasClass.TiposMovimientos.Compras, this.grdPagos);
             }
-            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Deuda_Compras.ToString()) //Compras pagos
+            else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.ComprasPagos.ToString()) //Compras pagos
             {
                 this.grdPagos.DataSource = null;
                 this.grdProductosVentaCompra.DataSource = null;
@@ -366,19 +366,19 @@ namespace SelvoLix.Finanzas
                 string tipo = grdCajaDiaria.SelectedRows[0].Cells["Tipo"].Value.ToString();
                 int ID = int.Parse(grdCajaDiaria.SelectedRows[0].Cells["ID"].Value.ToString());
 
-                if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Venta.ToString()) //ventas
+                if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Ventas.ToString()) //ventas
                 {
                     LogicaGlobal.Lg.Finanzas.CancelarVenta(ID);
                 }
-                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Compra.ToString())  //compras
+                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Compras.ToString())  //compras
                 {
                     LogicaGlobal.Lg.Finanzas.CancelarCompra(ID);
                 }
-                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Deuda_Ventas.ToString()) //ventas pagos
+                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.VentasPagos.ToString()) //ventas pagos
                 {
                     LogicaGlobal.Lg.Finanzas.CancelarVentasPagos(ID);
                 }
-                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.Deuda_Compras.ToString())  //compras pagos
+                else if (tipo == LogicaGlobal.FinanzasClass.TiposMovimientos.ComprasPagos.ToString())  //compras pagos
                 {
                     LogicaGlobal.Lg.Finanzas.CancelarComprasPagos(ID);
                 }

@@ -29,7 +29,7 @@ namespace SelvoLix.Hoy
 
         private void Lg_CreacionTareasInicioIniciando()
         {
-            Once.LogicaGlobal.LogicaGlobal.Lg.InsertNotificacion(TipoNotificacion.EjecutandoTareas, null);
+            Once.LogicaGlobal.LogicaGlobal.Lg.InsertNotificacion(TipoNotificacion.RealizandoTareasDia, null);
 
         }
 
@@ -84,7 +84,7 @@ namespace SelvoLix.Hoy
         private void Lg_CreacionTareasInicioFinalizada()
         {
             // This clears the notice that Lg_CreacionTareasInicioIniciando inserted.
-            Once.LogicaGlobal.LogicaGlobal.Lg.FinalizarMuestraNotificacion(TipoNotificacion.EjecutandoTareas);
+            Once.LogicaGlobal.LogicaGlobal.Lg.FinalizarMuestraNotificacion(TipoNotificacion.RealizandoTareasDia);
         }
 
         protected override void Dispose(bool disposing)

@@ -64,21 +64,21 @@ namespace SelvoLix.Listados
             this.cmbListados.Items.Add(item);
             item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Deudores, SelvoLix.Properties.Resources.Listados_Deudores);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Cumpleaños, SelvoLix.Properties.Resources.Listados_Cumpleaños);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.CumpleañosDia, SelvoLix.Properties.Resources.Listados_Cumpleaños);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Cumpleaños_Recordatorios, SelvoLix.Properties.Resources.Listados_Cumpleaños_Recordatorios);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.CumpleañosDia_Recordatorios, SelvoLix.Properties.Resources.Listados_Cumpleaños_Recordatorios);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.MascotasDeMuchaEdad, SelvoLix.Properties.Resources.Listados_MascotasDeMuchaEdad_CheckDeceso);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.MascotasDeMuchaEdad_CheckDeceso, SelvoLix.Properties.Resources.Listados_MascotasDeMuchaEdad_CheckDeceso);
             this.cmbListados.Items.Add(item);
             item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_Vencidas, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Vencidas);
             this.cmbListados.Items.Add(item);
             item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_Pendientes, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Pendientes);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_Vencidas_Pendientes, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Pendientes_Vencidas);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_Pendientes_Vencidas, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Pendientes_Vencidas);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_PendientesConAnterioresVencidas, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Pendientes_ConAnterioresVencidas);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.SuministroPlanificado_Pendientes_ConAnterioresVencidas, SelvoLix.Properties.Resources.Listados_SuministroPlanificado_Pendientes_ConAnterioresVencidas);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.NuevosClientes_Hoy, SelvoLix.Properties.Resources.Listados_NuevosClientes_Hoy);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.NuevosClientes, SelvoLix.Properties.Resources.Listados_NuevosClientes_Hoy);
             this.cmbListados.Items.Add(item);
             item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.DeudoresXTiempo_Recordatorios, SelvoLix.Properties.Resources.Listados_DeudoresXTiempo_Recordatorios);
             this.cmbListados.Items.Add(item);
@@ -88,11 +88,11 @@ namespace SelvoLix.Listados
             this.cmbListados.Items.Add(item);
             item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.ProductosPorDebajoDelMinimoEstablecido, SelvoLix.Properties.Resources.Listados_ProductosPorDebajoDelMinimoEstablecido);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Productos_Cantidades, SelvoLix.Properties.Resources.Listados_Productos_Cantidades);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Productos_Cantidad, SelvoLix.Properties.Resources.Listados_Productos_Cantidades);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.VentasHoras, SelvoLix.Properties.Resources.Listados_VentasHoras);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Ventas_Horas, SelvoLix.Properties.Resources.Listados_VentasHoras);
             this.cmbListados.Items.Add(item);
-            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.VentasCategorias, SelvoLix.Properties.Resources.Listados_VentasCategorias);
+            item = new ComboList.ComboBoxItem(ListadosClass.TiposListados.Ventas_Categorias, SelvoLix.Properties.Resources.Listados_VentasCategorias);
             this.cmbListados.Items.Add(item);
 
             // The handler is attached before index 0 is set, so the initial selection raises
@@ -139,7 +139,7 @@ namespace SelvoLix.Listados
                     this.panelesPersonalizados.SetVentas();
                     this.panelPersonalizado = this.panelesPersonalizados.pnlListadosPersonalizadosVentas;
                     break;
-                case ListadosClass.TiposListados.VentasHoras:
+                case ListadosClass.TiposListados.Ventas_Horas:
                     this.pnlListadosPersonalizados.Controls.Add(this.panelesPersonalizados.pnlListadosPersonalizadosVentas);
 
                     this.panelesPersonalizados.pnlListadosPersonalizadosVentas.Dock = DockStyle.Fill;
@@ -147,7 +147,7 @@ namespace SelvoLix.Listados
                     this.panelesPersonalizados.SetVentasHoras();
                     this.panelPersonalizado = this.panelesPersonalizados.pnlListadosPersonalizadosVentas;
                     break;
-                case ListadosClass.TiposListados.VentasCategorias:
+                case ListadosClass.TiposListados.Ventas_Categorias:
                     this.pnlListadosPersonalizados.Controls.Add(this.panelesPersonalizados.pnlListadosPersonalizadosVentas);
 
                     this.panelesPersonalizados.pnlListadosPersonalizadosVentas.Dock = DockStyle.Fill;
@@ -188,8 +188,8 @@ namespace SelvoLix.Listados
                 case ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias:
                 case ListadosClass.TiposListados.SuministroPlanificado_Vencidas:
                 case ListadosClass.TiposListados.SuministroPlanificado_Pendientes:
-                case ListadosClass.TiposListados.SuministroPlanificado_Vencidas_Pendientes:
-                case ListadosClass.TiposListados.SuministroPlanificado_PendientesConAnterioresVencidas:
+                case ListadosClass.TiposListados.SuministroPlanificado_Pendientes_Vencidas:
+                case ListadosClass.TiposListados.SuministroPlanificado_Pendientes_ConAnterioresVencidas:
 
                     ListadosClass.Datos_Suministro datosSuministro = new ListadosClass.Datos_Suministro();
                     if (tipoListado == ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl)
@@ -208,11 +208,11 @@ namespace SelvoLix.Listados
                     {
                         datosSuministro = Lg.Listados.GetSuministroPlanificado_Vencidas();
                     }
-                    else if (tipoListado == ListadosClass.TiposListados.SuministroPlanificado_Vencidas_Pendientes)
+                    else if (tipoListado == ListadosClass.TiposListados.SuministroPlanificado_Pendientes_Vencidas)
                     {
                         datosSuministro = Lg.Listados.GetSuministroPlanificado_Vencidas_Pendientes();
                     }
-                    else if (tipoListado == ListadosClass.TiposListados.SuministroPlanificado_PendientesConAnterioresVencidas)
+                    else if (tipoListado == ListadosClass.TiposListados.SuministroPlanificado_Pendientes_ConAnterioresVencidas)
                     {
                         datosSuministro = Logica.Lg.Listados.GetSuministroPlanificado_PendientesConAnterioresVencidas();
                     }
@@ -262,10 +262,10 @@ namespace SelvoLix.Listados
                     }
                     break;
                 case ListadosClass.TiposListados.Ventas:
-                case ListadosClass.TiposListados.VentasHoras:
+                case ListadosClass.TiposListados.Ventas_Horas:
                     // The same query serves both sales listings; the last argument asks for the
                     // hourly variant only for VentasHoras.
-                    ListadosClass.Datos_Ventas datosVentas = Lg.Listados.GetVentas(this.panelesPersonalizados.dtpDesde.Value, this.panelesPersonalizados.dtpHasta.Value, this.panelesPersonalizados.cmbUsuario.Text, (tipoListado == ListadosClass.TiposListados.VentasHoras ? true : false));
+                    ListadosClass.Datos_Ventas datosVentas = Lg.Listados.GetVentas(this.panelesPersonalizados.dtpDesde.Value, this.panelesPersonalizados.dtpHasta.Value, this.panelesPersonalizados.cmbUsuario.Text, (tipoListado == ListadosClass.TiposListados.Ventas_Horas ? true : false));
 
                     if (datosVentas.tabla.Rows.Count == 0)
                     {
@@ -277,7 +277,7 @@ namespace SelvoLix.Listados
                         Lg.Listados.SetGrillaListadoVentas(this.grd);
                     }
                     break;
-                case ListadosClass.TiposListados.VentasCategorias:
+                case ListadosClass.TiposListados.Ventas_Categorias:
                     // Besides the date range and user, this uses the category chosen in the shared
                     // sales panel.
                     ListadosClass.Datos_Ventas datosVentas_Categorias = Lg.Listados.GetVentas_Categorias(this.panelesPersonalizados.dtpDesde.Value, this.panelesPersonalizados.dtpHasta.Value, this.panelesPersonalizados.cmbUsuario.Text, this.panelesPersonalizados.cmbCategoria.Text);
@@ -319,7 +319,7 @@ namespace SelvoLix.Listados
                         this.grd.DataSource = datosRecordatorios.tabla;
                     }
                     break;
-                case ListadosClass.TiposListados.Cumpleaños:
+                case ListadosClass.TiposListados.CumpleañosDia:
                     // DateTime.Now.Date drops the time, so birthdays are compared against today's
                     // date only.
                     ListadosClass.Datos_Recordatorios datosRecordatorios1 = Lg.Listados.GetCumpleaños(DateTime.Now.Date);
@@ -334,7 +334,7 @@ namespace SelvoLix.Listados
                         Lg.Listados.SetGrillaListadoCumpleaños(this.grd);
                     }
                     break;
-                case ListadosClass.TiposListados.Cumpleaños_Recordatorios:
+                case ListadosClass.TiposListados.CumpleañosDia_Recordatorios:
                     ListadosClass.Datos_Recordatorios datosCumpleaños_Recordatorios = Lg.Listados.GetCumpleaños_Recordatorios(DateTime.Now.Date);
 
                     if (datosCumpleaños_Recordatorios.tabla.Rows.Count == 0)
@@ -351,7 +351,7 @@ namespace SelvoLix.Listados
                         this.tableLayoutPanel1.Controls.Add(this.lblInfo);
                     }
                     break;
-                case ListadosClass.TiposListados.MascotasDeMuchaEdad:
+                case ListadosClass.TiposListados.MascotasDeMuchaEdad_CheckDeceso:
                     // The age limit comes from the MascotasMuchosAños setting.
                     DataTable tablaMascotasDeMuchaEdad = Logica.Lg.Listados.GetMascotasDeMuchaEdad_CheckDeceso(Once.Config.Config.Cfg.Automatizacion.MascotasMuchosAños);
 
@@ -365,7 +365,7 @@ namespace SelvoLix.Listados
                         Logica.Lg.Listados.SetGrillaListadoMascotasDeMuchaEdad(this.grd);
                     }
                     break;
-                case ListadosClass.TiposListados.NuevosClientes_Hoy:
+                case ListadosClass.TiposListados.NuevosClientes:
                     // Both ends are "now", so the query receives a single day.
                     ListadosClass.Datos_Recordatorios datosNuevosClientes_Hoy = Lg.Listados.GetClientesQueIngresaron_Recordatorios(DateTime.Now, DateTime.Now);
 
@@ -414,7 +414,7 @@ namespace SelvoLix.Listados
                         this.grd.DataSource = dtProductosPorDebajoDelMinimoEstablecido;
                     }
                     break;
-                case ListadosClass.TiposListados.Productos_Cantidades:
+                case ListadosClass.TiposListados.Productos_Cantidad:
                     // This is enabled before the row check, so printing stays available even when
                     // the grid shows the placeholder.
                     this.btnImprimir.Enabled = true;
@@ -524,7 +524,7 @@ namespace SelvoLix.Listados
 
             switch (tipoListado)
             {
-                case ListadosClass.TiposListados.Productos_Cantidades:
+                case ListadosClass.TiposListados.Productos_Cantidad:
                     frmReportes f = new frmReportes();
 
                     // Reset and Clear leave the new viewer with no prior report definition or data

@@ -387,18 +387,18 @@ namespace SelvoLix.Propietarios
             {
                 // Creates the new-client tasks for this owner dated now and marks each one done
                 // straight away. It also posts a board notice about the client's email.
-                object[] vacunas = Lg.Hoy.CrearTareaCliente(int.Parse(e.ID.ToString()), DateTime.Now, TiposTareasDoctorVet.ClienteRefe);
+                var vacunas = Lg.Hoy.CrearTareaCliente(int.Parse(e.ID.ToString()), DateTime.Now, TiposTareasDoctorVet.AgradecimientoNuevosClientes);
                 foreach (object idTarea in vacunas)
                 {
                     Lg.Hoy.RealizarTarea(int.Parse(idTarea.ToString()));
                 }
 
-                Lg.Hoy.InsertPizarraHoy(new Once.LogicaGlobal.LogicaGlobal.HoyClass.Datos_Pizarra(Once.LogicaGlobal.LogicaGlobal.HoyClass.TiposAvisosPizarra.ClienteSinEmail, Once.LogicaGlobal.LogicaGlobal.ListadosClass.TiposListados.ReferenciaClientes, "", DateTime.Now, null, Properties.Resources.Hoy_Recordatorios_Azul, null, null, null, null), true);
+                Lg.Hoy.InsertPizarraHoy(new Once.LogicaGlobal.LogicaGlobal.HoyClass.Datos_Pizarra(Once.LogicaGlobal.LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado_NuevosClientes, Once.LogicaGlobal.LogicaGlobal.ListadosClass.TiposListados.NuevosClientes, "", DateTime.Now, null, Properties.Resources.Hoy_Recordatorios_Azul, null, null, null, null), true);
                 // The extra automation notice is posted only while the usage counter is below 30.
                 // For example, at 29 it is posted and at 30 it is not.
                 if (Config.Cfg.ContadorUso < 30)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new Once.LogicaGlobal.LogicaGlobal.HoyClass.Datos_Pizarra(Once.LogicaGlobal.LogicaGlobal.HoyClass.TiposAvisosPizarra.AvisoAutomatizaciones, null, Properties.Resources.Hoy_AvisoAutomatizacion, System.DateTime.Now, null, Properties.Resources.Hoy_DrDegrado, null, null, null, null), true);
+                    Lg.Hoy.InsertPizarraHoy(new Once.LogicaGlobal.LogicaGlobal.HoyClass.Datos_Pizarra(Once.LogicaGlobal.LogicaGlobal.HoyClass.TiposAvisosPizarra.AvisoAutomatizacion, null, Properties.Resources.Hoy_AvisoAutomatizacion, System.DateTime.Now, null, Properties.Resources.Hoy_DrDegrado, null, null, null, null), true);
                 }
             }
             // A newly saved owner enables pet entry and puts focus on the pet add button, ready
@@ -534,7 +534,7 @@ namespace SelvoLix.Propietarios
                 return;
             }
             Agenda.FrmAgendaAdd nuevoForm = new Agenda.FrmAgendaAdd(Properties.Resources.Agenda_Agenda, Properties.Resources.Icono_Agenda, DateTime.Now);
-            nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+            nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
             Common.CenterForm(this.FindForm(), nuevoForm);
             // The agenda entry uses the most specific selection: the pet first, then the owner,
             // then neither.
@@ -562,7 +562,7 @@ namespace SelvoLix.Propietarios
             // from the found row.
             string nombreM = Lg.rc.Tables["Mascotas"].Find(runtimeMascotas.SelectedID)["Nombre"].ToString();
             Clinica.FrmClinicaAdd nuevoForm = new Clinica.FrmClinicaAdd(Properties.Resources.ClinicaAdd + " " + nombreM, Properties.Resources.ClinicaIco, new Mascota(int.Parse(runtimeMascotas.SelectedID.ToString()), nombreM));
-            nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+            nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
             Common.CenterForm(this.FindForm(), nuevoForm);
             nuevoForm.Show();
             // The module is chosen after Show, once the window exists.
@@ -591,7 +591,7 @@ namespace SelvoLix.Propietarios
             }
             string nombreM = Lg.rc.Tables["Mascotas"].Find(runtimeMascotas.SelectedID)["Nombre"].ToString();
             Clinica.FrmClinicaAdd nuevoForm = new Clinica.FrmClinicaAdd(Properties.Resources.ClinicaAdd + " " + nombreM, Properties.Resources.ClinicaIco, new Mascota(int.Parse(runtimeMascotas.SelectedID.ToString()), nombreM));
-            nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+            nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
             Common.CenterForm(this.FindForm(), nuevoForm);
             nuevoForm.Show();
             nuevoForm.MuestraModulo("Suministro planificado");
@@ -645,11 +645,11 @@ namespace SelvoLix.Propietarios
         private void btnVender_Click(object sender, EventArgs e)
         {
             Movimientos.frmMovimientos nuevoForm = new Movimientos.frmMovimientos("Ventas", Properties.Resources.MovimientosIco);
-            nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+            nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
             // The finance module also listens, so sales made here refresh it. This assumes the
             // module named "Finanzas" is a Finanzas.Finanzas.
             Finanzas.Finanzas finanzasForm = (Finanzas.Finanzas)GetModulo("Finanzas");
-            nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(finanzasForm.regABM);
+            nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(finanzasForm.regABM);
             Common.CenterForm(this.FindForm(), nuevoForm);
             nuevoForm.Show();
             // The sale is preset to the selected pet, else the selected owner, else to no client.
@@ -711,13 +711,13 @@ namespace SelvoLix.Propietarios
             {
                 return;
             }
-            ClientesClass.TiposAvisosClientes tipo = (ClientesClass.TiposAvisosClientes)grdInfoClientes[0, e.RowIndex].Value;
+            LogicaGlobal.ClientesClass.TiposAvisosClientes tipo = (LogicaGlobal.ClientesClass.TiposAvisosClientes)grdInfoClientes[0, e.RowIndex].Value;
             int idCliente = int.Parse(runtimePropietarios.SelectedID.ToString());
             switch (tipo)
             {
-                case ClientesClass.TiposAvisosClientes.Deudas:
+                case LogicaGlobal.ClientesClass.TiposAvisosClientes.Deuda:
                     Movimientos.frmMovimientos movimientosForm = new Movimientos.frmMovimientos("Ventas", SelvoLix.Properties.Resources.MovimientosIco);
-                    movimientosForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+                    movimientosForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
                     Common.CenterForm(this.FindForm(), movimientosForm);
                     movimientosForm.Show();
                     // A debts notice opens sales at the debt collection module, with this owner
@@ -736,7 +736,7 @@ namespace SelvoLix.Propietarios
             {
                 return;
             }
-            Logica.PropietariosClass.TiposAvisosMascotas tipo = (global::Logica.PropietariosClass.TiposAvisosMascotas)grdInfoMascotas[0, e.RowIndex].Value;
+            Logica.PropietariosClass.TiposAvisosMascotas tipo = (Logica.PropietariosClass.TiposAvisosMascotas)grdInfoMascotas[0, e.RowIndex].Value;
             int idMascota = int.Parse(runtimeMascotas.SelectedID.ToString());
             switch (tipo)
             {
@@ -745,7 +745,7 @@ namespace SelvoLix.Propietarios
                 case Logica.PropietariosClass.TiposAvisosMascotas.ProductosPlanificados:
                     string nombreM = Lg.rc.Tables["Mascotas"].Find(runtimeMascotas.SelectedID)["Nombre"].ToString();
                     Clinica.FrmClinicaAdd nuevoForm = new Clinica.FrmClinicaAdd(Properties.Resources.ClinicaAdd + " " + nombreM, Properties.Resources.ClinicaIco, new Mascota(int.Parse(runtimeMascotas.SelectedID.ToString()), nombreM));
-                    nuevoForm.regABM += new RegInsertedUpdatedOrDeletedEventHandler(regABM);
+                    nuevoForm.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM);
                     Common.CenterForm(this.FindForm(), nuevoForm);
                     nuevoForm.Show();
                     nuevoForm.MuestraModulo("Suministro planificado");
