@@ -91,6 +91,10 @@ namespace SelvoLix.Movimientos
             cmbComprobante.SelectedValue = ComprobanteDefecto;
             LG.Lg.rc.Tables["ListaTiposPagos"].FillCombo(cmbTipoPago);
             cmbTipoPago.SelectedValue = Config.Cfg.Finanzas.TipoPagoDefecto;
+            // Un valor por defecto que ya no existe deja el primero de la lista.
+            foreach (ComboBox cmb in new[] { cmbComprobante, cmbTipoPago })
+                if (cmb.SelectedIndex == -1 && cmb.Items.Count > 0)
+                    cmb.SelectedIndex = 0;
             if (grd != null)
             {
                 LG.Lg.rc.Tables["Productos"].FillCombo(cmbProducto);
