@@ -48,7 +48,7 @@ namespace SelvoLix
                             panel.lblMensaje.Cursor = Cursors.Hand;
                         }
                         break;
-                    case OnceLg.HoyClass.TiposAvisosPizarra.ConfigurarEmail:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.EmailNoConfigurado:
                         {
                             panel.lblMensaje.Click += this.buttonConfigurarEmail_Click;
                             panel.lblMensaje.Cursor = Cursors.Hand;
@@ -57,7 +57,7 @@ namespace SelvoLix
                                 panel.picCheck.Image = Properties.Resources.checkVerdePNG;
                         }
                         break;
-                    case OnceLg.HoyClass.TiposAvisosPizarra.ConfigurarRegistroInicial:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.DatosEstablecimientoNoConfigurados:
                         {
                             panel.lblMensaje.Click += this.buttonConfigurarRegistroInicial_Click;
                             panel.lblMensaje.Cursor = Cursors.Hand;
@@ -67,7 +67,7 @@ namespace SelvoLix
                                 panel.picCheck.Image = Properties.Resources.checkVerdePNG;
                         }
                         break;
-                    case OnceLg.HoyClass.TiposAvisosPizarra.ConfigurarPrimeraConfiguracion:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.PrimeraConfiguracion:
                         {
                             panel.lblMensaje.Click += this.buttonConfigurarPrimeraConfiguracion_Click;
                             panel.lblMensaje.Cursor = Cursors.Hand;
@@ -76,7 +76,7 @@ namespace SelvoLix
                                 panel.picCheck.Image = Properties.Resources.checkVerdePNG;
                         }
                         break;
-                    case OnceLg.HoyClass.TiposAvisosPizarra.ConfigurarResguardo:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.ResguardoMensual:
                         {
                             panel.lblMensaje.Click += this.buttonConfigurarResguardo_Click;
                             panel.lblMensaje.Cursor = Cursors.Hand;
@@ -91,7 +91,7 @@ namespace SelvoLix
                                 panel.picCheck.Image = Properties.Resources.checkVerdePNG;
                         }
                         break;
-                    case OnceLg.HoyClass.TiposAvisosPizarra.Ulteriores_Opciones:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.TurnosTareas:
                         {
                             panel.lblMensaje.Click += this.buttonAgenda_Click;
                             panel.lblMensaje.Tag = dat.tipoListado;
@@ -124,7 +124,7 @@ namespace SelvoLix
                         }
                         break;
 
-                    case OnceLg.HoyClass.TiposAvisosPizarra.Listado:
+                    case OnceLg.HoyClass.TiposAvisosPizarra.TipoListado:
                         {
                             panel.lblMensaje.Click += buttonListado_Click;
                             // The Tag holds the listing type so the shared click handler knows
@@ -135,16 +135,16 @@ namespace SelvoLix
                             OnceLg.ListadosClass.TiposListados tipoListado = (OnceLg.ListadosClass.TiposListados)dat.tipoListado;
                             switch (tipoListado)
                             {
-                                case OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_SoloDomiciliarias:
-                                case OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado:
+                                case OnceLg.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias:
+                                case OnceLg.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl:
                                     {
                                         OnceLg.ListadosClass.Datos_Suministro dS = (OnceLg.ListadosClass.Datos_Suministro)dat.auxDatos;
-                                        if (tipoListado == OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado)
+                                        if (tipoListado == OnceLg.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl)
                                         {
                                             dS.suministrados = Lg.Listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_CountSuministradas(DateTime.Now, DateTime.Now);
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado1 + " " + dS.total + " " + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado2 + " " + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado3 + dS.suministrados + ".";
                                         }
-                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_SoloDomiciliarias)
+                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias)
                                         {
                                             dS.suministrados = Lg.Listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias_CountSuministradas(DateTime.Now, DateTime.Now);
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_SoloDomiciliarias1 + dS.total + " " + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_SoloDomiciliarias2 + " " + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado3 + dS.suministrados + ".";
@@ -178,18 +178,18 @@ namespace SelvoLix
                                         panel.picCheck.Image = Properties.Resources.checkVerdePNG;
                                     break;
 
-                                case OnceLg.ListadosClass.TiposListados.ExFrecuentesRecordatorios:
-                                case OnceLg.ListadosClass.TiposListados.DeudoresRecordatorios:
-                                case OnceLg.ListadosClass.TiposListados.CumpleañosRecordatorios:
+                                case OnceLg.ListadosClass.TiposListados.ExFrecuentes_Recordatorios:
+                                case OnceLg.ListadosClass.TiposListados.DeudoresXTiempo_Recordatorios:
+                                case OnceLg.ListadosClass.TiposListados.CumpleañosDia_Recordatorios:
                                 case OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_Recordatorios:
                                     {
                                         OnceLg.ListadosClass.Datos_Recordatorios dR = (OnceLg.ListadosClass.Datos_Recordatorios)dat.auxDatos;
                                         dR.recordatoriosEnviados = OnceLg.Lg.Listados.GetRecordatorios_CountEnviados(tipoListado, DateTime.Now, DateTime.Now);
-                                        if (tipoListado == OnceLg.ListadosClass.TiposListados.DeudoresRecordatorios)
+                                        if (tipoListado == OnceLg.ListadosClass.TiposListados.DeudoresXTiempo_Recordatorios)
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_RecordatorioDeudores + dR.total + Properties.Resources.Hoy_RecordatorioDeudores2 + Cfg.Automatizacion.DeudaXTiempo + Properties.Resources.Hoy_RecordatorioDeudores3;
-                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.ExFrecuentesRecordatorios)
+                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.ExFrecuentes_Recordatorios)
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_ExFrecuentes;
-                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.CumpleañosRecordatorios)
+                                        else if (tipoListado == OnceLg.ListadosClass.TiposListados.CumpleañosDia_Recordatorios)
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_Cumpleaños_Recordatorios1 + dR.total + " " + Properties.Resources.Hoy_Cumpleaños_Recordatorios2 + Properties.Resources.Hoy_Cumpleaños_Recordatorios3 + dR.recordatoriosEnviados + ".";
                                         else if (tipoListado == OnceLg.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_Recordatorios)
                                             panel.lblMensaje.Text = Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios1 + dR.total + " " + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios2 + Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios3 + dR.recordatoriosEnviados + ".";
@@ -438,7 +438,7 @@ namespace SelvoLix
                     Logica.Lg.CreacionTareasInicioFinalizada();
 
                 //PrimeraConsultaTareas
-                if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.PreguntarAlUsuarioAlInicio)
+                if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.Preguntar)
                 {
                     // The user is asked only when there are messaging tasks for today; otherwise
                     // the permission flag keeps whatever value it already had.
@@ -448,7 +448,7 @@ namespace SelvoLix
                         // than the two "yes" options leaves messaging refused for today.
                         this.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy = false;
                         DoctorGesDiceForm frm = new DoctorGesDiceForm();
-                        frm.SetTipo(TipoFrmDoctorVetDice.ConsultaEnvioMensajesPendientes);
+                        frm.SetTipo(TipoFrmDoctorVetDice.AutomatizacionRecordatorios);
                         frm.ShowDialog();
                         if (frm.OpcionElegida == (int)DoctorGesDiceForm.OpcionesElegidasRespuesta.Si)
                             this.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy = true;
@@ -457,16 +457,16 @@ namespace SelvoLix
                             this.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy = true;
                             // Choosing "yes and don't ask again" also switches the stored mode to
                             // automatic sending, so later starts skip this question.
-                            Cfg.Automatizacion.TipoAutomatizacionRecordatorios = Automatizacion.TiposAutomatizacionRecordatorios.EnviarAutomaticamente;
+                            Cfg.Automatizacion.TipoAutomatizacionRecordatorios = Automatizacion.TiposAutomatizacionRecordatorios.SinPreguntar;
                             Cfg.Save();
                         }
                     }
                 }
-                else if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.EnviarAutomaticamente)
+                else if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.SinPreguntar)
                 {
                     this.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy = true;
                 }
-                else if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.DejarInactivas)
+                else if (Cfg.Automatizacion.TipoAutomatizacionRecordatorios == Automatizacion.TiposAutomatizacionRecordatorios.NoEnviar)
                 {
                     this.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy = false;
                 }

@@ -5,6 +5,7 @@ using System.Data;
 
 using Once.LogicaGlobal;
 using Once.Config;
+using static Once.Config.Config;
 using Once.Lib;
 
 namespace SelvoLix
@@ -28,7 +29,7 @@ namespace SelvoLix
                 // Substring(0, 1) assumes the formatted date is not empty.
                 saludo = DateTime.Now.Date.ToLongDateString().Substring(0, 1).ToUpper() + DateTime.Now.Date.ToLongDateString().Substring(1) + ".";
                 saludo = "Resumen del día. " + saludo;
-                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.saludo, null,
+                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.DiaDeLaFecha, null,
                     saludo, DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_DrDegrado,null,null,null,null));
                 #endregion
 
@@ -85,7 +86,7 @@ namespace SelvoLix
                 // configuration to be done.
                 if (Cfg.PrimeraConfiguracionRealizada && Cfg.General.DatosVeterinaria.RazonSocial == "")
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.RegsitroInicialEmpresaNoRealizado, null,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.DatosEstablecimientoNoConfigurados, null,
                         SelvoLix.Properties.Resources.Hoy_RegistroInicial, DateTime.Now, null, SelvoLix.Properties.Resources.RegistroInicial_93x70, null, null, null, null));
                 }
                 #endregion
@@ -96,7 +97,7 @@ namespace SelvoLix
                 // The count of those already given is appended to the text.
                 if (datosSuministro.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.SumPlanificadoNoSuministrado,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl,
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado1 + " " + datosSuministro.total + " " +
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado2 + " " + SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado3 +
                         datosSuministro.suministrados.ToString() + ".",
@@ -110,7 +111,7 @@ namespace SelvoLix
                 // same day.
                 if (datosSuministroDomiciliarias.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.SumPlanificadoNoSuministrado_SoloDomiciliarias,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.SuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias,
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_SoloDomiciliarias1 + datosSuministroDomiciliarias.total + " " +
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_SoloDomiciliarias2 + " " + SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado3 +
                         datosSuministroDomiciliarias.suministrados.ToString() + ".",
@@ -139,7 +140,7 @@ namespace SelvoLix
                     GetSuministroPlanificadoNoSuministrado_Recordatorios(GetDesde().AddDays(Cfg.Automatizacion.DiasAntesRecordatorios), GetHasta().AddDays(Cfg.Automatizacion.DiasAntesRecordatorios));
                 if (datosRecordatorios.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.SumPlanificadoNoSuministrado_Recordatorios,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.SuministroPlanificadoNoSuministrado_Recordatorios,
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios1 + datosRecordatorios.total.ToString() + " " +
                         SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios2 + SelvoLix.Properties.Resources.Hoy_SuministroPlanificadoNoSuministrado_Recordatorios3 +
                         datosRecordatorios.recordatoriosEnviados.ToString() + ".",
@@ -157,12 +158,12 @@ namespace SelvoLix
                 {
                     #region Deudores
                     LogicaGlobal.ListadosClass.Datos_Deudores datosDeudores = LogicaGlobal.Lg.Listados.GetDeudores();
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.Deudores,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.Deudores,
                         SelvoLix.Properties.Resources.Hoy_Deudores + datosDeudores.total + SelvoLix.Properties.Resources.Hoy_Deudores2,
                         DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_DrBuscandoDeudoresJPG, null, null, null, datosDeudores));
                     #endregion
 
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.DeudoresXTiempo,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.DeudoresXTiempo_Recordatorios,
                         SelvoLix.Properties.Resources.Hoy_RecordatorioDeudores + datosDeudoresXTiempo.total + 
                         SelvoLix.Properties.Resources.Hoy_RecordatorioDeudores2  + Cfg.Automatizacion.DeudaXTiempo + SelvoLix.Properties.Resources.Hoy_RecordatorioDeudores3,
                         DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_Recordatorios_Azul, null, null, null, datosDeudoresXTiempo));
@@ -170,12 +171,12 @@ namespace SelvoLix
                 #endregion
 
                 #region Hospedados
-                LogicaGlobal.ListadosClass.Datos_Casetas datosHospedados = Lg.Listados.GetHospedados();
+                ListadosClass.Datos_Hospedados datosHospedados = Lg.Listados.GetHospedados();
                 // This checks the active-period count rather than a total. The notice carries no
                 // data object and no image.
                 if (datosHospedados.periodoActivo > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.Hospedados,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.Hospedaje,
                         SelvoLix.Properties.Resources.Hoy_MascotasHospedadas,
                         DateTime.Now, null, null, null, null, null, null));
                 }
@@ -185,7 +186,7 @@ namespace SelvoLix
                 LogicaGlobal.ListadosClass.Datos_Recordatorios datosCumpleaños = LogicaGlobal.Lg.Listados.GetCumpleaños(DateTime.Now.Date);
                 if (datosCumpleaños.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.Cumpleaños,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.CumpleañosDia,
                         SelvoLix.Properties.Resources.Hoy_Cumpleaños1 + datosCumpleaños.total + SelvoLix.Properties.Resources.Hoy_Cumpleaños2,
                         DateTime.Now, null, SelvoLix.Properties.Resources.Cumple1, null, null, null, null));
                 }
@@ -195,7 +196,7 @@ namespace SelvoLix
                 LogicaGlobal.ListadosClass.Datos_Recordatorios datosCumpleaños_Recordatorios = LogicaGlobal.Lg.Listados.GetCumpleaños_Recordatorios(DateTime.Now.Date);
                 if (datosCumpleaños_Recordatorios.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.CumpleañosRecordatorios,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.CumpleañosDia_Recordatorios,
                         SelvoLix.Properties.Resources.Hoy_Cumpleaños_Recordatorios1 + datosCumpleaños_Recordatorios.total.ToString() + " " +
                         SelvoLix.Properties.Resources.Hoy_Cumpleaños_Recordatorios2 + SelvoLix.Properties.Resources.Hoy_Cumpleaños_Recordatorios3 +
                         datosCumpleaños_Recordatorios.recordatoriosEnviados.ToString() + ".",
@@ -211,7 +212,7 @@ namespace SelvoLix
                 {
                     if (row["Tipo"].ToString() == "Usuario")
                     {
-                        Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Cumpleaños, null,
+                        Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.CumpleañosUsuario, null,
                             SelvoLix.Properties.Resources.Hoy_Cumpleaños_Usuario1 + row["Sujeto_Nombre"].ToString() + SelvoLix.Properties.Resources.Hoy_Cumpleaños_Usuario2,
                             DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null));
                     }
@@ -224,7 +225,7 @@ namespace SelvoLix
                 LogicaGlobal.ListadosClass.Datos_Recordatorios datosNuevosClientes = LogicaGlobal.Lg.Listados.GetClientesQueIngresaron_Recordatorios(DateTime.Now, DateTime.Now);
                 if (datosNuevosClientes.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.NuevosClientes,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.NuevosClientes,
                         SelvoLix.Properties.Resources.Hoy_NuevosClientes + datosNuevosClientes.total + SelvoLix.Properties.Resources.Hoy_NuevosClientes2,
                         DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_Recordatorios_Azul, null, null, null, datosNuevosClientes));
                 }
@@ -234,7 +235,7 @@ namespace SelvoLix
                 LogicaGlobal.ListadosClass.Datos_Recordatorios datosExFrecuentes = LogicaGlobal.Lg.Listados.GetExFrecuentes();
                 if (datosExFrecuentes.total > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.ExFrecuentes,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.ExFrecuentes_Recordatorios,
                         SelvoLix.Properties.Resources.Hoy_ExFrecuentes,
                         DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_Recordatorios_Azul, null, null, null, datosExFrecuentes));
                 }
@@ -245,7 +246,7 @@ namespace SelvoLix
                 // rows themselves are not attached.
                 if (LogicaGlobal.Lg.Listados.GetProductosPorDebajoDelMinimoEstablecido().Rows.Count > 0)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.ProductosPorDebajoMinimo,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.ProductosPorDebajoDelMinimoEstablecido,
                         SelvoLix.Properties.Resources.Hoy_ProductosPorDebajoMinimo,
                         DateTime.Now, null, SelvoLix.Properties.Resources.RegistroInicial_93x70, null, null, null, null));
                 }
@@ -257,7 +258,7 @@ namespace SelvoLix
                 // every other notice, and the greeting must stay first.
                 if (Cfg.pizarra.Count == 1)
                 {
-                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.SinAvisos, null,
+                    Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.SinInformesParaHoy, null,
                         SelvoLix.Properties.Resources.Hoy_SinAvisosParaHoy, DateTime.Now, null, 
                         SelvoLix.Properties.Resources.Hoy_DrDegrado,null,null,null,null));
                 }
@@ -304,13 +305,13 @@ namespace SelvoLix
                                     Lg.Propietarios.SetFlagDecesoMascotas((int)(row["ID"]));
                                 }
 
-                                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.MascotasDeMuchaEdadMarcadasDeceso, null,
+                                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.XMascotasFueronMarcadasConDeceso, null,
                                 SelvoLix.Properties.Resources.Hoy_MascotasDeMuchaEdadPasaronADeceso + Cfg.Automatizacion.MascotasMuchosAños + SelvoLix.Properties.Resources.Hoy_MascotasDeMuchaEdadPasaronADeceso1,
                                 DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null), true);
                             }
                             else
                             {
-                                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.MascotasDeMuchaEdad,
+                                Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.MascotasDeMuchaEdad_CheckDeceso,
                                 SelvoLix.Properties.Resources.Hoy_MascotasDeMuchaEdad1 + Cfg.Automatizacion.MascotasMuchosAños + SelvoLix.Properties.Resources.Hoy_MascotasDeMuchaEdad2,
                                 DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null), true);
                             }
@@ -323,7 +324,7 @@ namespace SelvoLix
                     if (datosPlan.total > 0)
                     {
                         Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra
-                            (LogicaGlobal.HoyClass.TiposAvisosPizarra.Listados, LogicaGlobal.ListadosClass.TiposListados.SuministroPlanificado_PendientesConAnterioresVencidas,
+                            (LogicaGlobal.HoyClass.TiposAvisosPizarra.TipoListado, LogicaGlobal.ListadosClass.TiposListados.SuministroPlanificado_Pendientes_ConAnterioresVencidas,
                             SelvoLix.Properties.Resources.Hoy_SuministroPlanificado_Pendientes_ConAnterioresVencidas,
                             DateTime.Now, null, SelvoLix.Properties.Resources.Hoy_SuministroQuebrado, null, null, null, datosPlan));
                     }
@@ -346,14 +347,13 @@ namespace SelvoLix
                 foreach (object obj in Lg.rc.Tables["Clientes"].Select().Rows)
                 {
                     int id = int.Parse(((DataRow)obj)["ID"].ToString());
-                    // The starting value is overwritten, because EsFrecuente fills it through its
-                    // out parameter.
-                    int realizadas = 1;
+                    // EsFrecuente counts the windows in its ref parameter, which must start at 0.
+                    int realizadas = 0;
                     // A client counts as frequent according to EsFrecuente, given the current
                     // date, the day window Cfg.Perfil.FrecuenteDias and the minimum record count
                     // Cfg.Perfil.FrecuenteMinimoRegistros. The flag is written back on every run,
                     // so clients who drop below the threshold lose it.
-                    Lg.Finanzas.UpdateFlagClientesFrecuente(id, Lg.Finanzas.EsFrecuente(id, DateTime.Now, out realizadas, Cfg.Perfil.FrecuenteDias, Cfg.Perfil.FrecuenteMinimoRegistros));
+                    Lg.Finanzas.UpdateFlagClientesFrecuente(id, Lg.Finanzas.EsFrecuente(id, DateTime.Now, ref realizadas, Cfg.Perfil.FrecuenteDias, Cfg.Perfil.FrecuenteMinimoRegistros));
                 }
             }
         }

@@ -56,17 +56,17 @@ namespace SelvoLix
                         case TiposTareasDoctorVet.CitacionBasadaEnProductoOServicio: continue;
                         case TiposTareasDoctorVet.AccionManual: continue;
                         case TiposTareasDoctorVet.TareaCalendarizada: continue;
-                        case TiposTareasDoctorVet.RecordatorioAlProximoVencimiento:
-                        case TiposTareasDoctorVet.AlertaALaParejaPorProximoVencimientoEnMascota:
-                            if ((tarea == TiposTareasDoctorVet.RecordatorioAlProximoVencimiento && !Config.Cfg.Automatizacion.EnviarRecordatoriosPlanificadas) ||
-                                tarea == TiposTareasDoctorVet.AlertaALaParejaPorProximoVencimientoEnMascota && !Config.Cfg.Automatizacion.EnviarRecordatoriosLuegoDeEventualVencimientoX)
+                        case TiposTareasDoctorVet.Recordatorio_Categorias_Producto:
+                        case TiposTareasDoctorVet.Recordatorio_Categorias_Producto_Diferenciado_VencimientoX:
+                            if ((tarea == TiposTareasDoctorVet.Recordatorio_Categorias_Producto && !Config.Cfg.Automatizacion.EnviarRecordatoriosPlanificadas) ||
+                                tarea == TiposTareasDoctorVet.Recordatorio_Categorias_Producto_Diferenciado_VencimientoX && !Config.Cfg.Automatizacion.EnviarRecordatoriosLuegoDeEventualVencimientoX)
                             {
                                 LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
                                 continue;
                             }
                             // This check does not look at the task type, so it applies to both
                             // reminder kinds, but it can only be reached for
-                            // RecordatorioAlProximoVencimiento: an AlertaALaPareja task with
+                            // Recordatorio_Categorias_Producto: a _Diferenciado_VencimientoX task with
                             // EnviarRecordatoriosLuegoDeEventualVencimientoX off was already
                             // skipped above. With that setting off, a due-date reminder is dropped
                             // once GetVencimientosAnteriores for the entity reaches the
@@ -75,7 +75,7 @@ namespace SelvoLix
                             if (!Config.Cfg.Automatizacion.EnviarRecordatoriosLuegoDeEventualVencimientoX &&
                                 Lg.Listados.GetVencimientosAnteriores(int.Parse(row["ValorEntidad"].ToString())) >= Config.Cfg.Automatizacion.PlanificadasDiferenciadoEventualVencimientoX)
                             {
-                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuarioPorDiferenciacionEntreEventualYPlanificadoVencimiento);
+                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEstaHabilitadoEnConfiguracion_VencimientoX);
                                 continue;
                             }
                             // Only e-mail is sent here; a task with any other medium is left with
@@ -83,7 +83,7 @@ namespace SelvoLix
                             if (medio != TiposMediosTareasDoctorVet.Email) continue;
                             if (texto_asunto.texto == "")
                             {
-                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaCargarTextoOArchivo);
+                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaTextoRedactado_Tarea_Medio);
                                 continue;
                             }
                             // For this reminder kind, ValorEntidad is taken as a supply ID and
@@ -94,18 +94,18 @@ namespace SelvoLix
                             // so the gap shows up in the client record.
                             if (cl.Email == "")
                             {
-                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.ErrorURLMail);
+                                LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaDatosMedio);
                                 LogicaGlobal.LogicaGlobal.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(cl.Id, medio, true);
                                 continue;
                             }
                             LogicaGlobal.LogicaGlobal.Lg.Mensajeria.EnviarEmailBase(texto_asunto.asunto, texto_asunto.texto, cl.Email, int.Parse(row["ID"].ToString()));
                             continue;
 
-                        case TiposTareasDoctorVet.FelizCumpleañosMascota:
-                        case TiposTareasDoctorVet.FelizCumpleañosMascotaDestacada:
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota:
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada:
 
-                            if ((tarea == TiposTareasDoctorVet.FelizCumpleañosMascota && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosMascotas) ||
-                                (tarea == TiposTareasDoctorVet.FelizCumpleañosMascotaDestacada && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosMascotasDestacadas))
+                            if ((tarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosMascotas) ||
+                                (tarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosMascotasDestacadas))
                             {
                                 LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
                                 continue;
@@ -113,10 +113,10 @@ namespace SelvoLix
                             Envia_Recordatorio_Cumpleaños_Email(texto_asunto, idTareasDoctorVet, tarea, int.Parse(row["ValorEntidad"].ToString()));
                             continue;
 
-                        case TiposTareasDoctorVet.FelizCumpleañosPropietario:
-                        case TiposTareasDoctorVet.FelizCumpleañosPropietarioDestacado:
-                            if ((tarea == TiposTareasDoctorVet.FelizCumpleañosPropietario && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosClientes) ||
-                                (tarea == TiposTareasDoctorVet.FelizCumpleañosPropietarioDestacado && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosClientesDestacado))
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente:
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado:
+                            if ((tarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosClientes) ||
+                                (tarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado && !Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosClientesDestacado))
                             {
                                 LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
                                 continue;
@@ -124,7 +124,7 @@ namespace SelvoLix
                             Envia_Recordatorio_Cumpleaños_Email(texto_asunto, idTareasDoctorVet, tarea, int.Parse(row["ValorEntidad"].ToString()));
                             continue;
 
-                        case TiposTareasDoctorVet.FelizCumpleañosInterno:
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario:
                             if (!Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosUsuarios)
                             {
                                 LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
@@ -133,7 +133,7 @@ namespace SelvoLix
                             Envia_Recordatorio_Cumpleaños_Email(texto_asunto, idTareasDoctorVet, tarea, int.Parse(row["ValorEntidad"].ToString()));
                             continue;
 
-                        case TiposTareasDoctorVet.FelizCumpleañosProveedor:
+                        case TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor:
                             if (!Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosProveedores)
                             {
                                 LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
@@ -145,7 +145,7 @@ namespace SelvoLix
 
                         // The last three types break out of the switch rather than continue, so
                         // their setting checks and the e-mail send happen after the switch.
-                        case TiposTareasDoctorVet.AlerarALaParejaPorNuevasVacunasYDesparasitacionesAños:
+                        case TiposTareasDoctorVet.AgradecimientoNuevosClientes:
 
                             break;
 
@@ -154,14 +154,14 @@ namespace SelvoLix
 
                             break;
 
-                        case TiposTareasDoctorVet.AvisoQueHaceMuchoQueNoConsulta:
+                        case TiposTareasDoctorVet.AvisoExFrecuente:
                             break;
 
                         // Unknown task types are skipped silently, with no reason recorded.
                         default:
                             continue;
                     }
-                    if (tarea == TiposTareasDoctorVet.AlerarALaParejaPorNuevasVacunasYDesparasitacionesAños && !Config.Cfg.Automatizacion.EnviarRecordatoriosNuevosClientes)
+                    if (tarea == TiposTareasDoctorVet.AgradecimientoNuevosClientes && !Config.Cfg.Automatizacion.EnviarRecordatoriosNuevosClientes)
                     {
                         LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.NoEsLaIntencionDelUsuario);
                         continue;
@@ -178,7 +178,7 @@ namespace SelvoLix
                             continue;
                         }
                     }
-                    else if(tarea == TiposTareasDoctorVet.AvisoQueHaceMuchoQueNoConsulta)
+                    else if(tarea == TiposTareasDoctorVet.AvisoExFrecuente)
                     {
                         if(!Config.Cfg.Automatizacion.EnviarRecordatoriosExFrecuentes)
                         {
@@ -213,7 +213,7 @@ namespace SelvoLix
             {
                 if (texto_asunto.texto == "")
                 {
-                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaCargarTextoOArchivo);
+                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaTextoRedactado_Tarea_Medio);
                     return;
                 }
                 if (!Lg.Hoy.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy)
@@ -223,15 +223,15 @@ namespace SelvoLix
                 }
                 Cliente cl = new Cliente();
                 object obj = null;
-                if (tipoTarea == TiposTareasDoctorVet.FelizCumpleañosMascota || tipoTarea == TiposTareasDoctorVet.FelizCumpleañosMascotaDestacada)
+                if (tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota || tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada)
                 {
                     cl = LogicaGlobal.LogicaGlobal.Lg.Propietarios.GetClienteByIDMascota_DoctorVet(auxId);
                 }
-                else if (tipoTarea == TiposTareasDoctorVet.FelizCumpleañosPropietario || tipoTarea == TiposTareasDoctorVet.FelizCumpleañosPropietarioDestacado)
+                else if (tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente || tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado)
                 {
                     cl = LogicaGlobal.LogicaGlobal.Lg.Propietarios.GetCliente(auxId);
                 }
-                else if (tipoTarea == TiposTareasDoctorVet.FelizCumpleañosInterno)
+                else if (tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario)
                 {
                     cl.Id = auxId;
                     cl.Email = "";
@@ -243,7 +243,7 @@ namespace SelvoLix
                         cl.Email = obj.ToString();
                     }
                 }
-                else if (tipoTarea == TiposTareasDoctorVet.FelizCumpleañosProveedor)
+                else if (tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor)
                 {
                     cl.Id = auxId;
                     cl.Email = "";
@@ -258,11 +258,11 @@ namespace SelvoLix
                 }
                 if (cl.Email == "")
                 {
-                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.ErrorURLMail);
+                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaDatosMedio);
                     // The missing-data flag is only set for owners and pets' owners; users and
                     // suppliers have no client flags to update.
-                    if ((tipoTarea == TiposTareasDoctorVet.FelizCumpleañosMascota || tipoTarea == TiposTareasDoctorVet.FelizCumpleañosMascotaDestacada) ||
-                        (tipoTarea == TiposTareasDoctorVet.FelizCumpleañosPropietario || tipoTarea == TiposTareasDoctorVet.FelizCumpleañosPropietarioDestacado))
+                    if ((tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota || tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada) ||
+                        (tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente || tipoTarea == TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado))
                     {
                         LogicaGlobal.LogicaGlobal.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(cl.Id, TiposMediosTareasDoctorVet.Email, true);
                     }
@@ -278,7 +278,7 @@ namespace SelvoLix
             {
                 if (texto_asunto.texto == "")
                 {
-                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaCargarTextoOArchivo);
+                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaTextoRedactado_Tarea_Medio);
                     return;
                 }
                 if (!Lg.Hoy.permisoOtorgadoPorElUsuarioParaRealizarLasTareasDeMensajeriaDeHoy)
@@ -289,7 +289,7 @@ namespace SelvoLix
                 Cliente cl = LogicaGlobal.LogicaGlobal.Lg.Propietarios.GetCliente(idCliente);
                 if (cl.Email == "")
                 {
-                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.ErrorURLMail);
+                    LogicaGlobal.LogicaGlobal.Lg.Hoy.SetTareaNoRealizada(idTareasDoctorVet, TiposNoEjecucionTareaDoctorVet.FaltaDatosMedio);
                     LogicaGlobal.LogicaGlobal.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(cl.Id, TiposMediosTareasDoctorVet.Email, true);
                     return;
                 }

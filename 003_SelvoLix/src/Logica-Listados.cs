@@ -83,7 +83,7 @@ namespace SelvoLix
                 // Access and SQL Server need separate syntax: bracketed dotted names and DATE()
                 // for OleDb, quoted aliases and GetSQLServer2005DateValue for the rest, so both
                 // produce the same column names for the grid.
-                if (Logica.Lg.rc.ConnectionProvider == ConnectionProvider.OleDbConnection)
+                if (Logica.Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {
                     sql = "SELECT [Mascotas.ID], [Mascotas.Nombre], [Clientes.ID],[Clientes.Nombre], [ClientesComunicacion.PlanificadasTarea], [MascotasHospedaje.FechaInicio], [MascotasHospedaje.FechaFin], [MascotasHospedaje.IDTipo], [MascotasHospedajeTipos.Nombre], [MascotasHospedaje.Canil] " +
                 " FROM ((((MascotasHospedaje LEFT JOIN Mascotas ON MascotasHospedaje.IDMascota = Mascotas.ID) LEFT JOIN Clientes ON Mascotas.IDCliente = Clientes.ID) " +
@@ -130,7 +130,7 @@ namespace SelvoLix
                 else
                     cancelado = "";
 
-                if (Logica.Lg.rc.ConnectionProvider == ConnectionProvider.OleDbConnection)
+                if (Logica.Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {
                     // This query is built only for the OleDb provider; for any other provider
                     // sqlOrder stays empty and that empty string is what gets executed.

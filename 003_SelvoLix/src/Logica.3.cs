@@ -158,7 +158,7 @@ namespace SelvoLix
                         InsertClientesAmpliado(int.Parse(IDCliente.ToString()), null, null, marketing, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, row["idc"]);
                         InsertClientesComunicacion(int.Parse(IDCliente.ToString()), false, true, null, null, null, null, null);
                         if (bool.Parse(row["FaltaMail"].ToString()))
-                            LogicaGlobal.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(int.Parse(IDCliente.ToString()), TiposMediosTareasDoctorVet.Mail, true);
+                            LogicaGlobal.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(int.Parse(IDCliente.ToString()), TiposMediosTareasDoctorVet.Email, true);
                     }
                 }
 
@@ -1568,154 +1568,154 @@ namespace SelvoLix
                 if (IDProductosCategoriasVacunasVD6 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
                         + ((int)TiposMediosTareasDoctorVet.Carta).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasVacunasVD6.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosCarta FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasVacunasVD6, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasVacunasVD6, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasAntiparasitariosVD6 = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Antiparasitarios);
                 if (IDProductosCategoriasAntiparasitariosVD6 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
                         + ((int)TiposMediosTareasDoctorVet.Carta).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAntiparasitariosVD6.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosCarta FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasAntiparasitariosVD6, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasAntiparasitariosVD6, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasAnticonceptivosVD6 = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Anticonceptivos);
                 if (IDProductosCategoriasAnticonceptivosVD6 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
                         + ((int)TiposMediosTareasDoctorVet.Carta).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAnticonceptivosVD6.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosCarta FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasAnticonceptivosVD6, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Carta, IDProductosCategoriasAnticonceptivosVD6, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasVacunasVD7 = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Vacunas);
                 if (IDProductosCategoriasVacunasVD7 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
-                        + ((int)TiposMediosTareasDoctorVet.Mail).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasVacunasVD7.ToString());
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposMediosTareasDoctorVet.Email).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasVacunasVD7.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosMail FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Mail, IDProductosCategoriasVacunasVD7, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Email, IDProductosCategoriasVacunasVD7, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasAntiparasitariosVD7 = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Antiparasitarios);
                 if (IDProductosCategoriasAntiparasitariosVD7 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
-                        + ((int)TiposMediosTareasDoctorVet.Mail).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAntiparasitariosVD7.ToString());
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposMediosTareasDoctorVet.Email).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAntiparasitariosVD7.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosMail FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Mail, IDProductosCategoriasAntiparasitariosVD7, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Email, IDProductosCategoriasAntiparasitariosVD7, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasAntiparasitariosVD7b = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Antiparasitarios);
                 if (IDProductosCategoriasAntiparasitariosVD7b != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
-                        + ((int)TiposMediosTareasDoctorVet.Mail).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAntiparasitariosVD7b.ToString());
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposMediosTareasDoctorVet.Email).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAntiparasitariosVD7b.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaVencimientosMail FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Mail, IDProductosCategoriasAntiparasitariosVD7b, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Email, IDProductosCategoriasAntiparasitariosVD7b, texto.ToString(), "Aviso de <V1>");
                 }
                 object IDProductosCategoriasAlimentoVD7 = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(Properties.Resources.Datos_ProductosCategorias_Alimentos);
                 if (IDProductosCategoriasAlimentoVD7 != null)
                 {
                     object IDMensajeriaTexto = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                        + ((int)TiposTareasDoctorVet.Vencimiento).ToString() + " AND TiposMediosTareasDoctorVet = "
-                        + ((int)TiposMediosTareasDoctorVet.Mail).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAlimentoVD7.ToString());
+                        + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " AND TiposMediosTareasDoctorVet = "
+                        + ((int)TiposMediosTareasDoctorVet.Email).ToString() + " AND MensajeriaTextos.IDCategoriaAux = " + IDProductosCategoriasAlimentoVD7.ToString());
                     object texto = rcSoporte.ExecuteDataTable("SELECT MensajeriaAlimento FROM Configuracion");
                     if (texto != null)
                         texto = RemplazosTagsMensajeria(texto);
                     if (IDMensajeriaTexto != null && texto != null && texto.ToString() != "")
-                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, TiposTareasDoctorVet.Vencimiento, TiposMediosTareasDoctorVet.Mail, IDProductosCategoriasAlimentoVD7, texto.ToString(), "Aviso de <V1>");
+                        LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTexto, (int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto, (int)TiposMediosTareasDoctorVet.Email, IDProductosCategoriasAlimentoVD7, texto.ToString(), "Aviso de <V1>");
                 }
 
                 // The templates without a category are found by task type and medium alone.
                 object IDMensajeriaTextoClienteNuevo = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.ClienteNuevo).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.AgradecimientoNuevosClientes).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoNuevoCliente = rcSoporte.ExecuteDataTable("SELECT MensajeriaNuevoCliente FROM Configuracion");
                 if (auxTextoNuevoCliente != null)
                     auxTextoNuevoCliente = RemplazosTagsMensajeria(auxTextoNuevoCliente);
                 if (IDMensajeriaTextoClienteNuevo != null && auxTextoNuevoCliente != null && auxTextoNuevoCliente.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoClienteNuevo, TiposTareasDoctorVet.ClienteNuevo, TiposMediosTareasDoctorVet.Mail, null, auxTextoNuevoCliente.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoClienteNuevo, (int)TiposTareasDoctorVet.AgradecimientoNuevosClientes, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoNuevoCliente.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoMailsDeudores = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Deudores).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.AvisoDeuda).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoDeudoresMail = rcSoporte.ExecuteDataTable("SELECT MensajeriaDeudoresMail FROM Configuracion");
                 if (auxTextoDeudoresMail != null)
                     auxTextoDeudoresMail = RemplazosTagsMensajeria(auxTextoDeudoresMail);
                 if (IDMensajeriaTextoMailsDeudores != null && auxTextoDeudoresMail != null && auxTextoDeudoresMail.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsDeudores, TiposTareasDoctorVet.Deudores, TiposMediosTareasDoctorVet.Mail, null, auxTextoDeudoresMail.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsDeudores, (int)TiposTareasDoctorVet.AvisoDeuda, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoDeudoresMail.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoCartasDeudores = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Deudores).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposTareasDoctorVet.AvisoDeuda).ToString() + " AND TiposMediosTareasDoctorVet = "
                     + ((int)TiposMediosTareasDoctorVet.Carta).ToString());
                 object auxTextoDeudoresCarta = rcSoporte.ExecuteDataTable("SELECT MensajeriaDeudoresCarta FROM Configuracion");
                 if (auxTextoDeudoresCarta != null)
                     auxTextoDeudoresCarta = RemplazosTagsMensajeria(auxTextoDeudoresCarta);
                 if (IDMensajeriaTextoCartasDeudores != null && auxTextoDeudoresCarta != null && auxTextoDeudoresCarta.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoCartasDeudores, TiposTareasDoctorVet.Deudores, TiposMediosTareasDoctorVet.Carta, null, auxTextoDeudoresCarta.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoCartasDeudores, (int)TiposTareasDoctorVet.AvisoDeuda, (int)TiposMediosTareasDoctorVet.Carta, null, auxTextoDeudoresCarta.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoFrecuente = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Frecuente).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.AvisoExFrecuente).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoFrecuente = rcSoporte.ExecuteDataTable("SELECT MensajeriaFrecuente FROM Configuracion");
                 if (auxTextoFrecuente != null)
                     auxTextoFrecuente = RemplazosTagsMensajeria(auxTextoFrecuente);
                 if (IDMensajeriaTextoFrecuente != null && auxTextoFrecuente != null && auxTextoFrecuente.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoFrecuente, TiposTareasDoctorVet.Frecuente, TiposMediosTareasDoctorVet.Mail, null, auxTextoFrecuente.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoFrecuente, (int)TiposTareasDoctorVet.AvisoExFrecuente, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoFrecuente.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoMedicinaPrepaga = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
                     + ((int)TiposTareasDoctorVet.MedicinaPrepaga).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoMedicinaPrepaga = rcSoporte.ExecuteDataTable("SELECT MensajeriaMedicinaPrepaga FROM Configuracion");
                 if (auxTextoMedicinaPrepaga != null)
                     auxTextoMedicinaPrepaga = RemplazosTagsMensajeria(auxTextoMedicinaPrepaga);
                 if (IDMensajeriaTextoMedicinaPrepaga != null && auxTextoMedicinaPrepaga != null && auxTextoMedicinaPrepaga.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMedicinaPrepaga, TiposTareasDoctorVet.MedicinaPrepaga, TiposMediosTareasDoctorVet.Mail, null, auxTextoMedicinaPrepaga.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMedicinaPrepaga, (int)TiposTareasDoctorVet.MedicinaPrepaga, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoMedicinaPrepaga.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoMailsCumple = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Cumpleanos).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoMailCumple = rcSoporte.ExecuteDataTable("SELECT MensajeriaCumpleMail FROM Configuracion");
                 if (auxTextoMailCumple != null)
                     auxTextoMailCumple = RemplazosTagsMensajeria(auxTextoMailCumple);
                 if (IDMensajeriaTextoMailsCumple != null && auxTextoMailCumple != null && auxTextoMailCumple.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsCumple, TiposTareasDoctorVet.Cumpleanos, TiposMediosTareasDoctorVet.Mail, null, auxTextoMailCumple.ToString(), "Aviso de <V1>");
-                // The ClienteNuevo‑style lookup here uses Cumpleanos to find the ID, while the
-                // update writes CumpleanosDestacados.
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsCumple, (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoMailCumple.ToString(), "Aviso de <V1>");
+                // The lookup here uses Recordatorio_Cumpleaños_Cliente to find the ID, while the
+                // update writes Recordatorio_Cumpleaños_ClienteDestacado.
                 object IDMensajeriaTextoMailsCumpleDestacados = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Cumpleanos).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoMailCumpleDestacados = rcSoporte.ExecuteDataTable("SELECT MensajeriaCumpleMailDestacados FROM Configuracion");
                 if (auxTextoMailCumpleDestacados != null)
                     auxTextoMailCumpleDestacados = RemplazosTagsMensajeria(auxTextoMailCumpleDestacados);
                 if (IDMensajeriaTextoMailsCumpleDestacados != null && auxTextoMailCumpleDestacados != null && auxTextoMailCumpleDestacados.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsCumpleDestacados, TiposTareasDoctorVet.CumpleanosDestacados, TiposMediosTareasDoctorVet.Mail, null, auxTextoMailCumpleDestacados.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsCumpleDestacados, (int)TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoMailCumpleDestacados.ToString(), "Aviso de <V1>");
                 object IDMensajeriaTextoMailsTurnos = Lg.rc.ExecuteScalar("SELECT ID FROM MensajeriaTextos WHERE TiposTareasDoctorVet = "
-                    + ((int)TiposTareasDoctorVet.Tarea).ToString() + " AND TiposMediosTareasDoctorVet = "
-                    + ((int)TiposMediosTareasDoctorVet.Mail).ToString());
+                    + ((int)TiposTareasDoctorVet.RecordatorioTurno).ToString() + " AND TiposMediosTareasDoctorVet = "
+                    + ((int)TiposMediosTareasDoctorVet.Email).ToString());
                 object auxTextoMailTurnos = rcSoporte.ExecuteDataTable("SELECT MensajeriaTurno FROM Configuracion");
                 if (auxTextoMailTurnos != null)
                     auxTextoMailTurnos = RemplazosTagsMensajeria(auxTextoMailTurnos);
                 if (IDMensajeriaTextoMailsTurnos != null && auxTextoMailTurnos != null && auxTextoMailTurnos.ToString() != "")
-                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsTurnos, TiposTareasDoctorVet.Tarea, TiposMediosTareasDoctorVet.Mail, null, auxTextoMailTurnos.ToString(), "Aviso de <V1>");
+                    LogicaGlobal.Lg.Mensajeria.UpdateMensajeriaTextos(IDMensajeriaTextoMailsTurnos, (int)TiposTareasDoctorVet.RecordatorioTurno, (int)TiposMediosTareasDoctorVet.Email, null, auxTextoMailTurnos.ToString(), "Aviso de <V1>");
 
                 // Clinic details are copied as text. A missing Veterinaria row makes ToString
                 // throw.

@@ -376,11 +376,11 @@ namespace SelvoLix
                     // VencimientosAnteriores counts this pet's other pending supplies dated on or
                     // before this one. The row itself is excluded by its ID.
                     row["VencimientosAnteriores"] = GetVencimientosAnteriores(int.Parse(row["Mascotas.ID"].ToString()), DateTime.Parse(row["Suministro.FechaTentativa"].ToString()), int.Parse(row["Suministro.ID"].ToString()));
-                    // Looks up one SMS or email task recorded for this supply. The reminder
-                    // columns stay DBNull when none is found.
+                    // Looks up one reminder task (plain or VencimientoX) recorded for this supply. The
+                    // reminder columns stay DBNull when none is found.
                     string query = "SELECT TOP 1 * FROM TareasDoctorVet " +
                     " WHERE TablaEntidad = 'Suministro' AND ValorEntidad = " + row["Suministro.ID"].ToString() +
-                    " AND (TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.MensajeSMS).ToString() + " OR TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.MensajeEmail).ToString() + ")";
+                    " AND (TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() + " OR TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto_Diferenciado_VencimientoX).ToString() + ")";
 
 
                     DataTable res = Lg.rc.ExecuteDataTable(query);
@@ -418,14 +418,14 @@ namespace SelvoLix
             }
 
             /// <summary>
-            /// Counts SMS tasks executed on a day within desde..hasta, both ends included. Email
-            /// tasks are not counted here.
+            /// Counts plain supply-reminder tasks executed on a day within desde..hasta, both ends
+            /// included. VencimientoX reminders are not counted here.
             /// </summary>
             internal int GetSuministroPlanificadoNoSuministrado_Recordatorios_CountEnviados(DateTime desde, DateTime hasta)
             {
                 string q = "";
                 q = "SELECT COUNT(TareasDoctorVet.ID) FROM TareasDoctorVet " +
-                    " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.MensajeSMS).ToString() +
+                    " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + ((int)TiposTareasDoctorVet.Recordatorio_Categorias_Producto).ToString() +
                     " AND TareasDoctorVet.FechaHoraEjecucion IS NOT NULL " +
                     " AND DATEVALUE(TareasDoctorVet.FechaHoraEjecucion) BETWEEN " + Logica.Lg.rc.GetSQLString(desde, true) + " AND " + Logica.Lg.rc.GetSQLString(hasta, true);
 

@@ -7,7 +7,7 @@ namespace SelvoLix
     partial class Logica
     {
         #region ClinicaClass
-        internal class ClinicaClass
+        internal partial class ClinicaClass
         {
             /// <summary>
             /// Fills the printed history. clinica gets one owner and pet header row. clinica2 gets
@@ -211,7 +211,7 @@ namespace SelvoLix
         #endregion
 
         #region FinanzasClass
-        internal class FinanzasClass
+        internal partial class FinanzasClass
         {
             /// <summary>
             /// The combo value is "client" or "client-pet", for example "12-5" gives 12. A
@@ -372,10 +372,10 @@ namespace SelvoLix
                 {
                     int idProductoCategoria = int.Parse(drSuministro["ProductosCategorias.ID"].ToString());
                     List<Once.LogicaGlobal.TiposMediosTareasDoctorVet> medios = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosParaElCliente(drSuministro);
-                    Once.LogicaGlobal.TiposTareasDoctorVet tipo01 = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Suministro;
+                    Once.LogicaGlobal.TiposTareasDoctorVet tipo01 = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Categorias_Producto;
                     if (Once.Config.Config.Cfg.Automatizacion.EnviarRecordatoriosDiferenciadoEventualVencimientoX)
                         if (int.Parse(drSuministro["VencimientosAnteriores"].ToString()) == Once.Config.Config.Cfg.Automatizacion.PlanificadasDiferenciadoEventualVencimientoX - 1)
-                            tipo01 = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Suministro_DiferenciadoEventual;
+                            tipo01 = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Categorias_Producto_Diferenciado_VencimientoX;
 
                     foreach (Once.LogicaGlobal.TiposMediosTareasDoctorVet medio in medios)
                     {
@@ -398,7 +398,7 @@ namespace SelvoLix
                         string nombreCliente = "";
                         string nombreMascota = "";
                         List<Once.LogicaGlobal.TiposMediosTareasDoctorVet> medios = new List<Once.LogicaGlobal.TiposMediosTareasDoctorVet>();
-                        Once.LogicaGlobal.TiposTareasDoctorVet tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Cumpleaños;
+                        Once.LogicaGlobal.TiposTareasDoctorVet tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente;
                         nombreMascota = "";
                         idSujeto = int.Parse(drCumpleañosEvt["Sujeto_ID"].ToString());
                         switch (drCumpleañosEvt["Tipo"].ToString())
@@ -409,9 +409,9 @@ namespace SelvoLix
                                         continue;
                                     tablaSujeto = "Clientes";
                                     if (bool.Parse(drCumpleañosEvt["EsDestacado"].ToString()))
-                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.ClienteCumpleañosDestacado;
+                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_ClienteDestacado;
                                     else
-                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.ClienteCumpleaños;
+                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente;
                                     medios = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosCliente(idSujeto);
 
                                     nombreCliente = drCumpleañosEvt["AuxCliente"].ToString();
@@ -423,9 +423,9 @@ namespace SelvoLix
                                         continue;
                                     tablaSujeto = "Mascotas";
                                     if (bool.Parse(drCumpleañosEvt["EsDestacado"].ToString()))
-                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.MascotaCumpleañosDestacada;
+                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_MascotaDestacada;
                                     else
-                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.MascotaCumpleaños;
+                                        tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota;
                                     int idCliente = Lg.Propietarios.GetIDCliente(idSujeto);
                                     medios = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosCliente(idCliente);
 
@@ -438,7 +438,7 @@ namespace SelvoLix
                                     if (!Once.Config.Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosProveedores)
                                         continue;
                                     tablaSujeto = "Proveedores";
-                                    tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.ProveedorCumpleaños;
+                                    tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor;
                                     medios = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosProveedor(idSujeto);
 
                                     nombreCliente = drCumpleañosEvt["Sujeto_Nombre"].ToString();
@@ -449,7 +449,7 @@ namespace SelvoLix
                                     if (!Once.Config.Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosUsuarios)
                                         continue;
                                     tablaSujeto = "Usuarios";
-                                    tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.UsuarioCumpleaños;
+                                    tiposTareasDoctorVet = Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario;
 
                                     medios = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosUsuarios(idSujeto);
                                     nombreCliente = drCumpleañosEvt["Sujeto_Nombre"].ToString();
@@ -457,10 +457,10 @@ namespace SelvoLix
                                 }
                         }
 
-                        // With no enabled channel, a single SinMedio task is still recorded, so
+                        // With no enabled channel, a single NingunoHabilitado task is still recorded, so
                         // the birthday stays visible as a task.
                         if (medios.Count == 0)
-                            InsertTareasDoctorVet(tablaSujeto, "ID", idSujeto, DateTime.Now, null, tiposTareasDoctorVet, Once.LogicaGlobal.TiposMediosTareasDoctorVet.SinMedio, null, null, null, null);
+                            InsertTareasDoctorVet(tablaSujeto, "ID", idSujeto, DateTime.Now, null, tiposTareasDoctorVet, Once.LogicaGlobal.TiposMediosTareasDoctorVet.NingunoHabilitado, null, null, null, null);
                         else
                         {
                             foreach (Once.LogicaGlobal.TiposMediosTareasDoctorVet medio in medios)
@@ -488,9 +488,9 @@ namespace SelvoLix
                         // Creo las tareas por cada medio disponible
                         foreach (Once.LogicaGlobal.TiposMediosTareasDoctorVet medio in Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMediosHabilitadosCliente(int.Parse(drDeudores["Clientes.ID"].ToString())))
                         {
-                            Once.LogicaGlobal.LogicaGlobal.MensajeriaClass.Texto_Asunto texto = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMensajeriaTextos_Asunto(Once.LogicaGlobal.TiposTareasDoctorVet.FacturaVencida, medio, null);
+                            Once.LogicaGlobal.LogicaGlobal.MensajeriaClass.Texto_Asunto texto = Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.GetMensajeriaTextos_Asunto(Once.LogicaGlobal.TiposTareasDoctorVet.AvisoDeuda, medio, null);
                             Once.LogicaGlobal.LogicaGlobal.Lg.Mensajeria.ComponerMensaje_DoctorVet(ref texto, DateTime.Now.Date, "", drDeudores["Clientes.Nombre"].ToString(), "");
-                            InsertTareasDoctorVet("Clientes", "ID", drDeudores["Clientes.ID"].ToString(), DateTime.Now, null, Once.LogicaGlobal.TiposTareasDoctorVet.FacturaVencida, medio, texto.idMensajeriaTextos, texto.texto, texto.asunto, null);
+                            InsertTareasDoctorVet("Clientes", "ID", drDeudores["Clientes.ID"].ToString(), DateTime.Now, null, Once.LogicaGlobal.TiposTareasDoctorVet.AvisoDeuda, medio, texto.idMensajeriaTextos, texto.texto, texto.asunto, null);
                         }
                     }
                 }

@@ -152,9 +152,9 @@ namespace SelvoLix
                 if (respuestaSuscripcionVencida == RespuestaEsSuscripcionVencida.Vencida)
                 {
                     Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.SuscripcionVencida = true;
-                    Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.HospedajeEntrando,
+                    Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.SuscripcionVencida,
                             null, SelvoLix.Properties.Resources.Hoy_SuscripcionVencida, DateTime.Now, "http://www.vendor.example/selvolix/index.php?IDSelvoLix=" + Once.Config.Config.Cfg.IDSelvoLix + "#pricing",
-                            SelvoLix.Properties.Resources.Hoy_DrDegrado), false);
+                            SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null), false);
                 }
                 else
                 {
@@ -165,9 +165,9 @@ namespace SelvoLix
                         HayMasDe50Clientes_Mascotas())
                     {
                         Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.SuscripcionVencida = true;
-                        Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.HospedajeEntrando,
+                        Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.SuscripcionVencida,
                             null, SelvoLix.Properties.Resources.Hoy_SuscripcionVencida, DateTime.Now, "http://www.vendor.example/selvolix/index.php?IDSelvoLix=" + Once.Config.Config.Cfg.IDSelvoLix + "#pricing",
-                            SelvoLix.Properties.Resources.Hoy_DrDegrado), false);
+                            SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null), false);
                     }
                     else
                     {
@@ -189,9 +189,9 @@ namespace SelvoLix
                                 if (respuestaSuscripcionVencida == RespuestaEsSuscripcionVencida.PorVencerEn20Dias)
                                 {
                                     Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.SuscripcionVencida = false;
-                                    Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.CuponesADebitar,
+                                    Once.LogicaGlobal.LogicaGlobal.Lg.Hoy.InsertPizarraHoy(new LogicaGlobal.HoyClass.Datos_Pizarra(LogicaGlobal.HoyClass.TiposAvisosPizarra.SuscripcionPorVencerEn20Dias,
                                         null, SelvoLix.Properties.Resources.Hoy_SuscripcionPorVencerEn20Dias + Lg.FechaHoraHastaSuscripcion.ToShortDateString(), DateTime.Now, "http://www.vendor.example/selvolix/index.php?IDSelvoLix=" + Once.Config.Config.Cfg.IDSelvoLix + "#pricing",
-                                            SelvoLix.Properties.Resources.Hoy_DrDegrado), false);
+                                            SelvoLix.Properties.Resources.Hoy_DrDegrado, null, null, null, null), false);
                                 }
                             }
                         }
@@ -233,7 +233,7 @@ namespace SelvoLix
 
             }
 
-            catch (OleDbException)
+            catch (System.Data.Common.DbException)
             {
                 DisplayMessages.Informacion(SelvoLix.Properties.Resources.Inicio_NoHayConexionAlServidor);
                 Application.Exit();
@@ -608,7 +608,7 @@ namespace SelvoLix
 
             internal bool EsMascotaHospedada(int idMascota)
             {
-                if (Logica.Lg.rc.ExecuteScalar("SELECT * FROM MascotasHospedaje WHERE IDMascota = " + idMascota.ToString() + " AND IDTipo = " + ((int)TiposHospedaje.Normal).ToString()) != null)
+                if (Logica.Lg.rc.ExecuteScalar("SELECT * FROM MascotasHospedaje WHERE IDMascota = " + idMascota.ToString() + " AND IDTipo = " + ((int)TiposHospedaje.Hospedaje).ToString()) != null)
                 {
                     return true;
                 }
@@ -695,17 +695,17 @@ namespace SelvoLix
                     grd.Rows.Add(row);
                 }
 
-                if (estados.ProductosPlanificados != Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.No)
+                if (estados.ProductosPlanificados != Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Nada)
                 {
                     aviso = SelvoLix.Properties.Resources.Propietarios_SuministroPlanificado;
 
-                    if (estados.ProductosPlanificados == Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Pendiente)
+                    if (estados.ProductosPlanificados == Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Pendientes)
                     {
                         aviso += SelvoLix.Properties.Resources.Propietarios_SuministroPlanificadoPendiente;
                     }
                     else
                     {
-                        if (estados.ProductosPlanificados == Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Vencido)
+                        if (estados.ProductosPlanificados == Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Vencidas)
                         {
                             aviso += SelvoLix.Properties.Resources.Propietarios_SuministroPlanificadoVencido;
                         }
@@ -789,7 +789,7 @@ namespace SelvoLix
                 // The warning only looks at food level, pending agenda items and planned products.
                 // Birthday, last visit and lodging do not affect it.
                 if (((estados.NivelAlimento != null && int.Parse(estados.NivelAlimento.ToString()) < 5) ||
-                    estados.TurnoTarea.Count > 0 || estados.ProductosPlanificados != Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.No))
+                    estados.TurnoTarea.Count > 0 || estados.ProductosPlanificados != Once.LogicaGlobal.LogicaGlobal.ClinicaClass.TiposEstadoSuministro.Nada))
                 {
                     return true;
                 }

@@ -528,7 +528,7 @@ namespace SelvoLix
                     Lg.rc.Config.SetLocalizationLabelText("ClientesOSPlanes", "ES", "Planes medicina prepaga");
                     Lg.rc.UpdateTable(new Datos().ClientesOSPagos);
 
-                    Once.Config.Config.Cfg.Email.TipoEmail = Once.Config.Email.EmailType.Nativo;
+                    Once.Config.Config.Cfg.Email.TipoEmail = Once.Config.Email.EmailType.SmtpNet;
                     Once.Config.Config.Cfg.Email.ReglaFirewallAplicada = false;
                     Once.Config.Config.Cfg.Clinica.CerrarClinicaAlGuardar = false;
 

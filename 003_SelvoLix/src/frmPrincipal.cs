@@ -135,7 +135,7 @@ namespace SelvoLix {
             Finanzas.Finanzas finanzas = new Finanzas.Finanzas();
             modulos.Add(finanzas);
 
-            Reportes reportes = new Reportes();
+            Listados.Reportes reportes = new Listados.Reportes();
             modulos.Add(reportes);
 
             // Every module starts hidden under the top bar. The four-side anchor makes each module
@@ -305,7 +305,7 @@ namespace SelvoLix {
 
             // The startup notification is only queued while startup functions are still running.
             if (LG.Lg.aunRealizandoFuncionesDeInicio) {
-                LG.Lg.InsertNotificacion(TipoNotificacion.INICIO, null);
+                LG.Lg.InsertNotificacion(TipoNotificacion.RealizandoTareasDia, null);
             }
         }
         private void btnEnciclopedia_Click(object sender, EventArgs e) {
@@ -316,7 +316,7 @@ namespace SelvoLix {
             Application.Exit();
         }
         private void acercaDeToolStripMenuItem_Click(object sender, EventArgs e) {
-            frmAcercaDe f = new frmAcercaDe(TipoAplicacion.SELVOLIX);
+            frmAcercaDe f = new frmAcercaDe(TipoAplicacion.SelvoLix);
             f.Show();
         }
         private void venta_ToolStripMenuItem_Click(object sender, EventArgs e) {
