@@ -302,6 +302,7 @@ namespace SelvoLix {
 
             SelvoLix.Logica.Lg.refFrmPrincipal = this;
             LG.Lg.SetFrmPrincipal(this);
+            SelvoLix.Logica.Lg.Open_Inicio_Extendido();
 
             // The startup notification is only queued while startup functions are still running.
             if (LG.Lg.aunRealizandoFuncionesDeInicio) {
