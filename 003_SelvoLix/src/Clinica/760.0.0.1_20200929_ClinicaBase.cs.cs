@@ -291,6 +291,8 @@ namespace SelvoLix.Clinica
         {
             this.DoubleBuffered = true;
             this.AutoSize = true;
+            this.ColumnCount = 4;
+            this.RowCount = 2;
 
             // The two 45-pixel outer columns match the 45-pixel title row and hold the square
             // pictures; the middle columns share the remaining width equally.

@@ -55,7 +55,6 @@ namespace SelvoLix.Movimientos
                 grd = new DataGridView();
                 grd.Dock = DockStyle.Fill;
                 grd.BackgroundColor = System.Drawing.Color.White;
-                grd.RowsAdded += delegate { txtPago.Text = GetTotal().ToString("f2"); };
                 grd.RowsRemoved += delegate { txtPago.Text = GetTotal().ToString("f2"); };
                 Controls.Add(grd);
 
@@ -154,6 +153,7 @@ namespace SelvoLix.Movimientos
                 return;
             }
             AgregarProducto(int.Parse(cmbProducto.SelectedValue.ToString()), cmbProducto.Text, cantidad);
+            txtPago.Text = GetTotal().ToString("f2");
         }
 
         private void btnRegistrar_Click(object sender, EventArgs e)
