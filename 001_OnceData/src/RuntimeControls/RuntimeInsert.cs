@@ -2390,6 +2390,10 @@ namespace Once.Data.RuntimeControls
                 }
             }
             #endregion 3
+            // Mono's table layout throws where a spanning control does not fit the last row and gives spare height to the last styled row (.NET adds a row and gives it to the last row): an auto-size row per control.
+            while (newPanel.RowStyles.Count < newPanel.Controls.Count)
+                newPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            newPanel.RowCount = newPanel.RowStyles.Count;
             newPanel.ResumeLayout(true);
             // The parent is added after the recursive results, so the caller's list ends with the
             // table it asked for. Refresh reverses the list to bring it to the front.
