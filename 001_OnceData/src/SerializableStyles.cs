@@ -25,10 +25,10 @@ namespace Once.Data
         /// </summary>
         public ContentAlignment LabelAlign { get; set; } = ContentAlignment.MiddleLeft;
         /// <summary>
-        /// Ancho y alto fijos de la etiqueta; 0 es automático.
+        /// Ancho y alto fijos de la etiqueta (el alto se aplica con un ancho fijo; 19 es el de una entrada); un ancho 0 es automático.
         /// </summary>
         public int FixedWidth { get; set; }
-        public int FixedHeight { get; set; }
+        public int FixedHeight { get; set; } = 19;
         public string PreChar { get; set; } = "";
         public string PostChar { get; set; } = "";
     }
@@ -93,7 +93,8 @@ namespace Once.Data
     [Serializable()]
     public class SerializableTableLayout
     {
-        public bool AutoScroll { get; set; }
+        public DockStyle Dock { get; set; } = DockStyle.Fill;
+        public bool AutoScroll { get; set; } = true;
         public Color BackColor { get; set; } = Color.Transparent;
         public TableLayoutPanelCellBorderStyle CellBorderStyle { get; set; } = TableLayoutPanelCellBorderStyle.None;
         public int ColumnCount { get; set; } = 2;
