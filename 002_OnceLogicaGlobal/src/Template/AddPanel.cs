@@ -14,6 +14,12 @@ namespace Once.LogicaGlobal.Template
         private bool inicializado;
         public bool Inicializado { get { return inicializado; } }
 
+        public AddPanel()
+        {
+            // Tamaño de diseño de los módulos (sus controles anclados lo suponen; AgendaAdd lo repite).
+            Size = new System.Drawing.Size(748, 410);
+        }
+
         public virtual void Inicializar()
         {
             inicializado = true;

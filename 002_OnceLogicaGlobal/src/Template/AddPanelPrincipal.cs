@@ -11,6 +11,12 @@ namespace Once.LogicaGlobal.Template
         private bool inicializado;
         public bool Inicializado { get { return inicializado; } }
 
+        public AddPanelPrincipal()
+        {
+            // Tamaño de diseño de los módulos: el área del formulario principal bajo la barra superior (979 x 694 - 67).
+            Size = new System.Drawing.Size(979, 627);
+        }
+
         public virtual void Inicializar()
         {
             inicializado = true;

@@ -46,6 +46,9 @@ namespace SelvoLix.Clinica
             tblHistoria.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             Controls.Add(tblHistoria);
             Controls.Add(arriba);
+            // Escala con la fuente como los módulos del diseñador (Mono la mide mayor que 6 x 13), así llena el formulario igual que ellos.
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
         }
 
         public override void Inicializar()
