@@ -249,6 +249,8 @@ namespace Once.LogicaGlobal
                     FieldInfo fieldInfo = grd.GetType().GetField("EVENT_DATAGRIDVIEW" + info.Name.ToUpper(),
                                                                 BindingFlags.NonPublic | BindingFlags.Static);
                     
+                    // Mono names the same keys <event>Event (RowPrePaintEvent).
+                    fieldInfo = fieldInfo ?? grd.GetType().GetField(info.Name + "Event", BindingFlags.NonPublic | BindingFlags.Static);
                     if (fieldInfo != null)
                     { 
                         object value = fieldInfo.GetValue(grd);

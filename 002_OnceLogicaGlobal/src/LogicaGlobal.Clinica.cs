@@ -233,7 +233,9 @@ namespace Once.LogicaGlobal
                 pos = default(Point);
                 // Measures the position of the line index equal to Lines.Length, one past the last
                 // text line, to find where the content ends.
-                pos = r.GetPositionFromCharIndex(r.GetFirstCharIndexFromLine(r.Lines.Length));
+                // Mono throws for the index -1 of a missing line, where .NET answers (0, 0).
+                int primerCaracter = r.GetFirstCharIndexFromLine(r.Lines.Length);
+                pos = primerCaracter < 0 ? Point.Empty : r.GetPositionFromCharIndex(primerCaracter);
                 // A Y of 0 means no usable position was found for that line. The loop then steps
                 // back one line at a time, up to Lines.Length - 1 steps, until it finds a nonzero
                 // Y. For an empty box it stays at 0.
