@@ -249,7 +249,9 @@ namespace Once.Data {
             
         }
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle) {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's text box cell puts its own text box in place of the grid's editing control (.NET leaves the combo), so under Mono it is skipped.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             RuntimeComboBoxGridControl comboBox = (RuntimeComboBoxGridControl)(object)DataGridView.EditingControl;
             // The editing control is reused between cells, so items from the previous cell are
