@@ -6,3 +6,4 @@ using System.Reflection;
 [assembly: AssemblyCompany("SelvoLix")]
 [assembly: AssemblyProduct("SelvoLix")]
 [assembly: AssemblyInformationalVersion("760")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SelvoLix.Tests")]
