@@ -47,6 +47,9 @@ namespace SelvoLix
                 new[] { Resources.Datos_ProductosCategorias_Anticonceptivos, "NULL", "-1", "0", "0", "0" },
                 new[] { Resources.Datos_ProductosCategorias_Alimentos, "NULL", "-1", "0", "0", "-1" });
 
+            // Un servicio inicial: al agregar un turno la agenda elige el primero de la lista de servicios.
+            AddSQL("INSERT INTO Productos (Nombre, IDCategoria, IDUnidad, IDPrecio1Calcular) VALUES ('Consulta', 1, 16, 1)");
+
             // Textos de los avisos automáticos por correo; los de planificadas van por categoría (3 a 5).
             string email = ((int)MensajeriaTextos.TiposMediosTareasDoctorVet.Email).ToString();
             var textos = new List<string[]>();
