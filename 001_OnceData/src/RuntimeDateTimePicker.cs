@@ -77,6 +77,7 @@ namespace Once.Data
 			else
 			{
 				Text = "";
+				Checked = false; // .NET unchecks on an empty Text; Mono does not
 				Format = DateTimePickerFormat.Custom;
 				CustomFormat = " ";
 			}

@@ -19,7 +19,9 @@ namespace Once.Data
 		}
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl (rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Mono's text box cell puts its own text box in place of the grid's editing control (.NET leaves this one), so under Mono it is skipped.
+			if (Type.GetType("Mono.Runtime") == null)
+				base.InitializeEditingControl (rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			RuntimeStringGridControl c = DataGridView.EditingControl as RuntimeStringGridControl;
             // A null value shows as empty text rather than throwing.
             if (Value != null) c.Text = Value.ToString();

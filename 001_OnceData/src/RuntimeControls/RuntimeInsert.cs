@@ -1931,9 +1931,21 @@ namespace Once.Data.RuntimeControls
         /// <summary>
         /// Representa los datos del mismo proceso en una nueva forma
         /// </summary>
+        // Mono's OnEnabledChanged repaints through the virtual Refresh, which here would build every entry
+        // a second time: a change of Enabled only repaints.
+        bool cambiandoEnabled;
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            cambiandoEnabled = true;
+            try { base.OnEnabledChanged(e); }
+            finally { cambiandoEnabled = false; }
+        }
+
         public override void Refresh()
         {
             base.Refresh();
+            if (cambiandoEnabled)
+                return;
             Label loading = new Label();
             loading.BackColor = this.BackColor;
             loading.AutoSize = false;
