@@ -273,7 +273,8 @@ namespace Once.Data.RuntimeControls
                             {
                                 if (bGridFieldInfo.FullName == dgvc.Name)
                                 {
-                                    dgvc.Width = bGridFieldInfo.GridWidth;
+                                    // .NET lleva un ancho menor al mínimo; Mono lo rechaza.
+                                    dgvc.Width = Math.Max(bGridFieldInfo.GridWidth, dgvc.MinimumWidth);
 
                                     var headerText = Rc.Config.GetLocalizationRow(bGridFieldInfo.FullName)["LabelText"].ToString();
                                     if (bGridFieldInfo.Table != Table && bGridFieldInfo.Name == headerText)
