@@ -317,12 +317,12 @@ namespace Once.LogicaGlobal
                 grd.Columns["Unidad"].Visible = false;
                 grd.Columns["Precio"].DefaultCellStyle.Format = "f2";
                 grd.Columns["Precio"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                grd.Columns["Subtotal"].DefaultCellStyle.Format = "f2";
-                grd.Columns["Subtotal"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                grd.Columns["SubTotal"].DefaultCellStyle.Format = "f2";
+                grd.Columns["SubTotal"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 grd.Columns["CantidadUnidad"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 grd.Columns["CantidadUnidad"].DisplayIndex = 2;
                 grd.Columns["CantidadUnidad"].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
-                grd.Columns["Subtotal"].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
+                grd.Columns["SubTotal"].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
                 grd.Columns["Precio"].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
             }
             /// <summary>

@@ -376,7 +376,7 @@ namespace Once.LogicaGlobal
                 }
                 // The values are positional and must follow the column order of the SELECT.
                 // Changing the selected columns means changing this row too.
-                datos.tabla.Rows.Add(null, null, "", "", "", total, "", false, entrada, 0, saldo);
+                datos.tabla.Rows.Add(null, null, "", "", "", total, "", false, null, entrada, 0, saldo);
 
                 return datos;
             }

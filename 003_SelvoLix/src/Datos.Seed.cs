@@ -10,8 +10,8 @@ namespace SelvoLix
         /// Datos iniciales de una base nueva (PrimerInicio). Los ID autonuméricos salen del orden de
         /// las filas: el código cuenta con Usuarios 1 = administrador, UsuariosPermisosModulos 1 a 18 =
         /// CodigoModulos, ListaTiposPagos 1 = Efectivo, ListaTiposComprobantes 1 = Factura A y 6 = Recibo,
-        /// ProductosPreciosCalcular 1 a 3 = TiposPreciosProductos, ProductosUnidades 16 = unidad de los
-        /// productos nuevos y MascotasHospedajeTipos 1 y 2 = TiposHospedaje.
+        /// ProductosPreciosCalcular 1 a 3 = TiposPreciosProductos, ProductosUnidades 16 ("u", también índice 16 por
+        /// nombre: el combo de los productos nuevos toma la unidad por su índice) y MascotasHospedajeTipos 1 y 2 = TiposHospedaje.
         /// </summary>
         public void Init()
         {
@@ -37,7 +37,7 @@ namespace SelvoLix
                 new[] { "Recibo", "RC", "1", "0", "-1", "8", "4", "0", "0" });
 
             Nombres("ProductosPreciosCalcular", "Fijo", "Costo + Porcentaje", "Costo + Impuesto + Porcentaje");
-            Nombres("ProductosUnidades", "kg", "g", "mg", "l", "ml", "cm3", "m", "cm", "%", "comp.", "amp.", "fco.", "caja", "dosis", "h", "u");
+            Nombres("ProductosUnidades", "kg", "g", "mg", "l", "ml", "cm3", "m", "cm", "%", "comp.", "amp.", "fco.", "caja", "dosis", "h", "u", "gotas");
             // Nombre, IDServicioAsociadoAux, EsPlanificable, EsCategoriaServicios, PorcentajeGanancia, EsCategoriaAlimentos.
             Filas("ProductosCategorias",
                 new[] { "Servicios", "NULL", "0", "-1", "0", "0" },

@@ -267,9 +267,10 @@ namespace SelvoLix.Finanzas
 
                 }
                 //elimino el row de la grilla una vez eliminado OK de la bd
+                // (por su fila de datos: en Mono, Rows.Remove de una grilla enlazada quita la última fila)
                 foreach (DataGridViewRow r in l)
                 {
-                    grdProductos.Rows.Remove(r);
+                    ((DataRowView)r.DataBoundItem).Delete();
                 }
             }
         }
