@@ -1,19 +1,21 @@
 using System;
+using System.Data;
 using Once.Config;
-using Once.Lib;
 using LG = Once.LogicaGlobal.LogicaGlobal;
 
 namespace SelvoLix.Movimientos
 {
     /// <summary>
-    /// Cobro de la deuda de un cliente: el pago se aplica a sus ventas impagas de la más vieja a
-    /// la más nueva (RegistrarCobroDeudaCronologica).
+    /// Cobro de la deuda de un cliente, entre los que deben: el pago se aplica a sus ventas impagas
+    /// de la más vieja a la más nueva (RegistrarCobroDeudaCronologica), o solo a la venta elegida
+    /// en la grilla (RegistrarCobroDeuda).
     /// </summary>
     public class CobroDeudas : MovimientoBase
     {
         public CobroDeudas()
-            : base("Cliente", "Clientes", null, false)
+            : base("Cliente", null, false)
         {
+            chkElegido.Text = "Cobrar solo la venta elegida";
         }
 
         public void SelectCliente(int idCliente)
@@ -23,19 +25,29 @@ namespace SelvoLix.Movimientos
 
         protected override int ComprobanteDefecto { get { return Config.Cfg.Finanzas.IDTipoComprobanteDefectoCobroDeuda; } }
 
+        protected override DataTable GetEntidades()
+        {
+            return LG.Lg.Finanzas.GetDeudaClientesAll();
+        }
+
         protected override string GetInfo(int idCliente)
         {
             return "Deuda: " + LG.Lg.Finanzas.GetDeudaCliente(idCliente).ToString("f2");
         }
 
-        protected override bool Registrar(decimal total, decimal pago)
+        protected override DataTable GetDeudas(int idCliente)
         {
-            if (IDEntidad == null)
-            {
-                DisplayMessages.Informacion(Properties.Resources.g_SeleccionarRegistro);
-                return false;
-            }
-            LG.Lg.Finanzas.RegistrarCobroDeudaCronologica(int.Parse(IDEntidad.ToString()), pago, int.Parse(cmbTipoPago.SelectedValue.ToString()), DateTime.Now, LG.Lg.Usuarios.ID, cmbComprobante.SelectedValue);
+            return LG.Lg.Finanzas.GetDeudaLista(idCliente);
+        }
+
+        protected override bool Registrar(decimal subTotal, decimal descuentoRecargo, decimal total, decimal pago)
+        {
+            int idTipoPago = int.Parse(cmbTipoPago.SelectedValue.ToString());
+            if (chkElegido.Checked)
+                LG.Lg.Finanzas.RegistrarCobroDeuda(int.Parse(grd.CurrentRow.Cells["ID"].Value.ToString()), pago, idTipoPago, DateTime.Now, LG.Lg.Usuarios.ID,
+                    cmbComprobante.SelectedValue, Config.Cfg.Automatizacion.DeudaXTiempo);
+            else
+                LG.Lg.Finanzas.RegistrarCobroDeudaCronologica(int.Parse(IDEntidad.ToString()), pago, idTipoPago, DateTime.Now, LG.Lg.Usuarios.ID, cmbComprobante.SelectedValue);
             return true;
         }
     }

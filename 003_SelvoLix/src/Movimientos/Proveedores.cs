@@ -55,6 +55,9 @@ namespace SelvoLix.Movimientos
             this.runtimeGridInsert1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
+            // Under Mono a nested control that scales by its own font is moved but not sized when the
+            // window scales, and its anchors then keep the design size: it scales with the module.
+            this.runtimeGridInsert1.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.runtimeGridInsert1.BackColor = System.Drawing.Color.Transparent;
             this.runtimeGridInsert1.Location = new System.Drawing.Point(3, 3);
             this.runtimeGridInsert1.Name = "runtimeGridInsert1";
