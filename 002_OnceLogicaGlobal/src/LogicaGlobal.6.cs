@@ -157,6 +157,9 @@ namespace Once.LogicaGlobal
                 {
                     dtTableToShow = LogicaGlobal.Lg.Listados.GetTareasAgendaSuministro(fecha, fecha).tabla;
                 }
+                // Mono binds again when the grid's window is made, showing every column: it is made before binding.
+                if (!grd.IsHandleCreated)
+                    grd.Handle.ToString();
                 grd.DataSource = dtTableToShow;
 
                 grd.AllowUserToAddRows = false;
