@@ -137,6 +137,7 @@ namespace Once.Data
 			{
 				Format = initFormat;
 				CustomFormat = initCustomFormat;
+				Invalidate(); // Mono does not repaint on a new custom format
 			}
 		}
 
