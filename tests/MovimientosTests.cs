@@ -83,11 +83,11 @@ namespace SelvoLix.Tests
             return Convert.ToInt32(Logica.Lg.rc.Tables[tabla].GetLastIdentity());
         }
 
-        // A product of the accessories category, sold by the unit.
+        // A product of the accessories category, sold by the unit: the price of the second list, 20 more on the first.
         static int Producto(string nombre, decimal cantidad, decimal costo, decimal precio)
         {
-            return Insertar("Productos", "INSERT INTO Productos (Nombre, IDCategoria, IDUnidad, Cantidad, Costo, Precio1, IDPrecio1Calcular) VALUES ('" + nombre + "', 2, 16, "
-                + cantidad + ", " + costo + ", " + precio + ", 1)");
+            return Insertar("Productos", "INSERT INTO Productos (Nombre, IDCategoria, IDUnidad, Cantidad, Costo, Precio1, Precio2, IDPrecio1Calcular) VALUES ('" + nombre
+                + "', 2, 16, " + cantidad + ", " + costo + ", " + (precio + 20) + ", " + precio + ", 1)");
         }
 
         // Opens the window through the main window's menu entry, as a user does.
@@ -116,11 +116,12 @@ namespace SelvoLix.Tests
             cmb.SelectedIndex = Once.Lib.ComboList.IndexByItemData(id, cmb);
         }
 
-        // Two collars at 100 and one bag of food at 50 for the pet's owner, 100 paid: as the Clientes
-        // section's Vender button opens it on the selected pet.
+        // Two collars at 100 and one bag of food at 50 (the client's second price list) for the pet's owner,
+        // 100 paid: as the Clientes section's Vender button opens it on the selected pet.
         static int Vender(frmPrincipal f, string cliente, out int idVenta)
         {
             int idCliente = Insertar("Clientes", "INSERT INTO Clientes (Nombre) VALUES ('" + cliente + "')");
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO ClientesAmpliado (IDCliente, ListaPrecios) VALUES (" + idCliente + ", 2)");
             int idMascota = Insertar("Mascotas", "INSERT INTO Mascotas (IDCliente, Nombre) VALUES (" + idCliente + ", 'Luna')");
             int collar = Producto("Collar " + cliente, 10, 60, 100), alimento = Producto("Alimento " + cliente, 5, 30, 50);
             frmMovimientos frm = Abrir(f, "venta_ToolStripMenuItem");

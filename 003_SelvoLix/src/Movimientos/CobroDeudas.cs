@@ -48,6 +48,9 @@ namespace SelvoLix.Movimientos
                     cmbComprobante.SelectedValue, Config.Cfg.Automatizacion.DeudaXTiempo);
             else
                 LG.Lg.Finanzas.RegistrarCobroDeudaCronologica(int.Parse(IDEntidad.ToString()), pago, idTipoPago, DateTime.Now, LG.Lg.Usuarios.ID, cmbComprobante.SelectedValue);
+            // El cobro lleva el número siguiente del comprobante; el próximo cobro lleva otro.
+            if (cmbComprobante.SelectedValue != null)
+                LG.Lg.Finanzas.IncrementarNumeroComprobante(int.Parse(cmbComprobante.SelectedValue.ToString()));
             return true;
         }
     }

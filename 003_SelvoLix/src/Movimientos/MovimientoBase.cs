@@ -70,6 +70,12 @@ namespace SelvoLix.Movimientos
         public override void Inicializar()
         {
             base.Inicializar();
+            if (conProductos)
+            {
+                LG.Lg.Finanzas.CambiarPrecio(lblPrecio, LG.FinanzasClass.PreciosProductos.Precio1);
+                LG.Lg.rc.Tables["Productos"].FillCombo(cmbProducto);
+                LG.Lg.Finanzas.SetFormatoGrillaVentasCompras(grd);
+            }
             CargarEntidades();
             LG.Lg.rc.Tables["ListaTiposComprobantes"].FillCombo(cmbComprobante);
             cmbComprobante.SelectedValue = ComprobanteDefecto;
@@ -79,12 +85,6 @@ namespace SelvoLix.Movimientos
             foreach (ComboBox cmb in new[] { cmbComprobante, cmbTipoPago })
                 if (cmb.SelectedIndex == -1 && cmb.Items.Count > 0)
                     cmb.SelectedIndex = 0;
-            if (conProductos)
-            {
-                LG.Lg.Finanzas.CambiarPrecio(lblPrecio, LG.FinanzasClass.PreciosProductos.Precio1);
-                LG.Lg.rc.Tables["Productos"].FillCombo(cmbProducto);
-                LG.Lg.Finanzas.SetFormatoGrillaVentasCompras(grd);
-            }
             Key.SetTabToEnter(this);
             Key.SetEscToClose(this.FindForm());
         }
