@@ -85,11 +85,12 @@ namespace SelvoLix.Movimientos
         protected override bool Validar(decimal total, decimal pago)
         {
             string mensaje = null;
+            // La existencia pudo bajar desde que se agregó cada fila (p. ej. por una venta en otra ventana).
+            string sinExistencia = Config.Cfg.Finanzas.FinanzasVenderConCantidadCero ? "" : LG.Lg.Finanzas.StockSoportaCantidades(grd);
             if (total < 0)
                 mensaje = Mensajes.Finanzas_NoEsPosibleVenderConTotalMenorCero;
-            // El mismo producto en dos filas puede superar la existencia que cada fila admite sola.
-            else if (!Config.Cfg.Finanzas.FinanzasVenderConCantidadCero && LG.Lg.Finanzas.StockSoportaCantidades(grd) != "")
-                mensaje = Mensajes.Finanzas_ProductoNoSoportaCantidad + " " + LG.Lg.Finanzas.StockSoportaCantidades(grd);
+            else if (sinExistencia != "")
+                mensaje = sinExistencia + ": " + Mensajes.Finanzas_ProductoNoSoportaCantidad;
             // Sin cliente no hay a quién anotarle la deuda ni el saldo a favor.
             else if (IDEntidad == null && pago < total)
                 mensaje = Mensajes.Finanzas_NoEsPosibleVenderConDeudaSinCliente;
