@@ -25,9 +25,9 @@ namespace Once.LogicaGlobal
                     string destDir = "";
 
                     if (tipoAplicacion == TipoAplicacion.SelvoLix)
-                        destDir = drive.Name + "SelvoLixRes\\";
+                        destDir = Path.Combine(drive.Name, "SelvoLixRes") + Path.DirectorySeparatorChar;
                     else
-                        destDir = drive.Name + "DoctorGesRes\\";
+                        destDir = Path.Combine(drive.Name, "DoctorGesRes") + Path.DirectorySeparatorChar;
 
                     if (!Directory.Exists(destDir))
                         Directory.CreateDirectory(destDir);
@@ -109,9 +109,9 @@ namespace Once.LogicaGlobal
                     string destDir = "";
 
                     if (tipoAplicacion == TipoAplicacion.SelvoLix)
-                        destDir = drive.Name + "SelvoLixRes\\";
+                        destDir = Path.Combine(drive.Name, "SelvoLixRes") + Path.DirectorySeparatorChar;
                     else
-                        destDir = drive.Name + "DoctorGesRes\\";
+                        destDir = Path.Combine(drive.Name, "DoctorGesRes") + Path.DirectorySeparatorChar;
 
                     //Obtenemos las carpetas q se encuentran en destDir:
                     string[] dirList = Directory.GetFiles(destDir);

@@ -359,7 +359,7 @@ namespace SelvoLix {
         return;
       }
       if (Once.Lib.DisplayMessages.Pregunta(Properties.Resources.g_AccionCritica) == DialogResult.Yes) {
-        String ru = ((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem).Name + "ResguardosDrVet\\\\";
+        String ru = System.IO.Path.Combine(((System.IO.DriveInfo)cmbResguardoDrives.SelectedItem).Name, "ResguardosDrVet") + System.IO.Path.DirectorySeparatorChar;
         if (System.IO.Directory.Exists(ru)) {
           if (Once.Lib.DisplayMessages.Pregunta(Properties.Resources.frmConfig_VersionesAntiguas) == DialogResult.Yes) {
             String[] rd = System.IO.Directory.GetDirectories(ru);

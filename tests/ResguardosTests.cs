@@ -1,0 +1,116 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Once.Data;
+using Xunit;
+using LG = Once.LogicaGlobal.LogicaGlobal;
+
+namespace SelvoLix.Tests
+{
+    /// <summary>
+    /// Backup, restore and the import of the older version's files, in the program started as Main does (ProgramHost),
+    /// on a data folder of its own; a folder in it stands in for the removable drive that the Resguardos tab offers.
+    /// The buttons' own ends (messages, restart) are left out: a restart is a second start of the host.
+    /// </summary>
+    public class ResguardosTests : IDisposable
+    {
+        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose() { if (Directory.Exists(datos)) Directory.Delete(datos, true); }
+
+        ProgramHost Start()
+        {
+            var host = new ProgramHost(datos);
+            Assert.True(host.Driver.Esperar() && host.Driver.Errores.Length == 0, string.Join("\n", host.Driver.Errores));
+            return host;
+        }
+
+        // The drive: a folder under the data folder (ProgramHost gives it as XDG_DATA_HOME). Mono makes a DriveInfo
+        // only for a mount point; its name is then the folder's path, as here.
+        static DriveInfo Unidad()
+        {
+            DriveInfo d = (DriveInfo)FormatterServices.GetUninitializedObject(typeof(DriveInfo));
+            typeof(DriveInfo).GetField("path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(d, Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "usb"));
+            return d;
+        }
+
+        static string Clientes(frmPrincipal f)
+        {
+            return string.Join(", ", Logica.Lg.rc.ExecuteDataTable("SELECT Nombre FROM Clientes ORDER BY ID").Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
+        public void BackupThenRestoreReturnsTheEarlierData()
+        {
+            using (ProgramHost host = Start())
+            {
+                Assert.Equal("Ana, Bruno", host.Driver.EnVentana<string>(f =>
+                {
+                    Logica.Lg.Update.InsertClientes("Ana", null, null, null, null, null, null, null);
+                    Assert.True(LG.Lg.Update.MakeResguardo(Unidad(), Once.LogicaGlobal.TipoAplicacion.SelvoLix));
+                    Logica.Lg.Update.InsertClientes("Bruno", null, null, null, null, null, null, null);
+                    string antes = Clientes(f);
+                    Assert.True(LG.Lg.Update.RestablecerResguardo(Unidad(), Once.LogicaGlobal.TipoAplicacion.SelvoLix));
+                    return antes;
+                }));
+                Assert.Empty(host.Driver.Errores);
+            }
+            Assert.Single(Directory.GetFiles(Path.Combine(datos, "usb", "SelvoLixRes"), "*.zip"));
+            using (ProgramHost host = Start())
+                Assert.Equal("Ana", host.Driver.EnVentana<string>(Clientes));
+        }
+
+        // The older files, written through the same OleDb stand-in that the import reads them with.
+        static void ArchivosViejos(string carpeta)
+        {
+            Directory.CreateDirectory(carpeta);
+            RuntimeConnection rc = null;
+            string sql = Path.Combine(Path.GetDirectoryName(typeof(ResguardosTests).Assembly.Location), "../../ResguardosDrVet.sql");
+            foreach (string linea in File.ReadAllLines(sql).Skip(2).Where(l => l.Trim() != ""))
+                if (linea.StartsWith("-- "))
+                {
+                    rc?.Close();
+                    rc = new RuntimeConnection(CommonDB.GetConnectionString(Path.Combine(carpeta, linea.Substring(3)), "YOUR_DB_PASSWORD"));
+                }
+                else
+                    rc.ExecuteNonQuery(linea);
+            rc.Close();
+        }
+
+        [Fact]
+        public void ImportMapsOlderClientsAndPetIntoTheNewTables()
+        {
+            using (ProgramHost host = Start())
+            {
+                Assert.Equal(new[] {
+                    "Gómez, Laura | Centro / Norte | San Martín 120 | 4444-1111, 15-2222 | laura@correo.example | Cartel | 1 | False",
+                    "Pérez, Jorge |  | Belgrano 45 | 4444-3333 |  | Cartel | 2 | True",
+                    "Toby | Gómez, Laura | Boxer | Atigrado | Manso | Macho | 24.5 | 1 | Control anual | Dra. Ruiz",
+                    "Veterinaria del Centro" }, host.Driver.EnVentana<string[]>(Importar));
+                Assert.Empty(host.Driver.Errores);
+            }
+        }
+
+        // As the Restablecer button does: the newest folder of <drive>ResguardosDrVet, with a separator at the end.
+        static string[] Importar(frmPrincipal f)
+        {
+            string ruta = Path.Combine(Unidad().Name, "ResguardosDrVet", "05-08-2014") + Path.DirectorySeparatorChar;
+            ArchivosViejos(ruta);
+            Assert.True(Logica.Lg.Update.ConvertirAlNuevoSelvoLix(ruta));
+            RuntimeConnection rc = Logica.Lg.rc;
+            return rc.ExecuteDataTable("SELECT Clientes.Nombre, ListaRegiones.Nombre, Direccion, Telefonos, Emails, ClientesMarketing.Nombre, CodigoPersonalizado, FaltaEmail " +
+                "FROM (((Clientes LEFT JOIN ListaRegiones ON Clientes.IDRegion = ListaRegiones.ID) LEFT JOIN ClientesAmpliado ON Clientes.ID = ClientesAmpliado.IDCliente) " +
+                "LEFT JOIN ClientesMarketing ON ClientesAmpliado.IDMarketing = ClientesMarketing.ID) LEFT JOIN ClientesFlags ON Clientes.ID = ClientesFlags.IDCliente ORDER BY Clientes.ID")
+                .Rows.Cast<DataRow>().Concat(rc.ExecuteDataTable("SELECT Mascotas.Nombre, Clientes.Nombre, MascotasRazas.Nombre, MascotasPelajesPelos.Nombre, MascotasCaracteres.Nombre, " +
+                "MascotasSexos.Nombre, Mascotas.Peso, CodigoPersonalizado, MascotasClinicaExploracion.Texto, Usuarios.Nombre FROM ((((((((Mascotas INNER JOIN Clientes ON Mascotas.IDCliente = Clientes.ID) " +
+                "LEFT JOIN MascotasRazas ON Mascotas.IDRaza = MascotasRazas.ID) LEFT JOIN MascotasPelajesPelos ON Mascotas.IDPelajePelo = MascotasPelajesPelos.ID) " +
+                "LEFT JOIN MascotasCaracteres ON Mascotas.IDCaracter = MascotasCaracteres.ID) LEFT JOIN MascotasSexos ON Mascotas.IDSexo = MascotasSexos.ID) " +
+                "LEFT JOIN MascotasAmpliado ON Mascotas.ID = MascotasAmpliado.IDMascota) LEFT JOIN MascotasClinica ON Mascotas.ID = MascotasClinica.IDMascota) " +
+                "LEFT JOIN MascotasClinicaExploracion ON MascotasClinica.ID = MascotasClinicaExploracion.IDMascotasClinica) LEFT JOIN Usuarios ON MascotasClinica.IDUsuario = Usuarios.ID").Rows.Cast<DataRow>())
+                .Select(r => string.Join(" | ", r.ItemArray)).Concat(new[] { Once.Config.Config.Cfg.General.DatosVeterinaria.RazonSocial }).ToArray();
+        }
+    }
+}
