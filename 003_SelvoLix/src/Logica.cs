@@ -398,7 +398,8 @@ namespace SelvoLix
 
             string consulta = "";
 
-            object idCliente = entryForm.SelectedID;
+            // While adding, SelectedID still holds the owner shown before New, so only an edit excludes it.
+            object idCliente = entryForm.State == RuntimeInsertStates.Update ? entryForm.SelectedID : null;
 
             foreach ( string t in telefonos )
             {
@@ -408,8 +409,8 @@ namespace SelvoLix
                     if (idCliente != null)
                     {
                         // Uses a substring LIKE, so "123" also matches a client with "41234". When
-                        // editing, the client itself is excluded by ID; when adding, SelectedID is
-                        // null and all clients are checked.
+                        // editing, the client itself is excluded by ID; when adding, all clients
+                        // are checked.
                         consulta = "SELECT Nombre FROM Clientes WHERE Telefonos LIKE '%" + t.Replace("'", "''") + "%' AND ID <> " + idCliente.ToString();
                     }
                     else
