@@ -366,7 +366,11 @@ namespace SelvoLix
                 string nombre = padre + "_" + hija;
                 for (int i = 1; Relations.Contains(nombre); i++)
                     nombre = padre + "_" + hija + i;
-                Relations.Add(new DataRelation(nombre, Tables[padre].PrimaryKey[0], Tables[hija].Columns[columna], false));
+                // Con restricción (borrado en cascada) las filas 1 a 1, cuya clave es la del padre, que se borran con él como
+                // pide DeleteTypes.Delete, y las mascotas con su propietario (Propietarios borra antes sus fotos).
+                DataColumn hijaColumna = Tables[hija].Columns[columna];
+                bool cascada = Array.IndexOf(Tables[hija].PrimaryKey, hijaColumna) >= 0 || nombre == "Clientes_Mascotas";
+                Relations.Add(new DataRelation(nombre, Tables[padre].PrimaryKey[0], hijaColumna, cascada));
             }
         }
 
