@@ -258,6 +258,8 @@ namespace Once.Data
                     combo.SelectedIndexChanged += new EventHandler(cmb_SelectedIndexChanged);
                     this.Controls.Add(combo.txtValorParaReadOnly);
                 }
+                else
+                    combo.txtValorParaReadOnly.Width = combo.Width;
                 combo.txtValorParaReadOnly.Text = combo.Text;
                 combo.txtValorParaReadOnly.Visible = true;
                 combo.Visible = false;
@@ -267,6 +269,10 @@ namespace Once.Data
                 if (combo.txtValorParaReadOnly != null)
                 {
                     combo.txtValorParaReadOnly.Visible = false;
+                    // Mono lays out no hidden control: the combo takes the width that the read-only box kept in its
+                    // place (and the box the combo's, above).
+                    combo.Width = combo.txtValorParaReadOnly.Width;
+                    cmbWidthCambiado = true;
                 }
                 // cmbWidthCambiado limits the 32 px narrowing to the first time this panel shows
                 // the combo as editable.
