@@ -66,6 +66,15 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void NothingIsAddedOnceTheSubscriptionHasExpired()
+        {
+            string[] mensajes;
+            Assert.Equal(new string[0], Probar(Vencida, out mensajes));
+            Assert.Equal(3, mensajes.Count(m => m.StartsWith("message box: Su suscripción venció.")));
+            Assert.Equal(3, mensajes.Length);
+        }
+
+        [Fact]
         public void APhoneOfAnotherOwnerIsWarnedOf()
         {
             string[] mensajes;
@@ -165,6 +174,32 @@ namespace SelvoLix.Tests
             if (Valor("SELECT COUNT(*) FROM Clientes WHERE Telefonos = '555-0202'").ToString() != "0")
                 faltas.Add("owner without a name in the database");
             ri.AddButton.PerformClick();
+            return faltas.ToArray();
+        }
+
+        // An owner with a pet, then the subscription ended: adding an owner or a pet and a new appointment are refused.
+        static string[] Vencida(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            Propietarios.Propietarios p = Seccion(f);
+            Agregar(Propietarios(p), "Clientes.Nombre", "Gustavo Rey");
+            Agregar(Mascotas(p), "Mascotas.Nombre", "Rocco");
+            LG.Lg.Inicio.SuscripcionVencida = true;
+            try
+            {
+                foreach (RuntimeInsert ri in new[] { Propietarios(p), Mascotas(p) })
+                {
+                    ri.AddButton.PerformClick();
+                    if (ri.State != RuntimeInsertStates.Read)
+                        faltas.Add(ri.Table + " opened for a new record");
+                }
+                if (Abierta<Agenda.FrmAgendaAdd>(Campo<Button>(p, "btnAgenda")) != null)
+                    faltas.Add("agenda opened");
+            }
+            finally
+            {
+                LG.Lg.Inicio.SuscripcionVencida = false;
+            }
             return faltas.ToArray();
         }
 
