@@ -283,6 +283,11 @@ namespace Once.LogicaGlobal
       {
         notificacionEnDisplay.FinalizarMuestra = true;
       }
+      foreach (NotificacionItem notif in notificaciones.ToArray())
+      {
+        if (notif.TipoNotificacion == tipo)
+          notif.FinalizarMuestra = true;
+      }
     }
 
     public void DeletePosibleFotoAlmacenada(string tablaEntidad, int idEntidad)

@@ -214,24 +214,28 @@ namespace Once.LogicaGlobal
                     // ends in ". .".
                     showPanel.label1.Text = "Alarma: " + turnoTareaAgendaAux.NombreServicioProducto + ". " + turnoTareaAgendaAux.Descripcion + ".";
                     ShowPanel.pictureBox1.Image = GetImageByAppAgenda();
+                    Speak = true;
                     break;
 
 
                 case Once.LogicaGlobal.TipoNotificacion.DentroDe15:
                     showPanel.label1.Text = "En 15': " + turnoTareaAgendaAux.NombreServicioProducto + ". " + turnoTareaAgendaAux.Descripcion + ".";
                     ShowPanel.pictureBox1.Image = GetImageByAppAgenda();
+                    Speak = true;
                     break;
 
 
                 case Once.LogicaGlobal.TipoNotificacion.DentroDe30:
                     showPanel.label1.Text = "En 30': " + turnoTareaAgendaAux.NombreServicioProducto + ". " + turnoTareaAgendaAux.Descripcion + ".";
                     ShowPanel.pictureBox1.Image = GetImageByAppAgenda();
+                    Speak = true;
                     break;
 
 
                 case Once.LogicaGlobal.TipoNotificacion.EnLaHora:
                     showPanel.label1.Text = "Agenda: " + turnoTareaAgendaAux.NombreServicioProducto + ". " + turnoTareaAgendaAux.Descripcion + ".";
                     ShowPanel.pictureBox1.Image = GetImageByAppAgenda();
+                    Speak = true;
                     break;
 
 

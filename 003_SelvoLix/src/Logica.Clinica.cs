@@ -444,7 +444,7 @@ namespace SelvoLix
                                     nombreCliente = drCumpleañosEvt["Sujeto_Nombre"].ToString();
                                     break;
                                 }
-                            case "Usuarios":
+                            case "Usuario":
                                 {
                                     if (!Once.Config.Config.Cfg.Automatizacion.EnviarRecordatoriosCumpleañosUsuarios)
                                         continue;
