@@ -166,11 +166,15 @@ namespace Once.Lib
         }
 
         /// <summary>
-        /// Abre un archivo, programa o dirección web con el programa asociado del sistema.
+        /// Abre un archivo, programa o dirección web con el programa asociado del sistema. Fuera de Windows,
+        /// sin argumentos, lo abre el programa del escritorio (xdg-open, del paquete xdg-utils).
         /// </summary>
         public static void Execute(string path, string arguments = "")
         {
-            Process.Start(new ProcessStartInfo(path, arguments) { UseShellExecute = true });
+            if (Environment.OSVersion.Platform == PlatformID.Unix && arguments == "")
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + path + "\"") { UseShellExecute = false });
+            else
+                Process.Start(new ProcessStartInfo(path, arguments) { UseShellExecute = true });
         }
 
         #endregion
