@@ -243,7 +243,7 @@ namespace SelvoLix.Agenda
                     return;
                 }
                  
-                Lg.Agenda.InsertOUpdateTurnoTarea(item.IdProducto, Lg.Usuarios.ID.ToString(), fecha);
+                Lg.Agenda.InsertOUpdateTurnoTarea(int.Parse(grd[e.ColumnIndex, e.RowIndex].Value.ToString()), Lg.Usuarios.ID.ToString(), fecha);
                 Lg.Agenda.CargarGrillaTurnosTareas(grdTurnosTareas, dtpFecha.SelectionStart);
             }
         }
