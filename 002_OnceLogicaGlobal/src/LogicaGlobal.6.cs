@@ -44,7 +44,7 @@ namespace Once.LogicaGlobal
 
                 DataGridViewTextBoxColumn column1Txt = new DataGridViewTextBoxColumn();
                 grd.Columns.Add(column1Txt);
-                DataGridViewComboBoxColumn column1CBox = new DataGridViewComboBoxColumn();
+                DataGridViewComboBoxColumn column1CBox = new DataGridViewComboBoxColumn() { CellTemplate = new CeldaProducto() };
                 column1CBox.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
                 column1CBox.DataSource = dtProductoAgenda;
                 column1CBox.DisplayMember = "Nombre";
@@ -53,7 +53,7 @@ namespace Once.LogicaGlobal
 
                 DataGridViewTextBoxColumn column2Txt = new DataGridViewTextBoxColumn();
                 grd.Columns.Add(column2Txt);
-                DataGridViewComboBoxColumn column2CBox = new DataGridViewComboBoxColumn();
+                DataGridViewComboBoxColumn column2CBox = new DataGridViewComboBoxColumn() { CellTemplate = new CeldaProducto() };
                 column2CBox.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
                 column2CBox.DataSource = dtProductoAgenda;
                 column2CBox.DisplayMember = "Nombre";
@@ -62,7 +62,7 @@ namespace Once.LogicaGlobal
 
                 DataGridViewTextBoxColumn column3Txt = new DataGridViewTextBoxColumn();
                 grd.Columns.Add(column3Txt);
-                DataGridViewComboBoxColumn column3CBox = new DataGridViewComboBoxColumn();
+                DataGridViewComboBoxColumn column3CBox = new DataGridViewComboBoxColumn() { CellTemplate = new CeldaProducto() };
                 column3CBox.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
                 column3CBox.DataSource = dtProductoAgenda;
                 column3CBox.DisplayMember = "Nombre";
@@ -485,6 +485,33 @@ namespace Once.LogicaGlobal
 
                 grd[columns, rows].Tag = item;
                 grd[columns, rows].Style.BackColor = colorProductoServicio;
+            }
+
+            /// <summary>
+            /// Mono's combo cell shows the ID it holds, keeps the last choice when it opens on an empty slot and takes the
+            /// chosen name for its value; .NET's looks each up in its list.
+            /// </summary>
+            private class CeldaProducto : DataGridViewComboBoxCell
+            {
+                protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+                {
+                    DataRow[] producto = value is Int32 ? ((DataTable)((DataGridViewComboBoxColumn)OwningColumn).DataSource).Select("ID = " + value) : new DataRow[0];
+                    return producto.Length > 0 ? producto[0]["Nombre"] : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+                }
+
+                public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+                {
+                    base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                    ComboBox combo = (ComboBox)DataGridView.EditingControl;
+                    // Twice: Mono's bound combo takes its first item on the first -1.
+                    combo.SelectedIndex = combo.FindStringExact(initialFormattedValue as string);
+                    combo.SelectedIndex = combo.FindStringExact(initialFormattedValue as string);
+                }
+
+                public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+                {
+                    return ((ComboBox)DataGridView.EditingControl).SelectedValue;
+                }
             }
 
             private Boolean ThumbnailCallback()
