@@ -68,6 +68,11 @@ namespace SelvoLix.Tests
             try { return Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return new Form[0]; }
         }
 
+        /// <summary>
+        /// Set in the program's domain by a test that answers Yes to the questions asked; otherwise they are closed (No).
+        /// </summary>
+        internal static bool ResponderSi;
+
         // Mono's MessageBox is a form holding its text in msgbox_text.
         void CerrarMensajes()
         {
@@ -79,7 +84,7 @@ namespace SelvoLix.Tests
                     if (texto != null && f.IsHandleCreated && vistos.Add(f))
                     {
                         Error("message box: " + texto.GetValue(f));
-                        f.BeginInvoke(new Action(f.Close));
+                        f.BeginInvoke(new Action(() => { if (ResponderSi) f.DialogResult = DialogResult.Yes; else f.Close(); }));
                     }
                 }
         }
