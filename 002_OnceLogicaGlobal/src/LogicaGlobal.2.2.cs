@@ -156,6 +156,10 @@ namespace Once.LogicaGlobal
                     //Borramos carpeta temporal para que no ocupe lugar inecesariamente:
                     Directory.Delete(tempResDir, true);
 
+                    // Until the restart the restored database stays open: under Mono the message that follows
+                    // repaints every window, and the owners' grid reads the database as it paints.
+                    LogicaGlobal.Lg.rc.OpenConnection();
+
                     return true;
                 }
                 catch (Exception ex)
