@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using Once.Config;
 using Once.Data;
 using Xunit;
 using LG = Once.LogicaGlobal.LogicaGlobal;
@@ -63,13 +64,17 @@ namespace SelvoLix.Tests
                 Assert.Equal("Ana", host.Driver.EnVentana<string>(Clientes));
         }
 
+        static string Archivo(string nombre)
+        {
+            return Path.Combine(Path.GetDirectoryName(typeof(ResguardosTests).Assembly.Location), "../..", nombre);
+        }
+
         // The older files, written through the same OleDb stand-in that the import reads them with.
         static void ArchivosViejos(string carpeta)
         {
             Directory.CreateDirectory(carpeta);
             RuntimeConnection rc = null;
-            string sql = Path.Combine(Path.GetDirectoryName(typeof(ResguardosTests).Assembly.Location), "../../ResguardosDrVet.sql");
-            foreach (string linea in File.ReadAllLines(sql).Skip(2).Where(l => l.Trim() != ""))
+            foreach (string linea in File.ReadAllLines(Archivo("ResguardosDrVet.sql")).Skip(2).Where(l => l.Trim() != ""))
                 if (linea.StartsWith("-- "))
                 {
                     rc?.Close();
@@ -111,6 +116,34 @@ namespace SelvoLix.Tests
                 "LEFT JOIN MascotasAmpliado ON Mascotas.ID = MascotasAmpliado.IDMascota) LEFT JOIN MascotasClinica ON Mascotas.ID = MascotasClinica.IDMascota) " +
                 "LEFT JOIN MascotasClinicaExploracion ON MascotasClinica.ID = MascotasClinicaExploracion.IDMascotasClinica) LEFT JOIN Usuarios ON MascotasClinica.IDUsuario = Usuarios.ID").Rows.Cast<DataRow>())
                 .Select(r => string.Join(" | ", r.ItemArray)).Concat(new[] { Once.Config.Config.Cfg.General.DatosVeterinaria.RazonSocial }).ToArray();
+        }
+
+        [Fact]
+        public void StartUpgradesAnEarlierVersionStepByStepAndTheDataStillReads()
+        {
+            using (ProgramHost host = Start())
+                host.Driver.EnVentana<int>(f =>
+                {
+                    foreach (string linea in File.ReadAllLines(Archivo("ResguardosVersion725.sql")).Where(l => l.Trim() != "" && !l.StartsWith("--")))
+                        Logica.Lg.rc.ExecuteNonQuery(linea);
+                    Config.Cfg.Version = 725;
+                    Config.Cfg.Save();
+                    return 0;
+                });
+            using (ProgramHost host = Start())
+                Assert.Equal(new[] { "760", "Luna | Marta | Otitis externa | True", "8 | 4", "True True True False" }, host.Driver.EnVentana<string[]>(f =>
+                {
+                    RuntimeConnection rc = Logica.Lg.rc;
+                    return new[] {
+                        Config.Cfg.Version.ToString(),
+                        string.Join(" | ", rc.ExecuteDataTable("SELECT Mascotas.Nombre, Clientes.Nombre, Diagnosticos.Nombre, EsEstudioComplementario " +
+                            "FROM ((((Mascotas INNER JOIN Clientes ON Mascotas.IDCliente = Clientes.ID) INNER JOIN MascotasClinica ON Mascotas.ID = MascotasClinica.IDMascota) " +
+                            "INNER JOIN MascotasEC ON MascotasClinica.ID = MascotasEC.IDMascotasClinica) INNER JOIN Diagnosticos ON MascotasEC.IDDiagnostico = Diagnosticos.ID) " +
+                            "INNER JOIN ProductosServicios ON MascotasEC.IDEstudio_ProductosServicios = ProductosServicios.IDProducto").Rows.Cast<DataRow>().Single().ItemArray),
+                        string.Join(" | ", rc.ExecuteDataTable("SELECT DISTINCT DigitosPresentacionNumero, DigitosPresentacionSerie FROM ListaTiposComprobantes").Rows.Cast<DataRow>().Single().ItemArray),
+                        string.Join(" ", rc.Tables.Exists("ClientesOSPagos"), rc.Tables.Exists("EstudiosCDetalle"), rc.Tables["Diagnosticos"].Fields.Exists("IDTratamiento"),
+                            rc.Tables["MascotasEC"].Fields.Exists("Diagnostico")) };
+                }));
         }
     }
 }

@@ -415,11 +415,13 @@ namespace SelvoLix
                         Once.Config.Config.Cfg.UsoEnRed = true;
 
                     // Version 725 is saved before the restart. The restarted process goes on from
-                    // 725, with the mapping built on the new schema.
+                    // 725, with the mapping built on the new schema. Restart returns: this process
+                    // ends here, or it would run the same steps at once on the old mapping.
                     Once.Config.Config.Cfg.Version = 725;
                     Once.Config.Config.Cfg.Save();
 
                     System.Windows.Forms.Application.Restart();
+                    Environment.Exit(0);
                 }
 
                 if (Once.Config.Config.Cfg.Version == 725)
