@@ -132,7 +132,7 @@ namespace SelvoLix.Tests
                 Assert.Equal("Recordatorio de Consulta para Toby", tarea[0]);
                 Assert.Equal("Hola Ana: el " + DateTime.Today.AddDays(1).ToShortDateString() + " toca Consulta para Toby.", tarea[1]);
                 Assert.Equal("", tarea[3]);
-                string[] mensaje = host.Driver.EnVentana<string[]>(f => Correo.Recibidos.Last(m => m[0] == "ana@example.org"));
+                string[] mensaje = host.Driver.EnVentana<string[]>(f => Correo.Recibidos.Last(m => m[0] == "ana@example.org" && m[1].StartsWith("Recordatorio")));
                 Assert.Equal(new[] { "ana@example.org", tarea[0], tarea[1] }, mensaje);
 
                 host.Driver.EnVentana<bool>(f => Correo.Iniciar(false));

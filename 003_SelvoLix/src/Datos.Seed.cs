@@ -56,9 +56,12 @@ namespace SelvoLix
             foreach (string categoria in new[] { "3", "4", "5" })
                 foreach (var tarea in new[] { MensajeriaTextos.TiposTareasDoctorVet.Planificadas, MensajeriaTextos.TiposTareasDoctorVet.PlanificadasEventualVencimientoX })
                     textos.Add(new[] { ((int)tarea).ToString(), email, categoria, Resources.Datos_Mensajeria_PlanificadasEmail, Resources.Datos_Mensajeria_Asunto });
-            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.NuevosClientes).ToString(), email, "NULL", Resources.Datos_Mensajeria_NuevosClientes, Resources.Datos_Mensajeria_Asunto });
-            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.ExFrecuentes).ToString(), email, "NULL", Resources.Datos_Mensajeria_ExFrecuentes, Resources.Datos_Mensajeria_Asunto });
-            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.Deuda).ToString(), email, "NULL", Resources.Datos_Mensajeria_DeudaEmail, Resources.Datos_Mensajeria_Asunto });
+            // Los avisos que no son de un producto llevan el asunto con que los escribe la importación de la versión anterior.
+            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.NuevosClientes).ToString(), email, "NULL", Resources.Datos_Mensajeria_NuevosClientes, Resources.Datos_Mensajeria_AsuntoAviso });
+            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.ExFrecuentes).ToString(), email, "NULL", Resources.Datos_Mensajeria_ExFrecuentes, Resources.Datos_Mensajeria_AsuntoAviso });
+            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.Deuda).ToString(), email, "NULL", Resources.Datos_Mensajeria_DeudaEmail, Resources.Datos_Mensajeria_AsuntoAviso });
+            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.CumpleañosCliente).ToString(), email, "NULL", Resources.Datos_Mensajeria_CumpleañosCliente, Resources.Datos_Mensajeria_AsuntoAviso });
+            textos.Add(new[] { ((int)MensajeriaTextos.TiposTareasDoctorVet.CumpleañosMascota).ToString(), email, "NULL", Resources.Datos_Mensajeria_CumpleañosMascota, Resources.Datos_Mensajeria_AsuntoAviso });
             Filas("MensajeriaTextos", textos.ToArray());
 
             Nombres("MascotasEspecies", "Canino", "Felino", "Ave", "Roedor", "Reptil");

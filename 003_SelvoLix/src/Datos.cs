@@ -293,7 +293,9 @@ namespace SelvoLix
                 PlanificadasEventualVencimientoX = global::Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Categorias_Producto_Diferenciado_VencimientoX,
                 Deuda = global::Once.LogicaGlobal.TiposTareasDoctorVet.AvisoDeuda,
                 NuevosClientes = global::Once.LogicaGlobal.TiposTareasDoctorVet.AgradecimientoNuevosClientes,
-                ExFrecuentes = global::Once.LogicaGlobal.TiposTareasDoctorVet.AvisoExFrecuente
+                ExFrecuentes = global::Once.LogicaGlobal.TiposTareasDoctorVet.AvisoExFrecuente,
+                CumpleañosCliente = global::Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente,
+                CumpleañosMascota = global::Once.LogicaGlobal.TiposTareasDoctorVet.Recordatorio_Cumpleaños_Mascota
             }
 
             public enum TiposMediosTareasDoctorVet

@@ -257,6 +257,24 @@ namespace SelvoLix.Properties {
             }
         }
         
+        internal static string Datos_Mensajeria_AsuntoAviso {
+            get {
+                return ResourceManager.GetString("Datos_Mensajeria_AsuntoAviso", resourceCulture);
+            }
+        }
+        
+        internal static string Datos_Mensajeria_CumpleañosCliente {
+            get {
+                return ResourceManager.GetString("Datos_Mensajeria_CumpleañosCliente", resourceCulture);
+            }
+        }
+        
+        internal static string Datos_Mensajeria_CumpleañosMascota {
+            get {
+                return ResourceManager.GetString("Datos_Mensajeria_CumpleañosMascota", resourceCulture);
+            }
+        }
+        
         internal static string Datos_Mensajeria_DeudaEmail {
             get {
                 return ResourceManager.GetString("Datos_Mensajeria_DeudaEmail", resourceCulture);
