@@ -26,5 +26,22 @@ namespace Once.Data.RuntimeControls
             tabControl1.ResumeLayout(false);
             ResumeLayout(false);
         }
+
+        /// <summary>
+        /// The check boxes bound by CheckState to a bool turn one into the other (.NET's binding does; Mono's throws).
+        /// </summary>
+        protected void EnlazarCheckStates(Control contenedor)
+        {
+            foreach (Control c in contenedor.Controls)
+            {
+                foreach (Binding b in c.DataBindings)
+                    if (b.PropertyName == "CheckState")
+                    {
+                        b.Format += (s, e) => { if (e.Value is bool) e.Value = (bool)e.Value ? CheckState.Checked : CheckState.Unchecked; };
+                        b.Parse += (s, e) => { if (e.Value is CheckState) e.Value = (CheckState)e.Value != CheckState.Unchecked; };
+                    }
+                EnlazarCheckStates(c);
+            }
+        }
     }
 }

@@ -94,6 +94,7 @@ namespace Once.Data.RuntimeControls
 
             Common.DoubleBufferedDataGridView(grd, true);
             grd.MultiSelect = true;
+            grd.ColumnAdded += new DataGridViewColumnEventHandler(grd_ColumnAdded);
             FillGrid();
 
             if (executeRefresh)
@@ -111,6 +112,13 @@ namespace Once.Data.RuntimeControls
             grd.CellClick += new DataGridViewCellEventHandler(grd_CellClick);
             grd.KeyUp += new KeyEventHandler(grd_KeyUp);
             grd.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(grd_ColumnHeaderMouseClick);
+            grd.ColumnWidthChanged += new DataGridViewColumnEventHandler(grd_ColumnWidthChanged);
+            // The grid's settings form opens from the grid's menu, as the search form's opens from its button.
+            if (gc.AllowConfig && ShowContextualConfig != ContextMenuStripUser.Nunca)
+            {
+                grd.ContextMenuStrip = new ContextMenuStrip();
+                grd.ContextMenuStrip.Items.Add("ShowConfig", null, new EventHandler(mnuConfig_Click));
+            }
 
             if (grd.Rows.Count > 0)
             {
@@ -574,6 +582,13 @@ namespace Once.Data.RuntimeControls
             }
         }
 
+        void mnuConfig_Click(object sender, EventArgs e)
+        {
+            RuntimeGridConfigForm rgc = new RuntimeGridConfigForm(this);
+            Common.CenterForm(FindForm(), rgc);
+            rgc.Show();
+        }
+
         void btnSearch_Click(object sender, EventArgs e)
         {
             RuntimeForm rf = Rc.GetSearchForm(Table, 663, 410);
@@ -618,7 +633,8 @@ namespace Once.Data.RuntimeControls
 
         void grd_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
-            if (brake)
+            // A fill column's width follows the grid's at every layout (saving it each time would write the whole config).
+            if (brake || e.Column.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)
             {
                 return;
             }
@@ -629,6 +645,29 @@ namespace Once.Data.RuntimeControls
                 {
                     fc.GridWidth = e.Column.Width;
                     Rc.Config.Save();
+                    return;
+                }
+            }
+        }
+
+        // Each column the grid makes from its data (Mono makes them again when the grid's window is created) is hidden
+        // or takes the width saved by grd_ColumnWidthChanged.
+        void grd_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
+        {
+            foreach (FieldConfig fc in gc.fields)
+            {
+                if (fc.Name == e.Column.Name)
+                {
+                    brake = true;
+                    if (fc.InsertGridVisible == false)
+                    {
+                        e.Column.Visible = false;
+                    }
+                    else if (fc.GridWidth > 0)
+                    {
+                        e.Column.Width = fc.GridWidth;
+                    }
+                    brake = false;
                     return;
                 }
             }

@@ -88,7 +88,8 @@ namespace Once.Data.RuntimeControls
             this.tabControl1.SuspendLayout();
             this.tabPage2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.gridViewConfigBindingSource)).BeginInit();
+            // The grid settings' source is not initialised in a batch: Mono's BindingSource has no list until EndInit, and a
+            // binding to a nested member (SerializableRowTemplate.Height) then fails.
             this.SuspendLayout();
             // 
             // tabControl1
@@ -311,6 +312,10 @@ namespace Once.Data.RuntimeControls
             this.tabPage2.Text = "Grid";
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
+            // gridViewConfigBindingSource
+            // 
+            this.gridViewConfigBindingSource.DataSource = typeof(Once.Data.SerializableGridView);
+            // 
             // heightNumericUpDown
             // 
             this.heightNumericUpDown.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.gridViewConfigBindingSource, "SerializableRowTemplate.Height", true));
@@ -318,10 +323,6 @@ namespace Once.Data.RuntimeControls
             this.heightNumericUpDown.Name = "heightNumericUpDown";
             this.heightNumericUpDown.Size = new System.Drawing.Size(120, 20);
             this.heightNumericUpDown.TabIndex = 35;
-            // 
-            // gridViewConfigBindingSource
-            // 
-            this.gridViewConfigBindingSource.DataSource = typeof(Once.Data.SerializableGridView);
             // 
             // alignmentComboBox1
             // 
@@ -498,7 +499,6 @@ namespace Once.Data.RuntimeControls
             this.tabPage2.ResumeLayout(false);
             this.tabPage2.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.gridViewConfigBindingSource)).EndInit();
             this.ResumeLayout(false);
 
         }

@@ -43,6 +43,7 @@ namespace Once.Data.RuntimeControls
                 return;
             base.Open(rc, table);
             runtimeGrid1.UserID = runtimeInsert1.UserID = UserID;
+            runtimeGrid1.ShowContextualConfig = runtimeInsert1.ShowContextualConfig = ShowContextualConfig;
             if (tablaIzquierda == null)
                 runtimeInsert1.Open(rc, table);
             else

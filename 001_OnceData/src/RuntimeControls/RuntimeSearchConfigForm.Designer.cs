@@ -156,7 +156,8 @@ namespace Once.Data.RuntimeControls
             this.tabPage2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.searchConfigBindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.leftLevelNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.gridViewConfigBindingSource)).BeginInit();
+            // The grid settings' source is not initialised in a batch: Mono's BindingSource has no list until EndInit, and a
+            // binding to a nested member (SerializableRowTemplate.Height) then fails.
             ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
@@ -976,7 +977,6 @@ namespace Once.Data.RuntimeControls
             this.tabPage2.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.searchConfigBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.leftLevelNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.gridViewConfigBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).EndInit();
             this.ResumeLayout(false);
         }

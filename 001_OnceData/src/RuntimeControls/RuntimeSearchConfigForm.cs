@@ -34,20 +34,13 @@ namespace Once.Data.RuntimeControls
             // handler needs rs set before it runs.
             FormClosed += new FormClosedEventHandler(RuntimeSearchConfig_FormClosed);
 
-            this.rs = rs;
-            // Replaces the type-only DataSource set in the designer with the live config, so every
-            // bound control reads and writes rs.Sc directly; edits land on the live object, not a
-            // copy.
-            this.searchConfigBindingSource.DataSource = rs.Sc;
-            this.gridViewConfigBindingSource.DataSource = this.rs.Sc.GridViewConfig;
-
             // Combo boxes bind by "Text", so their items must be the enum member names; the bound
             // property then receives a name such as "Fill" rather than a number.
             wildCardComboBox.DataSource = Enum.GetNames(typeof(WildcardTypes));
 
             autoSizeColumnsModeComboBox.DataSource = 
                 Enum.GetNames(
-                    typeof(DataGridViewAutoSizeColumnMode)
+                    typeof(DataGridViewAutoSizeColumnsMode)
                 );
             cellBorderStyleComboBox.DataSource = 
                 Enum.GetNames(
@@ -73,6 +66,14 @@ namespace Once.Data.RuntimeControls
                 Enum.GetNames(
                     typeof(DataGridViewSelectionMode)
                 );
+
+            EnlazarCheckStates(this);
+            this.rs = rs;
+            // After the combos have their items, so that they show the config's values. Replaces the
+            // type-only DataSource set in the designer with the live config, so every bound control
+            // reads and writes rs.Sc directly; edits land on the live object, not a copy.
+            this.searchConfigBindingSource.DataSource = rs.Sc;
+            this.gridViewConfigBindingSource.DataSource = this.rs.Sc.GridViewConfig;
         }
         #endregion
 
