@@ -1960,10 +1960,15 @@ namespace Once.Data.RuntimeControls
             InsertFieldObjects ifo;
 
             #region 1 - Creo los controles visibles
-            // Old data panels are removed before rebuilding. Decorator bars are added again below,
-            // replacing controls with the same key is not handled here.
+            // Old data panels are removed before rebuilding.
             foreach (TableLayoutDataPanel tlp in listaPaneles)
                 this.Controls.Remove(tlp);
+            // A rebuild (after a change in a field's settings menu) also takes away the tabs or long panel and the bars
+            // of the last one.
+            for (int i = Controls.Count - 1; i >= 0; i--)
+                if (Controls[i] != loading)
+                    Controls.RemoveAt(i);
+            losControlesYaEstanEnReadOnlyTrue = false;
             listaPaneles.Clear();
             tablasProcesadas.Clear();
             listaPaneles = BuildDataPanels(this.Table, ref tablasProcesadas, config, this.Size);
@@ -2115,11 +2120,22 @@ namespace Once.Data.RuntimeControls
                     ctlEntry.Label.Text = io.Label.PreChar;
                     ctlEntry.Label.Text += Rc.Config.GetLocalizationRow(ic.FullName)["LabelText"].ToString();
                     ctlEntry.Label.Text += io.Label.PostChar;
+
+                    // The field's settings menus open from its label, as the search form's labels open theirs.
+                    if (config.AllowConfig && ShowContextualConfig != ContextMenuStripUser.Nunca)
+                    {
+                        ctlEntry.Label.ContextMenuStrip = new ContextMenuStrip();
+                        ctlEntry.Label.ContextMenuStrip.Name = ic.FullName;
+                        ctlEntry.Label.ContextMenuStrip.Opening += new CancelEventHandler(FieldMenu_Opening);
+                    }
                 }
             }
             #endregion
             this.ResumeLayout(true);
             Controls.Remove(loading);
+            // A rebuild shows again the record that was read.
+            if (State == RuntimeInsertStates.Read && primaryKey != null)
+                LoadPk(primaryKey);
         }
 
 
@@ -3150,6 +3166,32 @@ namespace Once.Data.RuntimeControls
             return tsmList;
         }
 
+
+        // Built when opened, since the items hold color and font panels: the label's, the field's, its table's and the
+        // control's settings, and those of its text box or combo.
+        private void FieldMenu_Opening(object sender, CancelEventArgs e)
+        {
+            ContextMenuStrip menu = (ContextMenuStrip)sender;
+            InsertFieldConfig ifc = config.GetIFC(menu.Name);
+            Control entrada = GetEntry(menu.Name);
+            menu.Items.Clear();
+            menu.Items.AddRange(GetLabelContextMenuItems(menu.Name, ifc.InsertFieldObject).ToArray());
+            menu.Items.AddRange(GetLabelGlobalContextMenuItems().ToArray());
+            menu.Items.AddRange(GetFieldContextMenuItems(menu.Name, ifc).ToArray());
+            menu.Items.AddRange(GetTableContextMenuItems(menu.Name, ifc).ToArray());
+            menu.Items.AddRange(GetRuntimeObjectContextMenuItems().ToArray());
+            if (entrada is System.Windows.Forms.ComboBox)
+            {
+                menu.Items.AddRange(GetComboBoxContextMenuItems(menu.Name, ifc.InsertFieldObject).ToArray());
+                menu.Items.AddRange(GetComboBoxGlobalContextMenuItems().ToArray());
+            }
+            else if (entrada is TextBoxBase)
+            {
+                menu.Items.AddRange(GetTextBoxContextMenuItems(menu.Name, ifc.InsertFieldObject).ToArray());
+                menu.Items.AddRange(GetTextBoxGlobalContextMenuItems().ToArray());
+            }
+            e.Cancel = false;
+        }
 
         private void LabelBackColor_ColorIntChanged(object sender, EventArgs e)
         {
