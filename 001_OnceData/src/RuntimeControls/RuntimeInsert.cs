@@ -1960,14 +1960,20 @@ namespace Once.Data.RuntimeControls
             InsertFieldObjects ifo;
 
             #region 1 - Creo los controles visibles
+            // A rebuild (after a change in a field's settings menu) takes away all that the last one built: hidden
+            // first, so that the entry with the focus loses it while still in this control (Mono would send it focus
+            // messages later, and its handlers look for this control); the bottom bar's buttons go on in the new bar.
+            foreach (Control anterior in Controls)
+                anterior.Visible = anterior == loading;
             // Old data panels are removed before rebuilding.
             foreach (TableLayoutDataPanel tlp in listaPaneles)
                 this.Controls.Remove(tlp);
-            // A rebuild (after a change in a field's settings menu) also takes away the tabs or long panel and the bars
-            // of the last one.
+            foreach (TableLayoutDataPanel tlp in listaPaneles)
+                tlp.Dispose();
+            Controls.RemoveByKey("___bottomBar");
             for (int i = Controls.Count - 1; i >= 0; i--)
                 if (Controls[i] != loading)
-                    Controls.RemoveAt(i);
+                    Controls[i].Dispose();
             losControlesYaEstanEnReadOnlyTrue = false;
             listaPaneles.Clear();
             tablasProcesadas.Clear();
@@ -2133,9 +2139,14 @@ namespace Once.Data.RuntimeControls
             #endregion
             this.ResumeLayout(true);
             Controls.Remove(loading);
-            // A rebuild shows again the record that was read.
-            if (State == RuntimeInsertStates.Read && primaryKey != null)
+            // A rebuild shows again the record that was read or edited.
+            if (primaryKey != null && State != RuntimeInsertStates.Insert)
+            {
+                RuntimeInsertStates estado = State;
                 LoadPk(primaryKey);
+                if (estado == RuntimeInsertStates.Update)
+                    Edit();
+            }
         }
 
 
