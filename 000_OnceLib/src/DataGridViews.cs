@@ -40,8 +40,13 @@ namespace Once.Lib
                 grd.FirstDisplayedScrollingRowIndex = primeraFilaVisible;
         }
 
+        /// <summary>
+        /// Sin valores en sus celdas; la fila de alta, que toma los valores de fila nueva de sus celdas, cuenta como vacía.
+        /// </summary>
         public static bool IsEmptyRow(DataGridViewRow row)
         {
+            if (row.IsNewRow)
+                return true;
             foreach (DataGridViewCell cell in row.Cells)
                 if (cell.Value != null && cell.Value != DBNull.Value && cell.Value.ToString() != "")
                     return false;

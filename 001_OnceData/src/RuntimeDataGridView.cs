@@ -377,9 +377,13 @@ namespace Once.Data {
 
         public object GetItemData() {
             
-            // The Tag is the ComboBoxItem set by the editing control. Null means the cell was
-            // never edited, and then null is returned.
+            // The Tag is the ComboBoxItem set by the editing control. With neither item nor text the
+            // cell was never edited, and then null is returned.
             ComboBoxItem item = this.Tag as ComboBoxItem;
+            // Mono copies an edited new row into a real row without its cells' Tag: with text but no item, the key is
+            // looked up by the text, as for an item data of -1.
+            if (item == null && this.GetText() != "")
+                item = new ComboBoxItem(-1, this.GetText());
             if (item != null) {
                 // Int64.Parse throws when ItemData does not hold an integer string.
                 if (Int64.Parse(item.ItemData.ToString()) != -1) {

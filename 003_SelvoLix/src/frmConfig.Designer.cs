@@ -90,8 +90,10 @@ namespace SelvoLix {
         if (!mensajeriaInit) {
           mensajeriaInit = true;
           cmbMensaje.SelectedIndexChanged += new EventHandler(cmbMensaje_SelectedIndexChanged);
-          cmbMensaje.SelectedIndex = 0;
         }
+        // La lista se vuelve a cargar (y queda sin elegir) cada vez que se muestra la pestaña: se elige el primer mensaje,
+        // que el cuadro de texto muestra y edita.
+        cmbMensaje.SelectedIndex = 0;
       } else if (e.TabPage.Name == "tabPerfil") {
         return;
       } else if (e.TabPage.Name == "tabResguardos") {

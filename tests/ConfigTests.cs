@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using Once.Config;
+using Once.Data.RuntimeControls;
+using Once.Lib;
+using Once.Lib.Mail;
+using Xunit;
+using LG = Once.LogicaGlobal.LogicaGlobal;
+
+namespace SelvoLix.Tests
+{
+    /// <summary>
+    /// One started program for the settings window (frmConfig), opened as the context menu opens it.
+    /// </summary>
+    public sealed class ConfigFixture : IDisposable
+    {
+        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        internal readonly ProgramHost Host;
+
+        public ConfigFixture()
+        {
+            Host = new ProgramHost(datos);
+            if (!Host.Driver.Esperar())
+            {
+                Host.Dispose();
+                throw new InvalidOperationException(string.Join("\n", Host.Driver.Errores));
+            }
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Directory.Delete(datos, true);
+        }
+    }
+
+    /// <summary>
+    /// Helpers that run on the program's window thread.
+    /// </summary>
+    static class Ventana
+    {
+        public static frmConfig Configuracion(frmPrincipal f, string pestaña)
+        {
+            f.ShowConfig(pestaña, "");
+            return Application.OpenForms.OfType<frmConfig>().Single();
+        }
+
+        public static T Buscar<T>(Control padre, string nombre) where T : Control
+        {
+            return (T)padre.Controls.Find(nombre, true)[0];
+        }
+
+        // Raises a control's event as the user's action would (Leave, KeyUp ...).
+        public static void Evento(Control control, string metodo, EventArgs e)
+        {
+            typeof(Control).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        // The settings as a new start reads them from table ConfigNew.
+        public static Config Leida()
+        {
+            return (Config)Common.GetObject(Logica.Lg.rc.ExecuteScalar("SELECT Cfg FROM ConfigNew").ToString());
+        }
+
+        public static string Recurso(string nombre)
+        {
+            return new ResourceManager("Once.LogicaGlobal.Properties.Resources", typeof(LG).Assembly).GetString(nombre);
+        }
+
+        // A grid row as Mono leaves it once the user has picked a module in the new row and left the grid.
+        public static void AgregarPermiso(RuntimeInsert insert, string modulo)
+        {
+            DataGridView permisos = insert.GetDataGridView("UsuariosPermisos");
+            permisos.CurrentCell = permisos.Rows[permisos.NewRowIndex].Cells["UsuariosPermisosModulos.ID"];
+            permisos.BeginEdit(false);
+            permisos.EditingControl.Text = modulo;
+            permisos.NotifyCurrentCellDirty(true);
+            permisos.EndEdit();
+        }
+    }
+
+    public class ConfigTests : IClassFixture<ConfigFixture>
+    {
+        readonly ProgramHost host;
+
+        public ConfigTests(ConfigFixture fixture)
+        {
+            host = fixture.Host;
+        }
+
+        // What the check found wrong, then the message boxes shown while it ran.
+        string[] Probar(Func<frmPrincipal, string[]> prueba, params string[] mensajes)
+        {
+            int antes = host.Driver.Errores.Length;
+            string[] faltas = host.Driver.EnVentana(prueba);
+            string[] vistos = host.Driver.Errores.Skip(antes).ToArray();
+            return faltas.Concat(vistos.SequenceEqual(mensajes.Select(m => "message box: " + m)) ? new string[0] : vistos).ToArray();
+        }
+
+        [Fact]
+        public void APreferenceSurvivesASaveAndReloadOfConfig()
+        {
+            Assert.Empty(Probar(Preferencia));
+        }
+
+        static string[] Preferencia(frmPrincipal f)
+        {
+            CheckBox aviso = Ventana.Buscar<CheckBox>(Ventana.Configuracion(f, "tabAgenda"), "chkAgendaNotificarEn30");
+            bool valor = !aviso.Checked;
+            aviso.Checked = valor;
+            return Ventana.Leida().Agenda.NotificarCitaTareaEn30 == valor ? new string[0] : new[] { "the agenda notice was not saved" };
+        }
+
+        [Fact]
+        public void ServerAndPortForAKnownAndAnUnknownDomain()
+        {
+            Email_Server_Port gmail = Once.Lib.Mail.Email.GetServerPort("clinica@gmail.com");
+            Email_Server_Port propio = Once.Lib.Mail.Email.GetServerPort("turnos@veterinaria-sur.example");
+            Assert.Equal("smtp.gmail.com:587", gmail.Server + ":" + gmail.Port);
+            Assert.Equal("smtp.veterinaria-sur.example:587", propio.Server + ":" + propio.Port);
+        }
+
+        [Fact]
+        public void LeavingTheAddressFillsTheServerAndAFailedTestMailGoesThroughTheFirewallNotice()
+        {
+            Assert.Empty(Probar(Correo, Properties.Resources.err_Email_GeneralFailure));
+        }
+
+        static string[] Correo(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            frmConfig cfg = Ventana.Configuracion(f, "tabEmail");
+            TextBox direccion = Ventana.Buscar<TextBox>(cfg, "txtEmail_Email"), servidor = Ventana.Buscar<TextBox>(cfg, "txtEmail_Host"),
+                puerto = Ventana.Buscar<TextBox>(cfg, "txtEmail_Puerto");
+            direccion.Text = "clinica@gmail.com";
+            Ventana.Evento(direccion, "OnLeave", EventArgs.Empty);
+            cfg.Close();
+            cfg = Ventana.Configuracion(f, "tabEmail");
+            direccion = Ventana.Buscar<TextBox>(cfg, "txtEmail_Email");
+            servidor = Ventana.Buscar<TextBox>(cfg, "txtEmail_Host");
+            puerto = Ventana.Buscar<TextBox>(cfg, "txtEmail_Puerto");
+            if (direccion.Text != "clinica@gmail.com" || servidor.Text != "smtp.gmail.com" || puerto.Text != "587")
+                faltas.Add("account shown again as " + direccion.Text + " " + servidor.Text + ":" + puerto.Text);
+
+            // A port of this machine where nothing listens: the send fails as a blocked program's does.
+            var libre = new TcpListener(IPAddress.Loopback, 0);
+            libre.Start();
+            servidor.Text = "127.0.0.1";
+            puerto.Text = ((IPEndPoint)libre.LocalEndpoint).Port.ToString();
+            libre.Stop();
+            Ventana.Buscar<Button>(cfg, "btnDatosVetTestEmail").PerformClick();
+            if (!Ventana.Leida().Email.ReglaFirewallAplicada)
+                faltas.Add("no firewall rule recorded");
+            return faltas.ToArray();
+        }
+
+        [Fact]
+        public void AMessageTemplateIsEditedAndANewOneCreated()
+        {
+            Assert.Empty(Probar(Mensajeria, Properties.Resources.frmConfig_MensajeCreado));
+        }
+
+        static string[] Mensajeria(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            frmConfig cfg = Ventana.Configuracion(f, "tabMensajeria");
+            // The tab shown a second time reloads its list and still edits the message shown.
+            Ventana.Buscar<TabControl>(cfg, "tabConfiguracion").SelectedTab = Ventana.Buscar<TabPage>(cfg, "tabAgenda");
+            Ventana.Buscar<TabControl>(cfg, "tabConfiguracion").SelectedTab = Ventana.Buscar<TabPage>(cfg, "tabMensajeria");
+            ComboBox mensajes = Ventana.Buscar<ComboBox>(cfg, "cmbMensaje");
+            TextBox texto = Ventana.Buscar<TextBox>(cfg, "txtMensajeria");
+            var elegido = (LG.MensajeriaClass.ObjMensajeria_Configuracion)mensajes.SelectedItem;
+            texto.Text = "Hola <P>: <M> lo espera. <V1>";
+            Ventana.Evento(texto, "OnKeyUp", new KeyEventArgs(Keys.A));
+            if ((string)Logica.Lg.rc.ExecuteScalar("SELECT Texto FROM MensajeriaTextos WHERE ID = " + elegido.idMensajeriaTextos) != texto.Text)
+                faltas.Add("the edited text was not saved");
+
+            // A planned-supply reminder for a category that has none yet.
+            ComboBox categoria = Ventana.Buscar<ComboBox>(cfg, "cmbCategoria");
+            categoria.SelectedIndex = categoria.FindStringExact("Accesorios");
+            int antes = mensajes.Items.Count;
+            Ventana.Buscar<Button>(cfg, "btnAddMensajeSuministroPlanificado").PerformClick();
+            var nuevo = (LG.MensajeriaClass.ObjMensajeria_Configuracion)mensajes.SelectedItem;
+            if (mensajes.Items.Count != antes + 1 || nuevo.idAuxCategoria.ToString() != categoria.SelectedValue.ToString()
+                || Convert.ToInt32(Logica.Lg.rc.ExecuteScalar("SELECT COUNT(*) FROM MensajeriaTextos WHERE IDCategoriaAux = " + categoria.SelectedValue)) != 1)
+                faltas.Add("no new template for Accesorios");
+            return faltas.ToArray();
+        }
+
+        [Fact]
+        public void ABreedIsAddedInTheAuxiliaryTables()
+        {
+            Assert.Empty(Probar(Razas));
+        }
+
+        static string[] Razas(frmPrincipal f)
+        {
+            frmConfig cfg = Ventana.Configuracion(f, "tabTablasAuxiliares");
+            ComboBox tablas = Ventana.Buscar<ComboBox>(cfg, "cmbTablasAuxiliares");
+            tablas.SelectedIndex = tablas.FindStringExact("Razas");
+            RuntimeInsert insert = Ventana.Buscar<TabPage>(cfg, "tabTablasAuxiliares").Controls.OfType<RuntimeGridInsert>().Single().runtimeInsert1;
+            insert.New();
+            insert.GetEntry("MascotasRazas.Nombre").Text = "Galgo";
+            ComboBox especie = (ComboBox)insert.GetEntry("MascotasRazas.IDEspecie");
+            especie.SelectedIndex = especie.FindStringExact("Canino");
+            insert.Save();
+            object idEspecie = Logica.Lg.rc.ExecuteScalar("SELECT IDEspecie FROM MascotasRazas WHERE Nombre = 'Galgo'");
+            return idEspecie != null && idEspecie.ToString() == Logica.Lg.rc.ExecuteScalar("SELECT ID FROM MascotasEspecies WHERE Nombre = 'Canino'").ToString()
+                ? new string[0] : new[] { "breed not saved" };
+        }
+
+        [Fact]
+        public void AUserIsSavedWithThePermissionsOfItsGrid()
+        {
+            Assert.Empty(Probar(Usuario));
+        }
+
+        static string[] Usuario(frmPrincipal f)
+        {
+            frmConfig cfg = Ventana.Configuracion(f, "tabUsuarios");
+            RuntimeInsert insert = Ventana.Buscar<TabPage>(cfg, "tabUsuarios").Controls.OfType<RuntimeGridInsert>().Single().runtimeInsert1;
+            insert.New();
+            insert.GetEntry("Usuarios.Nombre").Text = "Ana";
+            Ventana.AgregarPermiso(insert, "Finanzas");
+            insert.Save();
+            DataTable permisos = Logica.Lg.rc.ExecuteDataTable("SELECT UsuariosPermisos.IDModulo, UsuariosPermisos.Ver FROM UsuariosPermisos INNER JOIN Usuarios ON UsuariosPermisos.IDUsuario = Usuarios.ID WHERE Usuarios.Nombre = 'Ana'");
+            return permisos.Rows.Count == 1 && Convert.ToInt32(permisos.Rows[0][0]) == LG.AccessType.FINANZAS && !Convert.ToBoolean(permisos.Rows[0][1])
+                ? new string[0] : new[] { permisos.Rows.Count + " permission rows for the new user" };
+        }
+
+        [Fact]
+        public void AWrongAndAnEmptyActivationNumberAreRefusedAndLeaveTheSubscriptionAsItWas()
+        {
+            string incorrecto = Ventana.Recurso("Inicio_NumeroActivacionIncorrecto");
+            Assert.Empty(Probar(Activacion, incorrecto, incorrecto));
+        }
+
+        static string Suscripcion(Config c)
+        {
+            return string.Join(" ", c.FechaHoraHastaSuscripcion, c.MaximoAccesosSuscripcion, c.AccesosSuscripcionUsados, c.PlanSuscripcionElegido,
+                c.PrimeraActivacionRealizada, c.NumeroPreActivacion, c.NumeroPreActivacionAnterior);
+        }
+
+        static string[] Activacion(frmPrincipal f)
+        {
+            string antes = Suscripcion(Config.Cfg) + " " + LG.Lg.Inicio.SuscripcionVencida;
+            // The plan digit is one of the plans, but no check digits can give "000000".
+            foreach (string numero in new[] { "19000000", "" })
+                using (var suscripcion = new Once.LogicaGlobal.frmSuscripcion(Once.LogicaGlobal.TipoAplicacion.SelvoLix))
+                {
+                    suscripcion.Show();
+                    Ventana.Buscar<TextBox>(suscripcion, "txtActivacion").Text = numero;
+                    Ventana.Buscar<RadioButton>(suscripcion, "optTengoNumero").Checked = true;
+                    Ventana.Buscar<Button>(suscripcion, "btnContinuar").PerformClick();
+                }
+            var faltas = new List<string>();
+            if (Suscripcion(Config.Cfg) + " " + LG.Lg.Inicio.SuscripcionVencida != antes || Suscripcion(Ventana.Leida()) != Suscripcion(Config.Cfg))
+                faltas.Add("subscription changed: " + antes + " / " + Suscripcion(Config.Cfg));
+            return faltas.ToArray();
+        }
+    }
+}
