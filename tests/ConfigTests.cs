@@ -267,4 +267,67 @@ namespace SelvoLix.Tests
             return faltas.ToArray();
         }
     }
+
+    /// <summary>
+    /// Starts in turn on one data folder: what a start does with what the previous one left.
+    /// </summary>
+    public class InicioTests : IDisposable
+    {
+        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose() { if (Directory.Exists(datos)) Directory.Delete(datos, true); }
+
+        [Fact]
+        public void AStartHidesASectionWithoutPermissionAsksAboutAClockSetBackAndRefusesANewerDatabase()
+        {
+            using (var host = new ProgramHost(datos))
+            {
+                Assert.True(host.Driver.Esperar(), string.Join("\n", host.Driver.Errores));
+                host.Driver.EnVentana<bool>(QuitarFinanzasYAtrasarReloj);
+            }
+            using (var host = new ProgramHost(datos))
+            {
+                Assert.True(host.Driver.Esperar(), string.Join("\n", host.Driver.Errores));
+                Assert.Equal(new[] { "btnAgenda", "btnClientes", "btnClinica", "btnHoy", "btnReportes" }, host.Driver.EnVentana<string[]>(Secciones));
+                string[] preguntas = host.Driver.Errores;
+                Assert.True(preguntas.Length == 2 && preguntas[0].Contains(Ventana.Recurso("Inicio_UltimoInicio1")) && preguntas[1].Contains(Ventana.Recurso("Inicio_UltimoInicio3")),
+                    string.Join("\n", preguntas));
+                Assert.Equal(1, host.Driver.EnVentana<int>(AtrasosYVersionNueva));
+            }
+            using (var host = new ProgramHost(datos))
+            {
+                Assert.False(host.Driver.Esperar());
+                Assert.Equal(new[] { "message box: " + Ventana.Recurso("Inicio_VersionEXEyBaseDiferentes") }, host.Driver.Errores);
+                Assert.DoesNotContain("frmPrincipal", host.Driver.Ventanas());
+            }
+        }
+
+        // The user in use (Admin, there is no login) loses the Finanzas section in the users tab, and the clock
+        // reads as two days before the last use.
+        static bool QuitarFinanzasYAtrasarReloj(frmPrincipal f)
+        {
+            frmConfig cfg = Ventana.Configuracion(f, "tabUsuarios");
+            RuntimeInsert insert = Ventana.Buscar<TabPage>(cfg, "tabUsuarios").Controls.OfType<RuntimeGridInsert>().Single().runtimeInsert1;
+            insert.LoadPk(LG.Lg.Usuarios.ID);
+            insert.Edit();
+            Ventana.AgregarPermiso(insert, "Finanzas");
+            insert.Save();
+            Config.Cfg.FechaHoraUltimoInicio = DateTime.Now.AddDays(2);
+            Config.Cfg.Save();
+            return true;
+        }
+
+        static string[] Secciones(frmPrincipal f)
+        {
+            return f.Controls.Find("flowButtons", true)[0].Controls.OfType<Button>().Where(b => b.Visible && b.Name != "btnEnciclopedia")
+                .Select(b => b.Name).OrderBy(n => n).ToArray();
+        }
+
+        static int AtrasosYVersionNueva(frmPrincipal f)
+        {
+            Config.Cfg.Version = int.Parse(Application.ProductVersion) + 1;
+            Config.Cfg.Save();
+            return Ventana.Leida().AtrasosRelojRegistrados;
+        }
+    }
 }

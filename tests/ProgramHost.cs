@@ -41,6 +41,8 @@ namespace SelvoLix.Tests
     /// <summary>
     /// Lives in the program's domain: runs Main on an STA thread, collects the exceptions that reach
     /// Application.ThreadException or no handler, and closes (and reports) every message box shown.
+    /// The subscription window that the start opens during the trial is answered with its default
+    /// choice, to go on trying.
     /// </summary>
     public class Driver : MarshalByRefObject
     {
@@ -86,6 +88,8 @@ namespace SelvoLix.Tests
                         Error("message box: " + texto.GetValue(f));
                         f.BeginInvoke(new Action(() => { if (ResponderSi) f.DialogResult = DialogResult.Yes; else f.Close(); }));
                     }
+                    else if (f is Once.LogicaGlobal.frmSuscripcion && Principal == null && f.Visible && vistos.Add(f))
+                        f.BeginInvoke(new Action(((Button)f.Controls.Find("btnContinuar", false)[0]).PerformClick));
                 }
         }
 

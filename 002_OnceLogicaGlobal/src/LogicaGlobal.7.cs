@@ -269,6 +269,9 @@ namespace Once.LogicaGlobal
                 {
                     frmSuscripcion frmSuscripcionObj = new frmSuscripcion(LogicaGlobal.Lg.tipoAplicacion);
                     frmSuscripcionObj.ShowDialog();
+                    // Una ventana mostrada con ShowDialog no se libera al cerrarse; bajo Mono su finalizador la quita de su dueño
+                    // desde otro hilo y termina el programa.
+                    frmSuscripcionObj.Dispose();
                 }
             }
 

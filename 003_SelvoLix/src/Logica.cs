@@ -38,6 +38,12 @@ namespace SelvoLix
 
         internal frmPrincipal refFrmPrincipal;
 
+        /// <summary>
+        /// Open pidió terminar (Application.Exit): la base es de una versión más nueva, el reloj se atrasó y no se confirmó,
+        /// o no hay conexión con la base. Main no abre entonces la ventana principal.
+        /// </summary>
+        internal bool inicioCancelado;
+
         internal object idSincroPropietariosClinica;
 
         public event LogicaGlobal.FuncionSinArgumentos_ReturnVoid CreacionTareasInicioIniciando;
@@ -132,6 +138,7 @@ namespace SelvoLix
                 if (Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.CheckVersionEjecutableyBasesDiferentes())
                 {
                     Application.DoEvents();
+                    inicioCancelado = true;
                     Application.Exit();
                     return;
                 }
@@ -139,6 +146,7 @@ namespace SelvoLix
                 if (Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.CheckAtrasoRelojPC())
                 {
                     Application.DoEvents();
+                    inicioCancelado = true;
                     Application.Exit();
                     return;
                 }
@@ -200,6 +208,13 @@ namespace SelvoLix
                     
                 }
 
+                // La suscripción local (fecha y accesos de la prueba o del plan activado) se revisa al iniciar: frmSuscripcion se
+                // abre si venció, está por vencer o aún no se activó. Lo que la consulta en línea dio por vencido sigue vencido.
+                bool vencidaEnLinea = Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.SuscripcionVencida;
+                Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.CheckSuscripcionEnInicio();
+                if (vencidaEnLinea)
+                    Once.LogicaGlobal.LogicaGlobal.Lg.Inicio.SuscripcionVencida = true;
+
                 // Any answer that reached the server resets the stored tolerance to 0. It is saved
                 // only when the value actually changes, which avoids a config write at every
                 // start.
@@ -236,6 +251,7 @@ namespace SelvoLix
             catch (System.Data.Common.DbException)
             {
                 DisplayMessages.Informacion(SelvoLix.Properties.Resources.Inicio_NoHayConexionAlServidor);
+                inicioCancelado = true;
                 Application.Exit();
             }
             catch (Exception error)

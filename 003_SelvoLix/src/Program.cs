@@ -6,7 +6,7 @@ namespace SelvoLix
     static class Program
     {
         /// <summary>
-        /// Abre (o crea) la base de datos a través de Logica.Lg y muestra la ventana principal.
+        /// Abre (o crea) la base de datos a través de Logica.Lg y muestra la ventana principal, salvo que el inicio se haya cancelado.
         /// </summary>
         [STAThread]
         static void Main()
@@ -14,7 +14,8 @@ namespace SelvoLix
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Logica.Lg.Iniciar();
-            Application.Run(new frmPrincipal());
+            if (!Logica.Lg.inicioCancelado)
+                Application.Run(new frmPrincipal());
         }
     }
 }
