@@ -330,4 +330,83 @@ namespace SelvoLix.Tests
             return Ventana.Leida().AtrasosRelojRegistrados;
         }
     }
+
+    /// <summary>
+    /// Network mode: the shared folder is made under the PUBLIC folder, here a folder of the test.
+    /// </summary>
+    public class RedTests : IDisposable
+    {
+        readonly string raiz = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+
+        public RedTests() { Environment.SetEnvironmentVariable("PUBLIC", Path.Combine(raiz, "publico")); }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PUBLIC", null);
+            Directory.Delete(raiz, true);
+        }
+
+        ProgramHost Iniciar(string carpeta)
+        {
+            var host = new ProgramHost(Path.Combine(raiz, carpeta));
+            Assert.True(host.Driver.Esperar(), string.Join("\n", host.Driver.Errores));
+            return host;
+        }
+
+        [Fact]
+        public void AServerThenAClientReadTheSameDatabase()
+        {
+            string huella;
+            using (ProgramHost host = Iniciar("servidor"))
+                huella = host.Driver.EnVentana<string>(HacerServidor);
+            Assert.True(File.Exists(Path.Combine(raiz, "publico", "SelvoLix_SharedDir", "db.accdb")));
+            Assert.False(File.Exists(Path.Combine(raiz, "servidor", "SelvoLix", "SelvoLix", "db.accdb")));
+            using (ProgramHost host = Iniciar("servidor"))
+                Assert.Equal(huella, host.Driver.EnVentana<string>(Huella));
+            using (ProgramHost host = Iniciar("cliente"))
+                Assert.True(host.Driver.EnVentana<bool>(HacerCliente));
+            using (ProgramHost host = Iniciar("cliente"))
+                Assert.Equal(huella, host.Driver.EnVentana<string>(Huella));
+        }
+
+        static string Huella(frmPrincipal f)
+        {
+            return Config.Cfg.IDSelvoLix + string.Concat(Logica.Lg.rc.ExecuteDataTable("SELECT Nombre FROM Clientes ORDER BY Nombre").Rows.Cast<DataRow>().Select(r => " " + r[0]));
+        }
+
+        // The steps of "Establecer como servidor" up to its restart.
+        static string HacerServidor(frmPrincipal f)
+        {
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO Clientes (Nombre) VALUES ('Marta Servidor')");
+            string huella = Huella(f);
+            Config.Cfg.UsoEnRed = true;
+            Config.Cfg.Save();
+            LG.Lg.rc = null;
+            Logica.Lg.rc.Close();
+            LG.Lg.Inicio.SetServidor(Once.LogicaGlobal.TipoAplicacion.SelvoLix);
+            return huella;
+        }
+
+        // The steps of "Establecer como cliente" up to its restart, answering the path prompt with the shared folder.
+        static bool HacerCliente(frmPrincipal f)
+        {
+            string titulo = Ventana.Recurso("GetPathToServerTitle"), carpeta = Environment.GetEnvironmentVariable("PUBLIC") + "/SelvoLix_SharedDir/";
+            using (var espera = new Timer { Interval = 200 })
+            {
+                espera.Tick += delegate
+                {
+                    Form pregunta = Application.OpenForms.Cast<Form>().FirstOrDefault(v => v.Text == titulo);
+                    if (pregunta == null)
+                        return;
+                    espera.Stop();
+                    pregunta.Controls.OfType<TextBox>().Single().Text = carpeta;
+                    ((Button)pregunta.AcceptButton).PerformClick();
+                };
+                espera.Start();
+                LG.Lg.rc = null;
+                Logica.Lg.rc.Close();
+                return LG.Lg.Inicio.SetCliente(Once.LogicaGlobal.TipoAplicacion.SelvoLix);
+            }
+        }
+    }
 }

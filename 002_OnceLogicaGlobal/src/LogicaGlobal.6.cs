@@ -763,7 +763,7 @@ namespace Once.LogicaGlobal
             }
 
             /// <summary>
-            /// Copies the data folder, the executable and its three DLLs into a folder named after
+            /// Copies the data folder, the executable and its DLLs into a folder named after
             /// the application type on the drive. Nothing is copied and false is returned when the
             /// local user data folder has no database. Existing files on the drive are overwritten.
             /// </summary>
@@ -796,7 +796,7 @@ namespace Once.LogicaGlobal
                     String appName = "";
                     if (tipoAlpicacion == TipoAplicacion.SelvoLix)
                     {
-                        appName = "DoctorVet.exe";
+                        appName = "SelvoLix.exe";
                     }
                     else
                     {
@@ -819,6 +819,13 @@ namespace Once.LogicaGlobal
                     // LogicaGlobal Dll
                     //
                     System.IO.File.Copy(startupDir + "Once.LogicaGlobal.Dll", path + "Once.LogicaGlobal.Dll", true);
+                    //
+                    // Las demás Dll que acompañan al programa: fuera de Windows también las piezas que allí da el sistema (voz, informes)
+                    //
+                    foreach (String dll in System.IO.Directory.GetFiles(startupDir, "*.dll"))
+                    {
+                        System.IO.File.Copy(dll, path + System.IO.Path.GetFileName(dll), true);
+                    }
                     return true;
                 }
                 return false;
@@ -857,24 +864,32 @@ namespace Once.LogicaGlobal
                 //
                 // Se da privilegios de uso al directorio compartido a cualquier usuario de la PC
                 //
-                System.Security.AccessControl.DirectorySecurity ds = System.IO.Directory.GetAccessControl(dbSharedDir);
+                // Los permisos (ACL) sólo existen en Windows; en otros sistemas la carpeta compartida, la base y los recursos
+                // quedan con los permisos del sistema de archivos.
+                bool permisosWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+                System.Security.AccessControl.DirectorySecurity ds = null;
+                System.Security.AccessControl.FileSecurity fs = null;
                 System.Security.Principal.SecurityIdentifier everyoneIdentity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
-                ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteData |
-                                                                                            System.Security.AccessControl.FileSystemRights.AppendData |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.ExecuteFile |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.Delete |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadPermissions |
-                                                                                            System.Security.AccessControl.FileSystemRights.Synchronize,
-                                                                                            System.Security.AccessControl.InheritanceFlags.ContainerInherit |
-                                                                                            System.Security.AccessControl.InheritanceFlags.ObjectInherit,
-                                                                                            System.Security.AccessControl.PropagationFlags.None,
-                                                                                            System.Security.AccessControl.AccessControlType.Allow));
-                System.IO.Directory.SetAccessControl(dbSharedDir, ds);
+                if (permisosWindows)
+                {
+                    ds = System.IO.Directory.GetAccessControl(dbSharedDir);
+                    ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteData |
+                                                                                                System.Security.AccessControl.FileSystemRights.AppendData |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.ExecuteFile |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.Delete |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadPermissions |
+                                                                                                System.Security.AccessControl.FileSystemRights.Synchronize,
+                                                                                                System.Security.AccessControl.InheritanceFlags.ContainerInherit |
+                                                                                                System.Security.AccessControl.InheritanceFlags.ObjectInherit,
+                                                                                                System.Security.AccessControl.PropagationFlags.None,
+                                                                                                System.Security.AccessControl.AccessControlType.Allow));
+                    System.IO.Directory.SetAccessControl(dbSharedDir, ds);
+                }
 
                 //
                 // Se saca la base de datos del directorio: Datos de aplicacion/Usuario y se la lleva al directorio creado
@@ -889,9 +904,12 @@ namespace Once.LogicaGlobal
                 //
                 // Se da privilegios de uso a la base de datos
                 //
-                System.Security.AccessControl.FileSecurity fs = System.IO.File.GetAccessControl(pathTo);
-                fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
-                System.IO.File.SetAccessControl(pathTo, fs);
+                if (permisosWindows)
+                {
+                    fs = System.IO.File.GetAccessControl(pathTo);
+                    fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
+                    System.IO.File.SetAccessControl(pathTo, fs);
+                }
 
                 //
                 // Recursos
@@ -904,39 +922,42 @@ namespace Once.LogicaGlobal
                 //
                 // Se da privilegios de uso al directorio rec
                 //
-                ds = System.IO.Directory.GetAccessControl(dbSharedDir + "\\rec");
-                // The rpt folder and its files get the same treatment as rec: the folder rule is
-                // inherited by new files, and the existing ones get explicit Modify.
-                everyoneIdentity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
-                ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteData |
-                                                                                            System.Security.AccessControl.FileSystemRights.AppendData |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.ExecuteFile |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.Delete |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadPermissions |
-                                                                                            System.Security.AccessControl.FileSystemRights.Synchronize,
-                                                                                            System.Security.AccessControl.InheritanceFlags.ContainerInherit |
-                                                                                            System.Security.AccessControl.InheritanceFlags.ObjectInherit,
-                                                                                            System.Security.AccessControl.PropagationFlags.None,
-                                                                                            System.Security.AccessControl.AccessControlType.Allow));
-                System.IO.Directory.SetAccessControl(dbSharedDir + "\\rec", ds);
-
-
-                String[] recursos = System.IO.Directory.GetFiles(dbSharedDir + "\\rec");
-                // Each resource file moved in from the local data folder gets an explicit Modify
-                // rule for the same reason as the database.
-                foreach (String recurso in recursos)
+                if (permisosWindows)
                 {
-                    //
-                    // Se da privilegios de uso al recurso
-                    //
-                    fs = System.IO.File.GetAccessControl(recurso);
-                    fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
-                    System.IO.File.SetAccessControl(recurso, fs);
+                    ds = System.IO.Directory.GetAccessControl(dbSharedDir + "\\rec");
+                    // The rpt folder and its files get the same treatment as rec: the folder rule is
+                    // inherited by new files, and the existing ones get explicit Modify.
+                    everyoneIdentity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
+                    ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteData |
+                                                                                                System.Security.AccessControl.FileSystemRights.AppendData |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.ExecuteFile |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.Delete |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadPermissions |
+                                                                                                System.Security.AccessControl.FileSystemRights.Synchronize,
+                                                                                                System.Security.AccessControl.InheritanceFlags.ContainerInherit |
+                                                                                                System.Security.AccessControl.InheritanceFlags.ObjectInherit,
+                                                                                                System.Security.AccessControl.PropagationFlags.None,
+                                                                                                System.Security.AccessControl.AccessControlType.Allow));
+                    System.IO.Directory.SetAccessControl(dbSharedDir + "\\rec", ds);
+
+
+                    String[] recursos = System.IO.Directory.GetFiles(dbSharedDir + "\\rec");
+                    // Each resource file moved in from the local data folder gets an explicit Modify
+                    // rule for the same reason as the database.
+                    foreach (String recurso in recursos)
+                    {
+                        //
+                        // Se da privilegios de uso al recurso
+                        //
+                        fs = System.IO.File.GetAccessControl(recurso);
+                        fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
+                        System.IO.File.SetAccessControl(recurso, fs);
+                    }
                 }
 
                 //
@@ -950,37 +971,40 @@ namespace Once.LogicaGlobal
                 //
                 // Se da privilegios de uso al directorio rpt
                 //
-                ds = System.IO.Directory.GetAccessControl(dbSharedDir + "\\rpt");
-                everyoneIdentity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
-                // The rpt folder gets the same inheritable rule as the shared root, so reports
-                // added later are usable by every account.
-                ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteData |
-                                                                                            System.Security.AccessControl.FileSystemRights.AppendData |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.ExecuteFile |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.WriteAttributes |
-                                                                                            System.Security.AccessControl.FileSystemRights.Delete |
-                                                                                            System.Security.AccessControl.FileSystemRights.ReadPermissions |
-                                                                                            System.Security.AccessControl.FileSystemRights.Synchronize,
-                                                                                            System.Security.AccessControl.InheritanceFlags.ContainerInherit |
-                                                                                            System.Security.AccessControl.InheritanceFlags.ObjectInherit,
-                                                                                            System.Security.AccessControl.PropagationFlags.None,
-                                                                                            System.Security.AccessControl.AccessControlType.Allow));
-                System.IO.Directory.SetAccessControl(dbSharedDir + "\\rpt", ds);
-
-
-                String[] rpts = System.IO.Directory.GetFiles(dbSharedDir + "\\rpt");
-                foreach (String rpt in rpts)
+                if (permisosWindows)
                 {
-                    //
-                    // Se da privilegios de uso al rpt
-                    //
-                    fs = System.IO.File.GetAccessControl(rpt);
-                    fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
-                    System.IO.File.SetAccessControl(rpt, fs);
+                    ds = System.IO.Directory.GetAccessControl(dbSharedDir + "\\rpt");
+                    everyoneIdentity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
+                    // The rpt folder gets the same inheritable rule as the shared root, so reports
+                    // added later are usable by every account.
+                    ds.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.ReadData |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteData |
+                                                                                                System.Security.AccessControl.FileSystemRights.AppendData |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteExtendedAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.ExecuteFile |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.WriteAttributes |
+                                                                                                System.Security.AccessControl.FileSystemRights.Delete |
+                                                                                                System.Security.AccessControl.FileSystemRights.ReadPermissions |
+                                                                                                System.Security.AccessControl.FileSystemRights.Synchronize,
+                                                                                                System.Security.AccessControl.InheritanceFlags.ContainerInherit |
+                                                                                                System.Security.AccessControl.InheritanceFlags.ObjectInherit,
+                                                                                                System.Security.AccessControl.PropagationFlags.None,
+                                                                                                System.Security.AccessControl.AccessControlType.Allow));
+                    System.IO.Directory.SetAccessControl(dbSharedDir + "\\rpt", ds);
+
+
+                    String[] rpts = System.IO.Directory.GetFiles(dbSharedDir + "\\rpt");
+                    foreach (String rpt in rpts)
+                    {
+                        //
+                        // Se da privilegios de uso al rpt
+                        //
+                        fs = System.IO.File.GetAccessControl(rpt);
+                        fs.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneIdentity, System.Security.AccessControl.FileSystemRights.Modify, System.Security.AccessControl.AccessControlType.Allow));
+                        System.IO.File.SetAccessControl(rpt, fs);
+                    }
                 }
 
                 //

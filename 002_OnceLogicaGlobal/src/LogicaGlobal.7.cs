@@ -23,6 +23,14 @@ namespace Once.LogicaGlobal
                 if (tipoApp == TipoAplicacion.DoctorGes)
                     carpetaCompartida = "\\DoctorVet_Ges_SharedDir\\";
 
+                // El proveedor WinNT: que recorre las PCs de la red sólo existe en Windows: en otros sistemas se pide la ruta,
+                // como cuando la carpeta no está en las PCs halladas.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    Cursor.Current = Cursors.Arrow;
+                    return this.GetPathToServer();
+                }
+
                 DirectoryEntry root = new DirectoryEntry("WinNT:");
                 foreach (DirectoryEntry computers in root.Children)
                 {
@@ -81,6 +89,13 @@ namespace Once.LogicaGlobal
                 string carpetaCompartida = "\\SelvoLix_SharedDir\\";
                 if (tipoApp == TipoAplicacion.DoctorGes)
                     carpetaCompartida = "\\DoctorVet_Ges_SharedDir\\";
+
+                // Sin el proveedor WinNT: (sólo Windows) no hay PCs que recorrer: no se halla servidor.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    Cursor.Current = Cursors.Arrow;
+                    return false;
+                }
 
                 DirectoryEntry root = new DirectoryEntry("WinNT:");
                 foreach (DirectoryEntry computers in root.Children)
