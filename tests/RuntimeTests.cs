@@ -185,7 +185,7 @@ namespace SelvoLix.Tests
             return Convert.ToInt32(filas) == 0 ? new string[0] : new[] { filas + " saved" };
         }
 
-        // Three breeds; searched by a name part and by the date range of two of them: only the one with both; picked, its
+        // Three breeds, all listed on start without their key; searched by a name part and by the date range of two of them: only the one with both; picked, its
         // key is handed back and the form closes.
         static string[] Busqueda(frmPrincipal f)
         {
@@ -200,6 +200,8 @@ namespace SelvoLix.Tests
             busqueda.RuntimeSearch.IDSelected += (s, e) => elegido = e.ID;
             busqueda.Show();
             RuntimeSearch rs = busqueda.RuntimeSearch;
+            if (rs.DataGridView.Rows.Count != 3 || rs.DataGridView.Columns["Razas.ID"].Visible)
+                faltas.Add("on start " + rs.DataGridView.Rows.Count + " rows, the key " + (rs.DataGridView.Columns["Razas.ID"].Visible ? "shown" : "hidden"));
             rs.FindFieldInCombo1("Razas.Nombre");
             rs.SearchControl1.Text = "Si";
             rs.FindFieldInCombo2("Razas.Alta");

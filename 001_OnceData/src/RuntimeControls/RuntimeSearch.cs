@@ -237,58 +237,7 @@ namespace Once.Data.RuntimeControls
 
                 if (dat.Rows.Count > 0)
                 {
-
-                    foreach (SearchFieldConfig seaField in sc.SearchFields)
-                    {
-                        if (!seaField.SearchGridVisible || Rc[seaField.Table][seaField.Name].IsPassword)
-                        {
-                            if (grd.Columns.Contains(seaField.FullName))
-                            {
-                                grd.Columns[seaField.FullName].Visible = false;
-                            }
-                        }
-                    }
-
-
-                    #region "Seteo DisplayIndex"
-
-                    foreach (FieldConfig fc in sc.SearchFields)
-                    {
-                        if (grd.Columns.Contains(fc.FullName) && grd.Columns[fc.FullName].Visible)
-                        {
-                            if (fc.GridDisplayIndex < grd.Columns.Count)
-                                grd.Columns[fc.FullName].DisplayIndex = fc.GridDisplayIndex;
-                        }
-                    }
-
-                    #endregion
-
-                    #region "Seteo HeaderText"
-
-                    foreach (DataGridViewColumn dgvc in grd.Columns)
-                    {
-                        if (dgvc.Visible)
-                        {
-                            foreach (FieldConfig bGridFieldInfo in sc.SearchFields)
-                            {
-                                if (bGridFieldInfo.FullName == dgvc.Name)
-                                {
-                                    // .NET lleva un ancho menor al mínimo; Mono lo rechaza.
-                                    dgvc.Width = Math.Max(bGridFieldInfo.GridWidth, dgvc.MinimumWidth);
-
-                                    var headerText = Rc.Config.GetLocalizationRow(bGridFieldInfo.FullName)["LabelText"].ToString();
-                                    if (bGridFieldInfo.Table != Table && bGridFieldInfo.Name == headerText)
-                                    {
-                                        headerText = bGridFieldInfo.Table + "." + headerText;
-                                    }
-                                    dgvc.HeaderText = headerText;
-                                }
-                            }
-                        }
-                    }
-
-                    #endregion
-
+                    FormatearColumnas();
                 }
                 else
                 {
@@ -304,6 +253,74 @@ namespace Once.Data.RuntimeControls
             }
 
             Cursor.Current = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Hides, orders, names and sizes the result's columns; again each time Mono binds the grid anew (when its window
+        /// is made), which makes every column again.
+        /// </summary>
+        private void FormatearColumnas()
+        {
+            foreach (SearchFieldConfig seaField in sc.SearchFields)
+            {
+                if (!seaField.SearchGridVisible || Rc[seaField.Table][seaField.Name].IsPassword)
+                {
+                    if (grd.Columns.Contains(seaField.FullName))
+                    {
+                        grd.Columns[seaField.FullName].Visible = false;
+                    }
+                }
+            }
+
+
+            #region "Seteo DisplayIndex"
+
+            foreach (FieldConfig fc in sc.SearchFields)
+            {
+                if (grd.Columns.Contains(fc.FullName) && grd.Columns[fc.FullName].Visible)
+                {
+                    if (fc.GridDisplayIndex < grd.Columns.Count)
+                        grd.Columns[fc.FullName].DisplayIndex = fc.GridDisplayIndex;
+                }
+            }
+
+            #endregion
+
+            #region "Seteo HeaderText"
+
+            foreach (DataGridViewColumn dgvc in grd.Columns)
+            {
+                if (dgvc.Visible)
+                {
+                    foreach (FieldConfig bGridFieldInfo in sc.SearchFields)
+                    {
+                        if (bGridFieldInfo.FullName == dgvc.Name)
+                        {
+                            // .NET lleva un ancho menor al mínimo; Mono lo rechaza.
+                            dgvc.Width = Math.Max(bGridFieldInfo.GridWidth, dgvc.MinimumWidth);
+
+                            var headerText = Rc.Config.GetLocalizationRow(bGridFieldInfo.FullName)["LabelText"].ToString();
+                            if (bGridFieldInfo.Table != Table && bGridFieldInfo.Name == headerText)
+                            {
+                                headerText = bGridFieldInfo.Table + "." + headerText;
+                            }
+                            dgvc.HeaderText = headerText;
+                        }
+                    }
+                }
+            }
+
+            #endregion
+        }
+
+        private void grd_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            if (!brakeEvents && grd.DataSource is DataTable && ((DataTable)grd.DataSource).Rows.Count > 0)
+            {
+                brakeEvents = true;
+                FormatearColumnas();
+                brakeEvents = false;
+            }
         }
 
         /// <summary>
@@ -879,6 +896,7 @@ namespace Once.Data.RuntimeControls
             cmbSearch2.SelectedIndexChanged += cmb_SelectedIndexChanged;
             btnSearch.Click += btnSearch_Click;
             grd.SelectionChanged += grd_SelectionChanged;
+            grd.DataBindingComplete += grd_DataBindingComplete;
             btnEmail.Click += btnEmail_Click;
             Load += RuntimeSearch_Load;
         }
