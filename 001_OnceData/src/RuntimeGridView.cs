@@ -86,6 +86,15 @@ namespace Once.Data
             }
             return resultado;
         }
+        // Mono keeps the current cell's address when rows are added ahead of the row for new entries, so the cell in edit becomes an
+        // added row's and leaving it would write the old text over the value it is given: the edit takes that value.
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            base.OnCellValueChanged(e);
+            if (Type.GetType("Mono.Runtime") != null && IsCurrentCellInEditMode && CurrentCellAddress == new System.Drawing.Point(e.ColumnIndex, e.RowIndex)
+                && EditingControl.Text != Convert.ToString(CurrentCell.Value))
+                RefreshEdit();
+        }
         public RuntimeGridPanel GetRuntimeGridPanel()
         {
             return (RuntimeGridPanel)Parent;
