@@ -191,7 +191,9 @@ namespace SelvoLix
             foreach (string estudio in new[] { "MascotasEC", "MascotasEI" })
             {
                 Relacion("MascotasClinica", estudio, "IDMascotasClinica");
-                Relacion("ProductosServicios", estudio, "IDEstudio_ProductosServicios");
+                // A study is a product (its name and its ProductosServicios flags join through Productos): version 743 put this relation
+                // in place of the one to ProductosServicios, and flags products that have no ProductosServicios row.
+                Relacion("Productos", estudio, "IDEstudio_ProductosServicios");
                 Relacion("Diagnosticos", estudio, "IDDiagnostico");
             }
             Relacion("MascotasEC", "MascotasECDetalle", "IDMascotasEC");
