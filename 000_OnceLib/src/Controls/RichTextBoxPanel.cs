@@ -58,7 +58,15 @@ namespace Once.Lib.Controls
             set
             {
                 if (value != null && value.StartsWith(@"{\rtf"))
+                {
                     rtf.Rtf = value;
+                    // Mono reads the closing paragraph mark of the RTF as one more line (.NET does not, so an empty note is ""): it is taken off.
+                    if (Type.GetType("Mono.Runtime") != null && rtf.Text.EndsWith("\n") && System.Text.RegularExpressions.Regex.IsMatch(value, @"\\par\s*}\s*$"))
+                    {
+                        rtf.Select(rtf.TextLength - 1, 1);
+                        rtf.SelectedText = "";
+                    }
+                }
                 else
                     rtf.Text = value;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
+using System.Linq;
 
 using Once.Data;
 using Once.Lib;
@@ -231,11 +232,12 @@ namespace SelvoLix.Clinica
                 txtProx.Text = "";
                 lstProx.ClearSelected();
                 lstActual.ClearSelected();
-                foreach (int i in lstProx.CheckedIndices)
+                // Mono's checked indices change as items are unchecked (.NET enumerates a copy), so copies are enumerated.
+                foreach (int i in lstProx.CheckedIndices.Cast<int>().ToArray())
                 {
                     lstProx.SetItemChecked(i, false);
                 }
-                foreach (int i in lstActual.CheckedIndices)
+                foreach (int i in lstActual.CheckedIndices.Cast<int>().ToArray())
                 {
                     lstActual.SetItemChecked(i, false);
                 }
