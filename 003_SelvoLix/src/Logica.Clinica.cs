@@ -163,7 +163,7 @@ namespace SelvoLix
                                                                         "LEFT JOIN ProductosUnidades ON ProductosUnidades.ID = EstudiosCItems.IDUnidad) " +
 
                                                                       "WHERE " +
-                                                                        "MascotasECDetalle.IDMascotasEC = " + tbEC.Rows[0]["ID"].ToString());
+                                                                        "MascotasECDetalle.IDMascotasEC = " + tbEC.Rows[0]["IDMascotasClinica"].ToString());
 
                             foreach (DataRow drDetalle in tbECD2.Rows)
                                 ecu = ecu + "\r\n" + String.Format("{0,-40} {1, 9} {2, 9} {3, 9} {4, 9}", drDetalle[CampoItem], drDetalle[CampoMinimo],

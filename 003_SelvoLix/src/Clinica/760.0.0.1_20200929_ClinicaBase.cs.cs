@@ -322,9 +322,8 @@ namespace SelvoLix.Clinica
 
         private void lblTituloClinica_Click(object sender, EventArgs e)
         {
-            // Clicking the title focuses the control in cell (1,1), the content area. Nothing is
-            // found there when the content starts at column 0, and Select on null then throws.
-            this.GetControlFromPosition(1, 1).Select();
+            // Clicking the title focuses the content, which every entry puts in cell (0,1).
+            this.GetControlFromPosition(0, 1).Select();
         }
     }
 }
