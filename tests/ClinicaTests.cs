@@ -24,7 +24,13 @@ namespace SelvoLix.Tests
         public ClinicaPrograma()
         {
             Host = new ProgramHost(datos);
-            Assert.True(Host.Driver.Esperar(), string.Join("\n", Host.Driver.Errores));
+            if (!Host.Driver.Esperar())
+            {
+                // A program left running would keep the test runner from ending.
+                string errores = string.Join("\n", Host.Driver.Errores);
+                Dispose();
+                Assert.True(false, errores);
+            }
         }
 
         public void Dispose()

@@ -11,6 +11,10 @@ ALTER TABLE MascotasEC ADD COLUMN Diagnostico TEXT(255)
 ALTER TABLE MascotasEI DROP CONSTRAINT Diagnosticos_MascotasEI
 ALTER TABLE MascotasEI DROP COLUMN IDDiagnostico
 ALTER TABLE MascotasEI ADD COLUMN Diagnostico TEXT(255)
+ALTER TABLE MascotasEC DROP CONSTRAINT Productos_MascotasEC
+ALTER TABLE MascotasEC ADD CONSTRAINT ProductosServicios_MascotasEC FOREIGN KEY (IDEstudio_ProductosServicios) REFERENCES ProductosServicios (IDProducto)
+ALTER TABLE MascotasEI DROP CONSTRAINT Productos_MascotasEI
+ALTER TABLE MascotasEI ADD CONSTRAINT ProductosServicios_MascotasEI FOREIGN KEY (IDEstudio_ProductosServicios) REFERENCES ProductosServicios (IDProducto)
 ALTER TABLE Diagnosticos DROP CONSTRAINT Tratamientos_Diagnosticos
 ALTER TABLE Diagnosticos DROP COLUMN IDTratamiento
 DROP TABLE EstudiosCDetalle
