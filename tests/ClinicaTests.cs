@@ -311,14 +311,25 @@ namespace SelvoLix.Tests
                 if (Escalar(filas).ToString() != "0")
                     faltas.Add("kennel 16 taken");
 
+                // A reservation from the day after tomorrow shows in the grid, its last day too.
+                DataGridView caniles = Buscar<DataGridView>(hospedaje, "grd");
+                DateTimePicker entrada = Buscar<DateTimePicker>(hospedaje, "dtpEntrada");
+                entrada.Value = DateTime.Today.AddDays(2);
+                Buscar<TextBox>(hospedaje, "txtCanil").Text = "4";
+                Buscar<Button>(hospedaje, "btnReserva").PerformClick();
+                if (caniles[3, 3].Style.BackColor == Color.FromArgb(192, 192, 255) || caniles[4, 3].Style.BackColor != Color.FromArgb(192, 192, 255)
+                    || caniles[7, 3].Style.BackColor != Color.FromArgb(192, 192, 255))
+                    faltas.Add("reservation not in the kennel grid");
+
+                // Checked in from today, the stay takes the place of the reservation.
+                entrada.Value = DateTime.Today;
                 Buscar<TextBox>(hospedaje, "txtCanil").Text = "2";
                 Buscar<Button>(hospedaje, "btnHospedaje").PerformClick();
                 DataRow estadia = Logica.Lg.rc.ExecuteDataTable("SELECT * FROM MascotasHospedaje WHERE IDMascota = " + idMascota).Rows.Cast<DataRow>().SingleOrDefault();
                 if (estadia == null || Convert.ToInt32(estadia["Canil"]) != 2 || Convert.ToInt32(estadia["IDTipo"]) != (int)Logica.PropietariosClass.TiposHospedaje.Hospedaje
                     || Convert.ToDateTime(estadia["FechaFin"]) != DateTime.Today.AddDays(3))
                     return faltas.Concat(new[] { "not checked in" }).ToArray();
-                DataGridView caniles = Buscar<DataGridView>(hospedaje, "grd");
-                if (caniles.Rows.Count != 15 || caniles.Columns.Count != 17 || caniles[2, 1].Style.BackColor != Color.Blue
+                if (caniles.Rows.Count != 15 || caniles.Columns.Count != 17 || caniles[2, 1].Style.BackColor != Color.Blue || caniles[5, 1].Style.BackColor != Color.Blue
                     || !Buscar<Button>(hospedaje, "btnAlta").Enabled || Buscar<Button>(hospedaje, "btnHospedaje").Enabled)
                     faltas.Add("kennel grid or buttons after check-in");
 

@@ -551,10 +551,9 @@ namespace SelvoLix
                 }
 
               
-                // The three UNION branches compare FechaInicio and FechaFin only against
-                // fechaInicial, so only stays that touch or span that first day are loaded, even
-                // though the grid shows 15 days.
-                DataTable hospedados = Logica.Lg.rc.ExecuteDataTable("SELECT * FROM MascotasHospedaje WHERE FechaInicio >= " + Logica.Lg.rc.GetSQLString(fechaInicial, true) + " AND FechaInicio <= " + Logica.Lg.rc.GetSQLString(fechaInicial, true) +
+                // The three UNION branches load the stays that start within the 15 days shown, end
+                // on the first day or span it.
+                DataTable hospedados = Logica.Lg.rc.ExecuteDataTable("SELECT * FROM MascotasHospedaje WHERE FechaInicio >= " + Logica.Lg.rc.GetSQLString(fechaInicial, true) + " AND FechaInicio <= " + Logica.Lg.rc.GetSQLString(fechaInicial.AddDays(14), true) +
                     " UNION SELECT * FROM MascotasHospedaje WHERE FechaFin >= " + Logica.Lg.rc.GetSQLString(fechaInicial, true) + " AND FechaFin <= " + Logica.Lg.rc.GetSQLString(fechaInicial, true) +
                     " UNION SELECT * FROM MascotasHospedaje WHERE FechaInicio < " + Logica.Lg.rc.GetSQLString(fechaInicial, true) + " AND FechaFin > " + Logica.Lg.rc.GetSQLString(fechaInicial, true) + " ORDER BY FechaInicio");
 

@@ -50,8 +50,8 @@ namespace SelvoLix.Clinica
             // Warn here because Validar refuses every kennel while the count is zero or less.
             if (Once.Config.Config.Cfg.General.HospedajeCantidadCaniles <= 0)
                 DisplayMessages.Informacion(Resources.Hospedaje_AgregarCaniles);
-            // The grid lists boarders for the current moment, not for the picked entry date.
-            Lg.Propietarios.CargarGrillaHospedaje(grd, DateTime.Now);
+            // The grid lists boarders from today, not from the picked entry date.
+            Lg.Propietarios.CargarGrillaHospedaje(grd, DateTime.Today);
             SetBotones();
         }
 
