@@ -20,27 +20,8 @@ namespace SelvoLix.Tests
     /// controls on one program started for the whole class. Each test books today at hours of its own and
     /// hands back what it found wrong.
     /// </summary>
-    public class AgendaTests : IClassFixture<AgendaTests.Programa>
+    public class AgendaTests : IClassFixture<Programa>
     {
-        public class Programa : IDisposable
-        {
-            readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-            internal readonly ProgramHost Host;
-
-            public Programa()
-            {
-                Host = new ProgramHost(datos);
-                if (!Host.Driver.Esperar())
-                    throw new Exception("the program did not start: " + string.Join("\n", Host.Driver.Errores));
-            }
-
-            public void Dispose()
-            {
-                Host.Dispose();
-                if (Directory.Exists(datos)) Directory.Delete(datos, true);
-            }
-        }
-
         readonly Driver driver;
 
         public AgendaTests(Programa programa) { driver = programa.Host.Driver; }

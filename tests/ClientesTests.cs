@@ -16,26 +16,8 @@ namespace SelvoLix.Tests
     /// its own: owners and pets through the module's own insert forms, grids and buttons. Each check runs on
     /// the window thread with names of its own and hands back what it found wrong.
     /// </summary>
-    public class ClientesTests : IClassFixture<ClientesTests.Programa>
+    public class ClientesTests : IClassFixture<Programa>
     {
-        public sealed class Programa : IDisposable
-        {
-            readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-            internal readonly ProgramHost Host;
-
-            public Programa()
-            {
-                Host = new ProgramHost(datos);
-                Assert.True(Host.Driver.Esperar(), string.Join("\n", Host.Driver.Errores));
-            }
-
-            public void Dispose()
-            {
-                Host.Dispose();
-                if (Directory.Exists(datos)) Directory.Delete(datos, true);
-            }
-        }
-
         readonly Driver driver;
 
         public ClientesTests(Programa programa) { driver = programa.Host.Driver; }

@@ -14,42 +14,15 @@ using Xunit;
 namespace SelvoLix.Tests
 {
     /// <summary>
-    /// One program, started as Main does, for the clinic tests (ProgramHost).
-    /// </summary>
-    public class ClinicaPrograma : IDisposable
-    {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-        internal readonly ProgramHost Host;
-
-        public ClinicaPrograma()
-        {
-            Host = new ProgramHost(datos);
-            if (!Host.Driver.Esperar())
-            {
-                // A program left running would keep the test runner from ending.
-                string errores = string.Join("\n", Host.Driver.Errores);
-                Dispose();
-                Assert.True(false, errores);
-            }
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            if (Directory.Exists(datos)) Directory.Delete(datos, true);
-        }
-    }
-
-    /// <summary>
     /// The clinic window opened as a user does, from the Clínica section on a new pet, and each of its
     /// modules used through its own controls. Each check hands back what it found wrong (message boxes
     /// the driver closed are listed in Driver.Errores).
     /// </summary>
-    public class ClinicaTests : IClassFixture<ClinicaPrograma>
+    public class ClinicaTests : IClassFixture<Programa>
     {
         readonly Driver driver;
 
-        public ClinicaTests(ClinicaPrograma programa) { driver = programa.Host.Driver; }
+        public ClinicaTests(Programa programa) { driver = programa.Host.Driver; }
 
         // Runs the check on the window thread and gives back its faults and the messages shown meanwhile.
         string[] Probar(Func<frmPrincipal, string[]> prueba)

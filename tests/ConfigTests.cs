@@ -18,31 +18,6 @@ using LG = Once.LogicaGlobal.LogicaGlobal;
 namespace SelvoLix.Tests
 {
     /// <summary>
-    /// One started program for the settings window (frmConfig), opened as the context menu opens it.
-    /// </summary>
-    public sealed class ConfigFixture : IDisposable
-    {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-        internal readonly ProgramHost Host;
-
-        public ConfigFixture()
-        {
-            Host = new ProgramHost(datos);
-            if (!Host.Driver.Esperar())
-            {
-                Host.Dispose();
-                throw new InvalidOperationException(string.Join("\n", Host.Driver.Errores));
-            }
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            Directory.Delete(datos, true);
-        }
-    }
-
-    /// <summary>
     /// Helpers that run on the program's window thread.
     /// </summary>
     static class Ventana
@@ -87,11 +62,11 @@ namespace SelvoLix.Tests
         }
     }
 
-    public class ConfigTests : IClassFixture<ConfigFixture>
+    public class ConfigTests : IClassFixture<Programa>
     {
         readonly ProgramHost host;
 
-        public ConfigTests(ConfigFixture fixture)
+        public ConfigTests(Programa fixture)
         {
             host = fixture.Host;
         }

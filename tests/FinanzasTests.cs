@@ -17,17 +17,8 @@ namespace SelvoLix.Tests
     /// One program started as Main does, on an empty data folder, for the Finanzas and Reportes tests: each
     /// test inserts rows of its own (names of its own) and checks only those.
     /// </summary>
-    public sealed class ProgramaFinanzas : IDisposable
+    public sealed class ProgramaFinanzas : Programa
     {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-        internal readonly ProgramHost Host;
-
-        public ProgramaFinanzas()
-        {
-            Host = new ProgramHost(datos);
-            Assert.True(Host.Driver.Esperar(), string.Join("\n", Host.Driver.Errores));
-        }
-
         /// <summary>
         /// Runs a check on the window thread: what it returns is what it found wrong, and no message box or
         /// error may come up meanwhile unless the check expects that many.
@@ -39,12 +30,6 @@ namespace SelvoLix.Tests
             string[] nuevos = Host.Driver.Errores.Skip(antes).ToArray();
             Assert.True(nuevos.Length == mensajesEsperados && nuevos.All(e => e.StartsWith("message box:") || mensajesEsperados == 0),
                 string.Join("\n", nuevos));
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            if (Directory.Exists(datos)) Directory.Delete(datos, true);
         }
 
         // Helpers that run in the program's domain.

@@ -16,27 +16,8 @@ namespace SelvoLix.Tests
     /// driven through its modules' own controls, on one program started for the whole class. Each test makes
     /// its own client, supplier and products, and hands back what it found wrong.
     /// </summary>
-    public class MovimientosTests : IClassFixture<MovimientosTests.Programa>
+    public class MovimientosTests : IClassFixture<Programa>
     {
-        public class Programa : IDisposable
-        {
-            readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-            internal readonly ProgramHost Host;
-
-            public Programa()
-            {
-                Host = new ProgramHost(datos);
-                if (!Host.Driver.Esperar())
-                    throw new Exception("the program did not start: " + string.Join("\n", Host.Driver.Errores));
-            }
-
-            public void Dispose()
-            {
-                Host.Dispose();
-                if (Directory.Exists(datos)) Directory.Delete(datos, true);
-            }
-        }
-
         readonly Driver driver;
 
         public MovimientosTests(Programa programa) { driver = programa.Host.Driver; }

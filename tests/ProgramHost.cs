@@ -39,6 +39,33 @@ namespace SelvoLix.Tests
     }
 
     /// <summary>
+    /// One program started for a whole test class, on a data folder of its own that goes with it.
+    /// </summary>
+    public class Programa : IDisposable
+    {
+        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        internal readonly ProgramHost Host;
+
+        public Programa()
+        {
+            Host = new ProgramHost(datos);
+            if (!Host.Driver.Esperar())
+            {
+                // A program left running would keep the test runner from ending.
+                string errores = Host.Driver.Ventanas() + "\n" + string.Join("\n", Host.Driver.Errores);
+                Dispose();
+                throw new InvalidOperationException("the program did not start, windows open: " + errores);
+            }
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            if (Directory.Exists(datos)) Directory.Delete(datos, true);
+        }
+    }
+
+    /// <summary>
     /// Lives in the program's domain: runs Main on an STA thread, collects the exceptions that reach
     /// Application.ThreadException or no handler, and closes (and reports) every message box shown.
     /// The subscription window that the start opens during the trial is answered with its default

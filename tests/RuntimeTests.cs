@@ -15,26 +15,8 @@ namespace SelvoLix.Tests
     /// set of the tests' own, a new file for each test, in one program started as Main does (its message boxes are
     /// closed and reported by the Driver).
     /// </summary>
-    public class RuntimeTests : IClassFixture<RuntimeTests.Programa>
+    public class RuntimeTests : IClassFixture<Programa>
     {
-        public class Programa : IDisposable
-        {
-            readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
-            internal readonly ProgramHost Host;
-
-            public Programa()
-            {
-                Host = new ProgramHost(datos);
-                Assert.True(Host.Driver.Esperar(), string.Join("\n", Host.Driver.Errores));
-            }
-
-            public void Dispose()
-            {
-                Host.Dispose();
-                if (Directory.Exists(datos)) Directory.Delete(datos, true);
-            }
-        }
-
         readonly Driver driver;
 
         public RuntimeTests(Programa programa) { driver = programa.Host.Driver; }
