@@ -810,15 +810,15 @@ namespace Once.LogicaGlobal
                     //
                     // Data Dll
                     //
-                    System.IO.File.Copy(startupDir + "Once.Data.Dll", path + "Once.Data.Dll", true);
+                    System.IO.File.Copy(startupDir + "Once.Data.dll", path + "Once.Data.dll", true);
                     //
                     // Lib Dll
                     //
-                    System.IO.File.Copy(startupDir + "Once.Lib.Dll", path + "Once.Lib.Dll", true);
+                    System.IO.File.Copy(startupDir + "Once.Lib.dll", path + "Once.Lib.dll", true);
                     //
                     // LogicaGlobal Dll
                     //
-                    System.IO.File.Copy(startupDir + "Once.LogicaGlobal.Dll", path + "Once.LogicaGlobal.Dll", true);
+                    System.IO.File.Copy(startupDir + "Once.LogicaGlobal.dll", path + "Once.LogicaGlobal.dll", true);
                     //
                     // Las demás Dll que acompañan al programa: fuera de Windows también las piezas que allí da el sistema (voz, informes)
                     //
