@@ -285,7 +285,8 @@ namespace Once.LogicaGlobal
       }
       foreach (NotificacionItem notif in notificaciones.ToArray())
       {
-        if (notif.TipoNotificacion == tipo)
+        // The notices' timer dequeues on its own thread, which may leave an empty slot in the copy.
+        if (notif != null && notif.TipoNotificacion == tipo)
           notif.FinalizarMuestra = true;
       }
     }
