@@ -113,15 +113,13 @@ namespace SelvoLix.Tests
         {
             var faltas = new List<string>();
             frmConfig cfg = Ventana.Configuracion(f, "tabEmail");
-            TextBox direccion = Ventana.Buscar<TextBox>(cfg, "txtEmail_Email"), servidor = Ventana.Buscar<TextBox>(cfg, "txtEmail_Host"),
-                puerto = Ventana.Buscar<TextBox>(cfg, "txtEmail_Puerto");
+            TextBox direccion = Ventana.Buscar<TextBox>(cfg, "txtEmail_Email");
             direccion.Text = "clinica@gmail.com";
             Ventana.Evento(direccion, "OnLeave", EventArgs.Empty);
             cfg.Close();
             cfg = Ventana.Configuracion(f, "tabEmail");
             direccion = Ventana.Buscar<TextBox>(cfg, "txtEmail_Email");
-            servidor = Ventana.Buscar<TextBox>(cfg, "txtEmail_Host");
-            puerto = Ventana.Buscar<TextBox>(cfg, "txtEmail_Puerto");
+            TextBox servidor = Ventana.Buscar<TextBox>(cfg, "txtEmail_Host"), puerto = Ventana.Buscar<TextBox>(cfg, "txtEmail_Puerto");
             if (direccion.Text != "clinica@gmail.com" || servidor.Text != "smtp.gmail.com" || puerto.Text != "587")
                 faltas.Add("account shown again as " + direccion.Text + " " + servidor.Text + ":" + puerto.Text);
 
