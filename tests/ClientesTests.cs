@@ -74,6 +74,15 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void ADeleteThatARelationRefusesLeavesTheOwnerAndItsPet()
+        {
+            string[] mensajes;
+            Assert.Equal(new string[0], Probar(BajaRechazada, out mensajes));
+            Assert.Single(mensajes);
+            Assert.Contains("constraint", mensajes[0]);
+        }
+
+        [Fact]
         public void TheButtonsOpenTheirWindowsOnTheSelectedOwnerAndPet()
         {
             string[] mensajes;
@@ -194,7 +203,7 @@ namespace SelvoLix.Tests
             ri.SaveButton.PerformClick();
             if (ri.State != RuntimeInsertStates.Read || !Igual(ri.SelectedID, carla))
                 faltas.Add("owner not saved again with its own phone");
-            Agregar(ri, "Clientes.Nombre", "Dario Ruiz", "Clientes.Telefonos", "555-0909,555-0303");
+            Agregar(ri, "Clientes.Nombre", "Dario Ruiz", "Clientes.Telefonos", "555-0909, 555-0303");
             return faltas.ToArray();
         }
 
@@ -223,6 +232,23 @@ namespace SelvoLix.Tests
                     faltas.Add("left in " + tabla);
             if (archivos.Any(File.Exists) || Valor("SELECT COUNT(*) FROM Recursos WHERE IDEntidad IN (" + elena + ", " + michi + ")").ToString() != "0")
                 faltas.Add("photos left");
+            return faltas.ToArray();
+        }
+
+        // An owner whose pet has an appointment: the relation from Agenda refuses the delete.
+        static string[] BajaRechazada(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            Propietarios.Propietarios p = Seccion(f);
+            object hugo = Agregar(Propietarios(p), "Clientes.Nombre", "Hugo Paz");
+            object luna = Agregar(Mascotas(p), "Mascotas.Nombre", "Luna");
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO Agenda (IDServicio, IDUsuario, IDCliente, IDMascota, FechaHora) VALUES (1, 1, " + hugo + ", " + luna + ", " +
+                Logica.Lg.rc.GetSQLString(DateTime.Today.AddDays(3), false) + ")");
+            Propietarios(p).Delete();
+            if (Valor("SELECT COUNT(*) FROM Clientes WHERE ID = " + hugo).ToString() != "1" || Valor("SELECT COUNT(*) FROM Mascotas WHERE ID = " + luna).ToString() != "1")
+                faltas.Add("owner or pet deleted");
+            if (!Igual(Propietarios(p).SelectedID, hugo) || !Igual(Mascotas(p).SelectedID, luna))
+                faltas.Add("owner and pet not listed");
             return faltas.ToArray();
         }
 

@@ -407,10 +407,8 @@ namespace SelvoLix
         {
             RuntimeInsert entryForm = (RuntimeInsert)sender;
 
-            // Phones are comma-separated. Only spaces at the two ends of the whole field are
-            // trimmed, so an entry after a comma may still start with a space and match
-            // differently.
-            string[] telefonos = entryForm.GetEntry("Clientes.Telefonos").Text.Trim(' ').Split(',');
+            // Phones are comma-separated; each one is trimmed of its spaces.
+            string[] telefonos = Array.ConvertAll(entryForm.GetEntry("Clientes.Telefonos").Text.Split(','), t => t.Trim(' '));
 
             string consulta = "";
 

@@ -114,6 +114,8 @@ namespace System.Data.OleDb
         }
     }
 
+    // The type GUID of the framework's OleDbException, which RuntimeConnection.ExecuteNonQuery checks.
+    [Runtime.InteropServices.Guid("7d375f63-68c8-3955-8a75-a69ee8e96a8d")]
     public sealed class OleDbException : DbException
     {
         internal OleDbException(string message, Exception inner) : base(message, inner) { }
