@@ -104,7 +104,7 @@ namespace SelvoLix.Tests
                 var nota = Buscar<Once.Lib.Controls.RichTextBoxPanel>(visita, "rtfPanel");
                 Buscar<TextBox>(visita, "txtTemp").Text = 38.5m.ToString();
                 Buscar<TextBox>(visita, "txtPeso").Text = 12.5m.ToString();
-                nota.Text = "Control anual.";
+                nota.Text = "Control anual.\nVacunas al día.\nVuelve en un año.";
                 visita.btnGuardarClinica.PerformClick();
                 DataTable t = Logica.Lg.rc.ExecuteDataTable("SELECT * FROM MascotasClinica INNER JOIN MascotasClinicaExploracion ON MascotasClinica.ID = MascotasClinicaExploracion.IDMascotasClinica WHERE IDMascota = " + idMascota);
                 if (t.Rows.Count != 1 || Convert.ToDecimal(t.Rows[0]["Temperatura"]) != 38.5m || Convert.ToDecimal(t.Rows[0]["Peso"]) != 12.5m
@@ -114,7 +114,9 @@ namespace SelvoLix.Tests
                     faltas.Add("pet's weight not updated");
             }
 
-            // The section lists the visit; a click on its title selects it; the printed history carries it.
+            // The section lists the visit above a supply given the day before; a click on its title selects it; the printed history carries it.
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO Suministro (IDUsuario, IDMascota, IDProducto, FechaTentativa, FechaSuministro) VALUES (1, " + idMascota + ", 1, " +
+                Logica.Lg.rc.GetSQLString(DateTime.Today.AddDays(-1), true) + ", " + Logica.Lg.rc.GetSQLString(DateTime.Today.AddDays(-1), true) + ")");
             Clínica seccion = Seccion(f);
             Label titulo = Todos(seccion).OfType<Label>().FirstOrDefault(l => l.Text.Contains(12.5m.ToString("F") + "kg"));
             if (titulo == null)
@@ -125,6 +127,10 @@ namespace SelvoLix.Tests
                 if (titulo.BorderStyle != BorderStyle.FixedSingle)
                     faltas.Add("entry not selected by its title");
             }
+            // The entry's box is as high as its three lines.
+            RichTextBox entrada = Todos(seccion).OfType<RichTextBox>().FirstOrDefault(r => r.Text.Contains("Vuelve en un año."));
+            if (entrada == null || entrada.Height < entrada.GetPositionFromCharIndex(entrada.Text.IndexOf("Vuelve")).Y + entrada.Font.Height)
+                faltas.Add("entry not showing its three lines");
             if (!Impreso(seccion).Contains("Control anual."))
                 faltas.Add("printed history");
             return faltas.ToArray();
@@ -148,6 +154,9 @@ namespace SelvoLix.Tests
         {
             var faltas = new List<string>();
             int idMascota = NuevaMascota();
+            // A data form holding EstudiosCItems writes its fields' labels, with spaces ("I D Unidad").
+            ((ToolStripMenuItem)typeof(frmPrincipal).GetField("productoServicioToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).PerformClick();
+            Application.OpenForms.OfType<RuntimeForm>().Last().Close();
             int hemograma = NuevoProducto("Hemograma", 1, "EsEstudioComplementario");
             NuevoProducto("Radiografia", 1, "EsEstudioPorImagen");
             Logica.Lg.rc.ExecuteNonQuery("INSERT INTO EstudiosCItems (Item) VALUES ('Hematocrito')");

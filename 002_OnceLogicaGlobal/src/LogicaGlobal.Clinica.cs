@@ -226,6 +226,8 @@ namespace Once.LogicaGlobal
                 r.ScrollBars = RichTextBoxScrollBars.None;
                 r.MouseWheel += new MouseEventHandler(Rtf_MouseWheel);
                 int offSet = 1;
+                // The box lays its text out once it has its window (Mono gives every position as 0 before).
+                r.CreateControl();
 
                 Point pos;
 
@@ -453,7 +455,7 @@ namespace Once.LogicaGlobal
                 // LEFT JOINs keep every detail row of this study even when the item or its unit is
                 // missing. The select order fixes the grid columns as 0 item, 1 minimum, 2
                 // maximum, 3 value, 4 unit, which G_DataBindingComplete relies on.
-                DataTable t_ECsI = Lg.rc.ExecuteDataTable("SELECT " + OnceTabla.EstudiosCItems.Item.TableDotColumnName("EstudiosCItems") + " AS " + strItem + ", " + OnceTabla.EstudiosCItems.Minimo.TableDotColumnName("EstudiosCItems") + " AS " + strMinimo + ", " + OnceTabla.EstudiosCItems.Maximo.TableDotColumnName("EstudiosCItems") + " AS " + strMaximo + ", " + OnceTabla.MascotasECDetalle.Valor.TableDotColumnName("MascotasECDetalle") + " AS " + strValor + ", " + OnceTabla.ProductosUnidades.Nombre.TableDotColumnName("ProductosUnidades") + " AS " + strIDUnidad + " FROM ((" + OnceTabla.MascotasECDetalle.TableName + " LEFT JOIN " + OnceTabla.EstudiosCItems.TableName + " ON " + OnceTabla.MascotasECDetalle.IDEstudiosCItem.TableDotColumnName("MascotasECDetalle") + " = " + OnceTabla.EstudiosCItems.ID.TableDotColumnName("EstudiosCItems") + ")" +
+                DataTable t_ECsI = Lg.rc.ExecuteDataTable("SELECT " + OnceTabla.EstudiosCItems.Item.TableDotColumnName("EstudiosCItems") + " AS [" + strItem + "], " + OnceTabla.EstudiosCItems.Minimo.TableDotColumnName("EstudiosCItems") + " AS [" + strMinimo + "], " + OnceTabla.EstudiosCItems.Maximo.TableDotColumnName("EstudiosCItems") + " AS [" + strMaximo + "], " + OnceTabla.MascotasECDetalle.Valor.TableDotColumnName("MascotasECDetalle") + " AS [" + strValor + "], " + OnceTabla.ProductosUnidades.Nombre.TableDotColumnName("ProductosUnidades") + " AS [" + strIDUnidad + "] FROM ((" + OnceTabla.MascotasECDetalle.TableName + " LEFT JOIN " + OnceTabla.EstudiosCItems.TableName + " ON " + OnceTabla.MascotasECDetalle.IDEstudiosCItem.TableDotColumnName("MascotasECDetalle") + " = " + OnceTabla.EstudiosCItems.ID.TableDotColumnName("EstudiosCItems") + ")" +
                         " LEFT JOIN " + OnceTabla.ProductosUnidades.TableName + " ON " + OnceTabla.ProductosUnidades.ID.TableDotColumnName("ProductosUnidades") + " = " + OnceTabla.EstudiosCItems.IDUnidad.TableDotColumnName("EstudiosCItems") + ")" +
                         " WHERE " + OnceTabla.MascotasECDetalle.IDMascotasEC.TableDotColumnName(OnceTabla.MascotasECDetalle.TableName) + " = " + idMascotasClinica);
 
