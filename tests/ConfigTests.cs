@@ -50,6 +50,16 @@ namespace SelvoLix.Tests
             return new ResourceManager("Once.LogicaGlobal.Properties.Resources", typeof(LG).Assembly).GetString(nombre);
         }
 
+        // A click with the left button in the middle of a grid's cell.
+        public static void Clic(DataGridView grilla, int columna, int fila)
+        {
+            var r = grilla.GetCellDisplayRectangle(columna, fila, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            Evento(grilla, "OnMouseDown", e);
+            Evento(grilla, "OnMouseUp", e);
+            Evento(grilla, "OnMouseClick", e);
+        }
+
         // A grid row as Mono leaves it once the user has picked a module in the new row and left the grid.
         public static void AgregarPermiso(RuntimeInsert insert, string modulo)
         {
@@ -204,9 +214,38 @@ namespace SelvoLix.Tests
             insert.GetEntry("Usuarios.Nombre").Text = "Ana";
             Ventana.AgregarPermiso(insert, "Finanzas");
             insert.Save();
+            // Edited as a user does: a click on the module cell, then on the Ver cell and its box, then on Guardar.
+            insert.Edit();
+            DataGridView grilla = insert.GetDataGridView("UsuariosPermisos");
+            Ventana.Clic(grilla, grilla.Columns["UsuariosPermisosModulos.ID"].Index, 0);
+            Ventana.Clic(grilla, grilla.Columns["UsuariosPermisos.Ver"].Index, 0);
+            Ventana.Evento(grilla.EditingControl, "OnClick", EventArgs.Empty);
+            insert.SaveButton.Focus();
+            insert.SaveButton.PerformClick();
             DataTable permisos = Logica.Lg.rc.ExecuteDataTable("SELECT UsuariosPermisos.IDModulo, UsuariosPermisos.Ver FROM UsuariosPermisos INNER JOIN Usuarios ON UsuariosPermisos.IDUsuario = Usuarios.ID WHERE Usuarios.Nombre = 'Ana'");
-            return permisos.Rows.Count == 1 && Convert.ToInt32(permisos.Rows[0][0]) == LG.AccessType.FINANZAS && !Convert.ToBoolean(permisos.Rows[0][1])
-                ? new string[0] : new[] { permisos.Rows.Count + " permission rows for the new user" };
+            insert.LoadPk(insert.SelectedID);
+            return permisos.Rows.Count == 1 && Convert.ToInt32(permisos.Rows[0][0]) == LG.AccessType.FINANZAS && Convert.ToBoolean(permisos.Rows[0][1])
+                && insert.State == RuntimeInsertStates.Read && cfg.Visible && Convert.ToBoolean(grilla.Rows[0].Cells["UsuariosPermisos.Ver"].Value)
+                ? new string[0] : new[] { permisos.Rows.Count + " permission rows for the new user, or Ver not stored and shown" };
+        }
+
+        [Fact]
+        public void TheUsersEmailSettingShowsWhatWasSaved()
+        {
+            Assert.Empty(Probar(ComunicacionUsuarios));
+        }
+
+        // The users' box set apart from the suppliers', then the window opened again.
+        static string[] ComunicacionUsuarios(frmPrincipal f)
+        {
+            frmConfig cfg = Ventana.Configuracion(f, "tabClientes");
+            CheckBox usuarios = Ventana.Buscar<CheckBox>(cfg, "chkComunicacionGlobalUsuariosEmail");
+            bool valor = !usuarios.Checked;
+            usuarios.Checked = valor;
+            Ventana.Buscar<CheckBox>(cfg, "chkComunicacionGlobalProveedoresEmail").Checked = !valor;
+            cfg.Close();
+            cfg = Ventana.Configuracion(f, "tabClientes");
+            return Ventana.Buscar<CheckBox>(cfg, "chkComunicacionGlobalUsuariosEmail").Checked == valor ? new string[0] : new[] { "users' e-mail setting shown as the suppliers'" };
         }
 
         [Fact]

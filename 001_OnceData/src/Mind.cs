@@ -1225,7 +1225,8 @@ namespace Once.Data
             foreach (Control ctlAux in contenedor.Controls)
             {
                 // Busco en el control hijo sus hijos y en el control hijo si es entrada lo agrego
-                if (ctlAux is IEntradas && grillas != GetEntradaRGrillas.UnicamenteGrillas)
+                // A grid's editing control (which Mono keeps among the grid's controls) is no entry: its cells are.
+                if (ctlAux is IEntradas && !(ctlAux is IDataGridViewEditingControl) && grillas != GetEntradaRGrillas.UnicamenteGrillas)
                     lista.Add(ctlAux);
                 else
                 {

@@ -254,6 +254,9 @@ namespace Once.Data {
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             RuntimeComboBoxGridControl comboBox = (RuntimeComboBoxGridControl)(object)DataGridView.EditingControl;
+            // Mono hands the control its grid and row only after this method; its text raises SelectedIndexChanged below.
+            comboBox.EditingControlDataGridView = DataGridView;
+            comboBox.EditingControlRowIndex = rowIndex;
             // The editing control is reused between cells, so items from the previous cell are
             // cleared before the list is filled again.
             comboBox.Items.Clear();

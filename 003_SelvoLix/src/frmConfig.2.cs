@@ -141,7 +141,7 @@ namespace SelvoLix
             chkComunicacionGlobalEmail.Checked = Once.Config.Config.Cfg.ComunicacionGlobalClientes.Email;
             chkComunicacionGlobalTarea.Checked = Once.Config.Config.Cfg.ComunicacionGlobalClientes.PlanificadasTarea;
             chkComunicacionGlobalProveedoresEmail.Checked = Once.Config.Config.Cfg.ComunicacionGlobalProveedores.Email;
-            chkComunicacionGlobalUsuariosEmail.Checked = Once.Config.Config.Cfg.ComunicacionGlobalProveedores.Email;
+            chkComunicacionGlobalUsuariosEmail.Checked = Once.Config.Config.Cfg.ComunicacionGlobalUsuarios.Email;
 
             chkComunicacionGlobalEmail.CheckedChanged += new EventHandler(chkComunicacionGlobalEmail_CheckedChanged);
             chkComunicacionGlobalTarea.CheckedChanged += new EventHandler(chkComunicacionGlobalTarea_CheckedChanged);
