@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 using Once.Config;
 using Once.Data;
 using Xunit;
@@ -116,6 +117,42 @@ namespace SelvoLix.Tests
                 "LEFT JOIN MascotasAmpliado ON Mascotas.ID = MascotasAmpliado.IDMascota) LEFT JOIN MascotasClinica ON Mascotas.ID = MascotasClinica.IDMascota) " +
                 "LEFT JOIN MascotasClinicaExploracion ON MascotasClinica.ID = MascotasClinicaExploracion.IDMascotasClinica) LEFT JOIN Usuarios ON MascotasClinica.IDUsuario = Usuarios.ID").Rows.Cast<DataRow>())
                 .Select(r => string.Join(" | ", r.ItemArray)).Concat(new[] { Once.Config.Config.Cfg.General.DatosVeterinaria.RazonSocial }).ToArray();
+        }
+
+        // Restablecer in the settings window, on the drive given, answering Yes to its questions.
+        static void Restablecer(frmPrincipal f, DriveInfo unidad)
+        {
+            f.ShowConfig("tabResguardos", "");
+            frmConfig cfg = Application.OpenForms.OfType<frmConfig>().Single();
+            ComboBox unidades = (ComboBox)cfg.Controls.Find("cmbResguardoDrives", true)[0];
+            unidades.SelectedIndex = unidades.Items.Add(unidad);
+            Driver.ResponderSi = true;
+            try { ((Button)cfg.Controls.Find("btnRestablecer", true)[0]).PerformClick(); }
+            finally { Driver.ResponderSi = false; }
+        }
+
+        [Fact]
+        public void AFailedRestoreAndARefusedImportLeaveTheProgramUsable()
+        {
+            using (ProgramHost host = Start())
+            {
+                Assert.Equal(new[] { "Ana", "True True" }, host.Driver.EnVentana<string[]>(f =>
+                {
+                    Logica.Lg.Update.InsertClientes("Ana", null, null, null, null, null, null, null);
+                    // A drive without backups.
+                    Restablecer(f, Unidad());
+                    string leidos = Clientes(f);
+                    // The older version's files, refused: the installation already holds data.
+                    ArchivosViejos(Path.Combine(Unidad().Name, "ResguardosDrVet", "05-08-2014"));
+                    Restablecer(f, Unidad());
+                    return new[] { leidos, Application.OpenForms.OfType<frmConfig>().Single().Enabled + " " + f.Enabled };
+                }));
+                // The questions, then the code's own messages.
+                string[] mensajes = host.Driver.Errores;
+                Assert.Equal(5, mensajes.Length);
+                Assert.StartsWith("message box: Could not find a part of the path", mensajes[1]);
+                Assert.StartsWith("message box: Solo es posible actualizar una instancia vacía", mensajes[4]);
+            }
         }
 
         [Fact]

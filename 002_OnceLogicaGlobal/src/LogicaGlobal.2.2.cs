@@ -67,6 +67,8 @@ namespace Once.LogicaGlobal
                 }
                 catch (Exception ex)
                 {
+                    // The database is opened again before the message, whose repaint reads it.
+                    LogicaGlobal.Lg.rc.OpenConnection();
                     DisplayMessages.Informacion(ex.Message);
 
                     return false;
@@ -118,6 +120,7 @@ namespace Once.LogicaGlobal
 
                     if (dirList.Length == 0)
                     {
+                        LogicaGlobal.Lg.rc.OpenConnection();
                         DisplayMessages.Informacion(Properties.Resources.frmConfig_ResguardosNoExiste);
 
                         return false;
@@ -164,6 +167,7 @@ namespace Once.LogicaGlobal
                 }
                 catch (Exception ex)
                 {
+                    LogicaGlobal.Lg.rc.OpenConnection();
                     Lib.DisplayMessages.Informacion(ex.Message);
 
                     return false;

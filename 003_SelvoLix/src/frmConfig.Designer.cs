@@ -387,6 +387,9 @@ namespace SelvoLix {
             if (b) {
               Once.Lib.DisplayMessages.Informacion(Properties.Resources.frmConfig_ReestablecerExito);
               Application.Restart();
+            } else {
+              this.Enabled = Once.LogicaGlobal.LogicaGlobal.Lg.refFrmPrincipal.Enabled = true;
+              lblResguardoInfoDrAct.Visible = false;
             }
           }
         } else {
