@@ -83,6 +83,14 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void APetsSearchOnABirthDateRangeListsThePet()
+        {
+            string[] mensajes;
+            Assert.Equal(new string[0], Probar(BusquedaPorNacimiento, out mensajes));
+            Assert.Empty(mensajes);
+        }
+
+        [Fact]
         public void TheButtonsOpenTheirWindowsOnTheSelectedOwnerAndPet()
         {
             string[] mensajes;
@@ -250,6 +258,30 @@ namespace SelvoLix.Tests
             if (!Igual(Propietarios(p).SelectedID, hugo) || !Igual(Mascotas(p).SelectedID, luna))
                 faltas.Add("owner and pet not listed");
             return faltas.ToArray();
+        }
+
+        // The pets' grid search button, the birth date picked as the criterion, a range typed and searched; each step painted.
+        static string[] BusquedaPorNacimiento(frmPrincipal f)
+        {
+            Propietarios.Propietarios p = Seccion(f);
+            Agregar(Propietarios(p), "Clientes.Nombre", "Irene Vega");
+            object kira = Agregar(Mascotas(p), "Mascotas.Nombre", "Kira");
+            Logica.Lg.rc.ExecuteNonQuery("UPDATE Mascotas SET Nacimiento = " + Logica.Lg.rc.GetSQLString(new DateTime(2019, 4, 2), false) + " WHERE ID = " + kira);
+            Campo<Button>(Campo<RuntimeGrid>(p, "runtimeGrid2"), "btnSearch").PerformClick();
+            RuntimeForm busqueda = Application.OpenForms.OfType<RuntimeForm>().Last();
+            RuntimeSearch rs = busqueda.RuntimeSearch;
+            Application.DoEvents();
+            rs.FindFieldInCombo1("Mascotas.Nacimiento");
+            Application.DoEvents();
+            Campo<DateTimePicker>(rs.SearchControl1, "dtpDesde").Value = new DateTime(2019, 1, 1);
+            Campo<DateTimePicker>(rs.SearchControl1, "dtpHasta").Value = new DateTime(2019, 12, 31);
+            Campo<Button>(rs, "btnSearch").PerformClick();
+            Application.DoEvents();
+            string[] halladas = rs.DataGridView.Columns.Contains("Mascotas.Nombre")
+                ? rs.DataGridView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Mascotas.Nombre"].Value.ToString()).ToArray() : new string[0];
+            bool abierta = busqueda.Visible;
+            busqueda.Close();
+            return halladas.SequenceEqual(new[] { "Kira" }) && abierta ? new string[0] : new[] { "found " + string.Join(", ", halladas) + (abierta ? "" : ", form closed") };
         }
 
         static bool Igual(object a, object b) { return a != null && b != null && a.ToString() == b.ToString(); }

@@ -209,7 +209,7 @@ namespace SelvoLix.Tests
         }
 
         // The weight's label menu, Field > InsertVisible: the form is built again without the weight, with the breed
-        // still shown and one set of tabs and bars; a new connection to the file builds it without the weight too.
+        // still shown and one set of tabs and bars, and saves a new breed; a new connection to the file builds it without the weight too.
         static string[] MenuDeCampo(frmPrincipal f)
         {
             var faltas = new List<string>();
@@ -226,6 +226,16 @@ namespace SelvoLix.Tests
             if (ri.GetEntry("Razas.Peso") != null || ri.GetEntry("Razas.Nombre").Text != "Siames" || ri.Controls.Find("___TAB", false).Length != 1
                 || ri.Controls.Find("___bottomBar", false).Length != 1)
                 faltas.Add("rebuilt with " + string.Join(", ", ri.Controls.Cast<Control>().Select(c => c.Name)) + "; name " + ri.GetEntry("Razas.Nombre").Text);
+            // Its buttons stand in its bar and add a breed.
+            if (!new[] { ri.SaveButton, ri.AddButton, ri.UpdateButton, ri.DeleteButton }.All(b => b.Visible && b.Parent.ClientRectangle.Contains(b.Bounds)))
+                faltas.Add("buttons out of sight");
+            // The edit cancelled, then Nuevo.
+            ri.UpdateButton.PerformClick();
+            ri.AddButton.PerformClick();
+            ri.GetEntry("Razas.Nombre").Text = "Persa";
+            ri.SaveButton.PerformClick();
+            if (Convert.ToInt32(rc.ExecuteScalar("SELECT COUNT(*) FROM Razas")) != 2)
+                faltas.Add("no breed added after the rebuild");
             cambio.Close();
             rc.Close();
             rc = Abrir(archivo);

@@ -1962,7 +1962,8 @@ namespace Once.Data.RuntimeControls
             #region 1 - Creo los controles visibles
             // A rebuild (after a change in a field's settings menu) takes away all that the last one built: hidden
             // first, so that the entry with the focus loses it while still in this control (Mono would send it focus
-            // messages later, and its handlers look for this control); the bottom bar's buttons go on in the new bar.
+            // messages later, and its handlers look for this control); the bottom bar goes with its buttons, and the new
+            // bar makes its own (GetBottomBar gives no width to buttons made before).
             foreach (Control anterior in Controls)
                 anterior.Visible = anterior == loading;
             // Old data panels are removed before rebuilding.
@@ -1970,7 +1971,7 @@ namespace Once.Data.RuntimeControls
                 this.Controls.Remove(tlp);
             foreach (TableLayoutDataPanel tlp in listaPaneles)
                 tlp.Dispose();
-            Controls.RemoveByKey("___bottomBar");
+            btnGuardar = btnNuevo = btnModificar = btnEliminar = null;
             for (int i = Controls.Count - 1; i >= 0; i--)
                 if (Controls[i] != loading)
                     Controls[i].Dispose();

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using static Once.Lib.Log;
 using Once.Lib;
@@ -513,6 +514,7 @@ namespace Once.Data.RuntimeControls
             //Otorgo un mensaje amigable indicando
             //que la busqueda no esta lo suficientemente refinada
 
+            VolverALaPrimeraColumna();
             grd.DataSource = null;
             grd.Columns.Clear();
             grd.Columns.Add("busquedaVacia", Once.Properties.Resources.RuntimeSearch_BusquedaVacia);
@@ -521,10 +523,25 @@ namespace Once.Data.RuntimeControls
 
         private void SetEmptyGrid()
         {
+            VolverALaPrimeraColumna();
             grd.DataSource = null;
             grd.Columns.Clear();
             grd.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             grd.Columns.Add("grillaVacia", Once.Properties.Resources.RuntimeSearch_GrillaVaciaHeader);
+        }
+
+        /// <summary>
+        /// Mono keeps the grid's first shown column when its columns are taken away, and its painting then reads past
+        /// the one column left: its horizontal scroll bar goes back to the start, which Mono reads again on a resize.
+        /// </summary>
+        private void VolverALaPrimeraColumna()
+        {
+            foreach (HScrollBar barra in grd.Controls.OfType<HScrollBar>())
+            {
+                barra.Value = 0;
+                grd.Width++;
+                grd.Width--;
+            }
         }
 
         /// <summary>
