@@ -285,7 +285,7 @@ namespace SelvoLix.Tests
     /// </summary>
     public class InicioTests : IDisposable
     {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        readonly string datos = Programa.Carpeta();
 
         public void Dispose() { if (Directory.Exists(datos)) Directory.Delete(datos, true); }
 
@@ -348,7 +348,7 @@ namespace SelvoLix.Tests
     /// </summary>
     public class RedTests : IDisposable
     {
-        readonly string raiz = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        readonly string raiz = Programa.Carpeta();
 
         public RedTests() { Environment.SetEnvironmentVariable("PUBLIC", Path.Combine(raiz, "publico")); }
 

@@ -14,7 +14,7 @@ namespace SelvoLix.Tests
     /// </summary>
     public class DataTests : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N")) + "/";
+        readonly string dir = Programa.Carpeta() + "/";
 
         public DataTests() { Directory.CreateDirectory(dir); }
 

@@ -27,7 +27,7 @@ namespace SelvoLix.Tests
     /// </summary>
     public class HoyTests : IDisposable
     {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        readonly string datos = Programa.Carpeta();
 
         public void Dispose() { if (Directory.Exists(datos)) Directory.Delete(datos, true); }
 

@@ -43,8 +43,14 @@ namespace SelvoLix.Tests
     /// </summary>
     public class Programa : IDisposable
     {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        readonly string datos = Carpeta();
         internal readonly ProgramHost Host;
+
+        /// <summary>
+        /// A new temporary folder's path, named with letters alone: the program takes its version's digits out of its data path.
+        /// </summary>
+        internal static string Carpeta() => Path.Combine(Path.GetTempPath(),
+            "selvolix-" + string.Concat(Guid.NewGuid().ToString("N").Select(c => (char)('a' + Convert.ToInt32(c.ToString(), 16)))));
 
         public Programa()
         {

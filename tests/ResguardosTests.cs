@@ -19,7 +19,7 @@ namespace SelvoLix.Tests
     /// </summary>
     public class ResguardosTests : IDisposable
     {
-        readonly string datos = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"));
+        readonly string datos = Programa.Carpeta();
 
         public void Dispose() { if (Directory.Exists(datos)) Directory.Delete(datos, true); }
 

@@ -64,7 +64,7 @@ namespace SelvoLix.Tests
         // (the breed's species combo), a check, a date, a one-to-one table of breed details, and seed rows.
         static RuntimeConnection Tablas(out string archivo)
         {
-            archivo = Path.Combine(Path.GetTempPath(), "selvolix-" + Guid.NewGuid().ToString("N"), "db.accdb");
+            archivo = Path.Combine(Programa.Carpeta(), "db.accdb");
             Directory.CreateDirectory(Path.GetDirectoryName(archivo));
             RuntimeConnection rc = Abrir(archivo);
             DataSet ds = new DataSet();
