@@ -162,20 +162,24 @@ namespace Once.Data
         {
             this.table = table;
             this.sql = sql;
-            // The copy is loaded before the counter is read, so a change landing in between is
-            // seen as new on the next sync and reloads again.
-            FillCache();
-            lastChange = GetLastBaseChange(this.table.Name);
+            // The counter is read before and after the copy is loaded, and the load repeats until
+            // both readings agree, so the copy matches the counter it is stored with.
+            int before;
+            do
+            {
+                before = GetLastBaseChange(this.table.Name);
+                FillCache();
+                lastChange = GetLastBaseChange(this.table.Name);
+            } while (lastChange != before);
             pkLowerName = this.table.GetPK().Name.ToLower();
             pkAutonumeric = this.table.GetPK().IsAutonumeric;
         }
 
         internal int RowsCount()
         {
-            // Rows.Count is only re-read after a sync that changed the copy; otherwise the stored
-            // count is returned.
-            if (Sincronizar())
-                rowsCount = cache.Rows.Count;
+            // Rows.Count is re-read after every sync, so changes patched by other calls are counted.
+            Sincronizar();
+            rowsCount = cache.Rows.Count;
             return rowsCount;
         }
 
