@@ -88,9 +88,9 @@ namespace Once.Data
                     if (!Mind.EsValorValidoCheckContraints(this.Name, typeNET, checkConstraints, value, RuntimeConnection.ConnectionProvider))
                         throw new Exception(Properties.Resources.err_ChecksInvalidos);
 
-                // A failed conversion is logged, not thrown, so the old value stays while Write is
-                // still set to true.
-                AsignacionCorrecta(ref this.value, value, typeNET);
+                // A failed conversion is logged and thrown, so the old value stays and Write is
+                // not set.
+                AsignacionCorrecta(ref this.value, value, typeNET, true);
                 write = true;
             }
         }
@@ -561,7 +561,7 @@ namespace Once.Data
         #endregion
 
         #region Funciones privadas
-        private void AsignacionCorrecta(ref object variable, object valor, TypeCode tipo)
+        private void AsignacionCorrecta(ref object variable, object valor, TypeCode tipo, bool lanzarError = false)
         {
             if (valor != null)
             {
@@ -599,6 +599,7 @@ namespace Once.Data
                     RuntimeConnection.AppendErrorLog(Log.ErrorType.SystemInformation, 0, e.Message, "-" + valor.ToString() + "-" + e.Source, e.StackTrace, RuntimeConnection.UserID, true);
                     
                     RuntimeConnection.AppendErrorLog(Log.ErrorType.SystemInformation, 0, Properties.Resources.err_AsignacionInvalida, "AsignacionCorrecta " + this.ToString(), "", RuntimeConnection.UserID, true);
+                    if (lanzarError) throw new Exception(Properties.Resources.err_AsignacionInvalida, e);
                 }
             }
             else variable = null;
@@ -657,8 +658,9 @@ namespace Once.Data
                 foreach (RelatedField relacionCampos in this.relaciones)
                 {
                     if (relacionCampos.IsForced)
-                        if (!relacionCampos.Field.Table.Exists(relacionCampos.Field.Table.GetPK().Name, value))
-                            return false;
+                        if (value != null)
+                            if (!relacionCampos.Field.Table.Exists(relacionCampos.Field.Table.GetPK().Name, value))
+                                return false;
                 }
             }
             if (IsRequired && Mind.EsNullOVacio(value)) return false;
