@@ -1718,7 +1718,6 @@ namespace Once.Data
                             // Substring(-1) throw.
                             if (expresion.Substring(posIniPuerto - 1, 1) == "[") posIniNombre--;
                             int posFinNombre = posFinPuerto;
-                            if (expresion.Substring(posFinPuerto - 1, 1) == "]") posFinNombre++;
 
                             // The field name lies between the dot and the end of the span, with
                             // brackets and spaces stripped. For example, "[Pedidos].[ Id ]" gives
