@@ -111,6 +111,7 @@ namespace Once.Data
             if (((ToolStripButton)sender).Name == "toolColor")
             {
                 ColorDialog cd = new ColorDialog();
+                cd.Color = color;
                 cd.ShowDialog();
                 // The color is taken even when the dialog is cancelled; the dialog then returns
                 // its current color.
