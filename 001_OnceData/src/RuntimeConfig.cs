@@ -105,12 +105,13 @@ namespace Once.Data
                 string sql = "SELECT * FROM ___Localization WHERE FieldFullName = '" + EscapeSql(fieldFullName) + "'";
                 if (Rc.ExecuteScalar(sql) == null)
                     sql = "INSERT INTO ___Localization (LanguageCode, FieldFullName, InputControlText) VALUES ('"
-                        + CultureInfo.CurrentCulture.TwoLetterISOLanguageName + "','"
+                        + EscapeSql(languageCode) + "','"
                         + EscapeSql(fieldFullName) + "','" + EscapeSql(inputControlText) + "')";
                 else
                     sql = "UPDATE ___Localization SET InputControlText = '" + EscapeSql(inputControlText) + "' WHERE FieldFullName = '"
-                        + EscapeSql(fieldFullName) + "' AND LanguageCode = '" + EscapeSql(languageCode) + "'";
+                        + EscapeSql(fieldFullName) + "'";
                 Rc.ExecuteNonQuery(sql);
+                tableLocalization = null;
             }
             else
             {
@@ -128,11 +129,12 @@ namespace Once.Data
                 string sql = "SELECT * FROM ___Localization WHERE FieldFullName = '" + EscapeSql(fieldFullName) + "'";
                 if (Rc.ExecuteScalar(sql) == null)
                     sql = "INSERT INTO ___Localization (LanguageCode, FieldFullName, LabelText) VALUES ('"
-                        + CultureInfo.CurrentCulture.TwoLetterISOLanguageName + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(labelText) + "')";
+                        + EscapeSql(languageCode) + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(labelText) + "')";
                 else
                     sql = "UPDATE ___Localization SET LabelText = '" + EscapeSql(labelText) + "' WHERE FieldFullName = '"
-                        + EscapeSql(fieldFullName) + "' AND LanguageCode = '" + EscapeSql(languageCode) + "'";
+                        + EscapeSql(fieldFullName) + "'";
                 Rc.ExecuteNonQuery(sql);
+                tableLocalization = null;
             }
             else
             {
@@ -160,11 +162,12 @@ namespace Once.Data
                 string sql = "SELECT * FROM ___Localization WHERE FieldFullName = '" + EscapeSql(fieldFullName) + "'";
                 if (Rc.ExecuteScalar(sql) == null)
                     sql = "INSERT INTO ___Localization (LanguageCode, FieldFullName, Table_Group_Title) VALUES ('"
-                        + CultureInfo.CurrentCulture.TwoLetterISOLanguageName + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(table_Group_Title) + "')";
+                        + EscapeSql(languageCode) + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(table_Group_Title) + "')";
                 else
                     sql = "UPDATE ___Localization SET Table_Group_Title = '" + EscapeSql(table_Group_Title) + "' WHERE FieldFullName = '"
-                        + EscapeSql(fieldFullName) + "' AND LanguageCode = '" + EscapeSql(languageCode) + "'";
+                        + EscapeSql(fieldFullName) + "'";
                 Rc.ExecuteNonQuery(sql);
+                tableLocalization = null;
             }
             else
             {
@@ -182,11 +185,12 @@ namespace Once.Data
                 string sql = "SELECT * FROM ___Localization WHERE FieldFullName = '" + EscapeSql(fieldFullName) + "'";
                 if (Rc.ExecuteScalar(sql) == null)
                     sql = "INSERT INTO ___Localization (LanguageCode, FieldFullName, Table_Group_SubTitle) VALUES ('"
-                        + CultureInfo.CurrentCulture.TwoLetterISOLanguageName + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(table_Group_SubTitle) + "')";
+                        + EscapeSql(languageCode) + "','" + EscapeSql(fieldFullName) + "','" + EscapeSql(table_Group_SubTitle) + "')";
                 else
                     sql = "UPDATE ___Localization SET Table_Group_SubTitle = '" + EscapeSql(table_Group_SubTitle) + "' WHERE FieldFullName = '"
-                        + EscapeSql(fieldFullName) + "' AND LanguageCode = '" + EscapeSql(languageCode) + "'";
+                        + EscapeSql(fieldFullName) + "'";
                 Rc.ExecuteNonQuery(sql);
+                tableLocalization = null;
             }
             else
             {
@@ -332,11 +336,12 @@ namespace Once.Data
 
         public InsertFieldObjects GetStyle(string styleName)
         {
-            object io = Common.SearchInList(Styles, "StyleName", styleName);
-            if (io != null)
-                return (InsertFieldObjects)io;
-            else
-                return null;
+            foreach (RuntimeInsertConfig r in Styles)
+            {
+                if (r.GlobalInsertFieldObject.StyleName == styleName)
+                    return r.GlobalInsertFieldObject;
+            }
+            return null;
         }
 
         public void SaveStyle(RuntimeInsertConfig ric)
@@ -867,7 +872,7 @@ namespace Once.Data
             RuntimeInsertConfig riDel = null;
             foreach (RuntimeInsertConfig ri in insertConfigs)
             {
-                if (ri.ConfigName == ic.ConfigName)
+                if (ri.table == ic.table && ri.ConfigName == ic.ConfigName)
                     riDel = ri;
             }
             if (riDel != null)
