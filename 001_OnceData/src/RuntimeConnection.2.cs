@@ -793,7 +793,7 @@ namespace Once.Data
                 {
                     if (rel.Field.IsForeignKey && auxNivelAIzquierda < nivelAIzquierda)
                     {
-                        lista.AddRange(GetFields(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, auxNivelAIzquierda));//Pasa a la derecha
+                        lista.AddRange(GetFields(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, (byte)(auxNivelAIzquierda + 1)));//Pasa a la derecha
                     }
                 }
                 auxNivelAIzquierda++;
@@ -848,7 +848,7 @@ namespace Once.Data
                 {
                     if (rel.Field.IsForeignKey && auxNivelAIzquierda < nivelAIzquierda)
                     {
-                        lista.AddRange(GetTables(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, auxNivelAIzquierda));//Pasa a la derecha
+                        lista.AddRange(GetTables(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, (byte)(auxNivelAIzquierda + 1)));//Pasa a la derecha
                     }
                 }
                 auxNivelAIzquierda++;
@@ -904,7 +904,7 @@ namespace Once.Data
                 {
                     if (rel.Field.IsForeignKey && auxNivelAIzquierda < nivelAIzquierda)
                     {
-                        lista.AddRange(GetTablesPresentation(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, auxNivelAIzquierda, RelationshipTypes.Pk_Fk));//Pasa a la derecha
+                        lista.AddRange(GetTablesPresentation(rel.Table.Name, tabla, salirADerecha, salirAIzquierda, nivelAIzquierda, (byte)(auxNivelAIzquierda + 1), RelationshipTypes.Pk_Fk));//Pasa a la derecha
                     }
                 }
                 auxNivelAIzquierda++;
