@@ -160,7 +160,7 @@ namespace Once.Data
         {
             RuntimeForm form = new RuntimeForm();
             RuntimeSearch runtimeSearch = new RuntimeSearch();
-            runtimeSearch.Open(this, table);
+            runtimeSearch.Open(this, table, configName);
             
             runtimeSearch.Dock = DockStyle.Fill;
             form.Height = pxHeight;
@@ -529,7 +529,11 @@ namespace Once.Data
                 DbCommand com = Connection.CreateCommand();
                 com.Connection = Connection;
                 com.CommandText = sql;
-                DbDataReader retVal = com.ExecuteReader();
+                DataTable readerTable = new DataTable();
+                DbDataReader sourceReader = com.ExecuteReader();
+                readerTable.Load(sourceReader);
+                sourceReader.Close();
+                DbDataReader retVal = readerTable.CreateDataReader();
 
                 if (sqlLog) Log.AppendSqlCommand(sql, 1, userId);
 
@@ -958,7 +962,7 @@ namespace Once.Data
                     if (Mind.EsTipoNumericoEnteroNET(f.TypeNET))
                         retVal += "\" + " + f.Name + " + \", ";
                     else if (Mind.EsTipoStringNET(f.TypeNET))
-                        retVal += f.SQLTypeCharacter() + "\" + " + f.Name + ".ToString() + \"" + f.SQLTypeCharacter() + ", ";
+                        retVal += "\" + Once.Data.Access.GetSQLString(" + f.Name + ".ToString()) + \", ";
                     else
                         retVal += "\" + Once.Data.Access.GetSQLString(" + f.Name + ") + \", ";
                 }
@@ -1055,7 +1059,7 @@ namespace Once.Data
                         }
                         else if (Mind.EsTipoStringNET(f.TypeNET))
                         {
-                            retVal = retVal + "\"'\" + " + f.Name + " + \"'\";\n";
+                            retVal = retVal + runtimeConnectionFullReference + ".GetSQLString(" + f.Name + ");\n";
                         }
                         else if (Mind.EsTipoNumericoRealNET(f.TypeNET))
                         {
@@ -1152,7 +1156,7 @@ namespace Once.Data
                         }
                         else if (Mind.EsTipoStringNET(f.TypeNET))
                         {
-                            retVal = retVal + "\"'\" + " + f.Name + ".ToString() + \"'\";\n";
+                            retVal = retVal + runtimeConnectionFullReference + ".GetSQLString(" + f.Name + ".ToString());\n";
                         }
                         else if (Mind.EsTipoNumericoRealNET(f.TypeNET))
                         {
@@ -1176,7 +1180,7 @@ namespace Once.Data
                         }
                         else if (Mind.EsTipoStringNET(f.TypeNET))
                         {
-                            retVal = retVal + "\"'\" + " + f.Name + " + \"'\";\n";
+                            retVal = retVal + runtimeConnectionFullReference + ".GetSQLString(" + f.Name + ");\n";
                         }
                         else if (Mind.EsTipoNumericoRealNET(f.TypeNET))
                         {
