@@ -52,6 +52,9 @@ namespace SelvoLix.Tests
         [Fact]
         public void GridAndSearchSettingsSurviveAReloadOfTheConfig() { Assert.Empty(Mensajes(Configuraciones)); }
 
+        [Fact]
+        public void AGridShowingAForeignKeyColumnStillSelectsByItsKey() { Assert.Empty(Mensajes(ColumnaDeClaveAjena)); }
+
         #region In the program's domain
         static readonly string clave = ";Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;";
 
@@ -318,6 +321,29 @@ namespace SelvoLix.Tests
             busqueda.Close();
             Cerrar(rc, archivo);
             return faltas.ToArray();
+        }
+
+        // The breeds' grid set to show IDEspecie, its key hidden: opened again, it selects the breed by its key.
+        static string[] ColumnaDeClaveAjena(frmPrincipal f)
+        {
+            string archivo;
+            RuntimeConnection rc = Tablas(out archivo);
+            rc.ExecuteNonQuery("INSERT INTO Razas (Nombre, IDEspecie) VALUES ('Siames', 2)");
+            object clave = null;
+            for (int vez = 0; vez < 2; vez++)
+            {
+                Form ventana = new Form();
+                RuntimeGrid grilla = new RuntimeGrid();
+                ventana.Controls.Add(grilla);
+                grilla.Open(rc, "Razas");
+                ventana.Show();
+                grilla.Gc.fields.Single(c => c.Name == "IDEspecie").InsertGridVisible = true;
+                rc.Config.Save();
+                clave = grilla.PrimaryKey;
+                ventana.Close();
+            }
+            Cerrar(rc, archivo);
+            return Equals(Convert.ToInt32(clave), 1) ? new string[0] : new[] { "selected " + clave };
         }
         #endregion
     }

@@ -161,7 +161,7 @@ namespace Once.Data.RuntimeControls
             strFields = strFields.Remove(strFields.Length - 1);
             
             //Se incluye siempre el campo PK, necesario para el posicionamiento
-            if (!strFields.Contains(RuntimeTable.GetPK().Name))
+            if (!("," + strFields + ",").Contains("," + RuntimeTable.GetPK().Name + ","))
             {
                 strFields = strFields.Insert(0, RuntimeTable.GetPK().Name + ", ");
             }
@@ -448,7 +448,11 @@ namespace Once.Data.RuntimeControls
 
             object pk = this.PrimaryKey;
             FillGrid();
-            SelectInGrid(Find(pk), true, false);
+            int index = Find(pk);
+            if (index != -1)
+            {
+                SelectInGrid(index, true, false);
+            }
         }
 
         public void ShowSearchButton(bool value)
@@ -676,13 +680,21 @@ namespace Once.Data.RuntimeControls
         void runtimeInsert_RegistryInserted(object sender, RegistryInfoEventArgs e)
         {
             InsertThreadSafe(e.ID.ToString());
-            SelectInGrid(Find(e.ID), true, true);
+            int index = Find(e.ID);
+            if (index != -1)
+            {
+                SelectInGrid(index, true, true);
+            }
         }
 
         void runtimeInsert_RegistryUpdated(object sender, RegistryInfoEventArgs e)
         {
             UpdateThreadSafe(e.ID.ToString());
-            SelectInGrid(Find(e.ID), true, true);
+            int index = Find(e.ID);
+            if (index != -1)
+            {
+                SelectInGrid(index, true, true);
+            }
         }
 
         void runtimeInsert_RegistryDeleted(object sender, RegistryInfoEventArgs e)
