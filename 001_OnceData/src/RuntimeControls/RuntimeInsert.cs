@@ -3280,9 +3280,13 @@ namespace Once.Data.RuntimeControls
         private void LabelImageTextBoxPath_TextChanged(object sender, EventArgs e)
         {
             ToolStripTextBoxPath tstbp = (ToolStripTextBoxPath)sender;
+            // Each keystroke in the path box triggers this; a path that is not an existing file
+            // is passed over.
+            if (!System.IO.File.Exists(tstbp.Path))
+            {
+                return;
+            }
             Config.CreateLocalIFOin(tstbp.Name);
-            // Image.FromFile throws for a path that is not an existing image. Each keystroke in
-            // the path box triggers this.
             Config.GetIFC(tstbp.Name).InsertFieldObject.Label.Image = Image.FromFile(tstbp.Path);
             Config.RuntimeConfig.Save();
             Refresh();
@@ -3531,6 +3535,10 @@ namespace Once.Data.RuntimeControls
         private void LabelGlobalImageTextBoxPath_TextChanged(object sender, EventArgs e)
         {
             ToolStripTextBoxPath tstbp = (ToolStripTextBoxPath)sender;
+            if (!System.IO.File.Exists(tstbp.Path))
+            {
+                return;
+            }
             Config.GlobalInsertFieldObject.Label.Image = Image.FromFile(tstbp.Path);
             Config.RuntimeConfig.Save();
             Refresh();

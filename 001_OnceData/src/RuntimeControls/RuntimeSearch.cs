@@ -1186,6 +1186,10 @@ namespace Once.Data.RuntimeControls
         private void LabelGlobalImageTextBoxPath_TextChanged(object sender, EventArgs e)
         {
             ToolStripTextBoxPath bToolStripTextBoxPath = (ToolStripTextBoxPath)sender;
+            if (!System.IO.File.Exists(bToolStripTextBoxPath.Path))
+            {
+                return;
+            }
             Sc.Labels.Image = Image.FromFile(bToolStripTextBoxPath.Path);
             Sc.RuntimeConfig.Save();
             Refresh();
