@@ -230,6 +230,33 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void AModuleTypedInThePermissionsGridIsSavedWithItsKey()
+        {
+            Assert.Empty(Probar(ModuloTecleado));
+        }
+
+        // The module's name typed in the new row's module cell, no list item picked, then saved.
+        static string[] ModuloTecleado(frmPrincipal f)
+        {
+            frmConfig cfg = Ventana.Configuracion(f, "tabUsuarios");
+            RuntimeInsert insert = Ventana.Buscar<TabPage>(cfg, "tabUsuarios").Controls.OfType<RuntimeGridInsert>().Single().runtimeInsert1;
+            insert.New();
+            insert.GetEntry("Usuarios.Nombre").Text = "Bea";
+            DataGridView permisos = insert.GetDataGridView("UsuariosPermisos");
+            permisos.CurrentCell = permisos.Rows[permisos.NewRowIndex].Cells["UsuariosPermisosModulos.ID"];
+            permisos.BeginEdit(false);
+            ComboBox modulo = (ComboBox)permisos.EditingControl;
+            // Typed keys land in Mono's inner text box; the combo's Text setter would pick the item instead.
+            ((TextBox)typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(modulo)).Text = "Finanzas";
+            Ventana.Evento(modulo, "OnKeyUp", new KeyEventArgs(Keys.S));
+            permisos.EndEdit();
+            insert.Save();
+            DataTable filas = Logica.Lg.rc.ExecuteDataTable("SELECT UsuariosPermisos.IDModulo FROM UsuariosPermisos INNER JOIN Usuarios ON UsuariosPermisos.IDUsuario = Usuarios.ID WHERE Usuarios.Nombre = 'Bea'");
+            return filas.Rows.Count == 1 && Convert.ToInt32(filas.Rows[0][0]) == LG.AccessType.FINANZAS
+                ? new string[0] : new[] { filas.Rows.Count + " permission rows for the typed module" };
+        }
+
+        [Fact]
         public void TheUsersEmailSettingShowsWhatWasSaved()
         {
             Assert.Empty(Probar(ComunicacionUsuarios));

@@ -109,8 +109,8 @@ namespace Once.Data {
             ComboBoxItem item = ( (RuntimeComboBox)(object)dataGridView.EditingControl).SelectedItem as ComboBoxItem;
             if (item == null) {
                 // When no list item is selected, the typed text is wrapped in a new item whose
-                // data is the current time. GetItemData parses that data as Int64.
-                item = new ComboBoxItem(DateTime.Now, dataGridView.EditingControl.Text);
+                // data is -1. GetItemData parses that data as Int64.
+                item = new ComboBoxItem(-1, dataGridView.EditingControl.Text);
             }
             // The chosen item is kept in the cell Tag, where RuntimeComboBoxCell.GetItemData reads
             // it back.
@@ -131,7 +131,7 @@ namespace Once.Data {
         protected override void OnSelectedIndexChanged(EventArgs e) {
             ComboBoxItem item = ((RuntimeComboBox)(object)dataGridView.EditingControl).SelectedItem as ComboBoxItem;
             if (item == null) {
-                item = new ComboBoxItem(DateTime.Now, dataGridView.EditingControl.Text);
+                item = new ComboBoxItem(-1, dataGridView.EditingControl.Text);
             }
             dataGridView.CurrentCell.Tag = item;
 
