@@ -13,6 +13,8 @@ namespace Once.Data
 
 		public RuntimeDateTimePicker()
 		{
+			initFormat = Format;
+			initCustomFormat = CustomFormat;
 			GotFocus += new EventHandler(RuntimeInsertCommonFunctions.General_GotFocus);			
 			KeyDown += new KeyEventHandler(RuntimeInsertCommonFunctions.General_KeyDown_Enter);
 			KeyDown += new KeyEventHandler(RuntimeInsertCommonFunctions.General_KeyDown_EscSaveNew);
