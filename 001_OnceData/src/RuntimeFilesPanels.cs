@@ -45,8 +45,8 @@ namespace Once.Data {
         }
 
         /// <summary>
-        /// The pathField argument is not stored, so PathField stays null and no hint label appears
-        /// until the property is set.
+        /// The pathField argument is stored through PathField, so an empty path shows the hint
+        /// label.
         /// </summary>
         internal RuntimeFilesPanel(Field baseField, Field derivedField, string pathField)
             : base() {
@@ -55,6 +55,7 @@ namespace Once.Data {
 
             base.FlowDirection = FlowDirection.LeftToRight;
             base.BorderStyle = BorderStyle.FixedSingle;
+            this.PathField = pathField;
         }
     }   
 
