@@ -51,12 +51,11 @@ namespace Once.Data {
 			this.Name = cpoTablaBase.Name;
 
 			int maxLen = 0;
-			// This column name is empty, so the row lookup in both loops uses a column named "".
-			string visiTablaDerivada = "";
+			// The row lookup in both loops uses the derived table's descriptor column.
+			string visiTablaDerivada = cpoTablaDerivada.Table.GetDescriptor().Name;
 			string visiMetida = "";
 	
-			// pos is never advanced, so every radio button is placed at y = 20 and the panel
-			// height ends up 40.
+			// pos advances 20 px per radio button, starting at y = 20.
 			int pos = 20;
 			DataTable options = cpoTablaDerivada.Table.Select() ;
 			foreach (DataRow row in options.Rows) {
@@ -81,6 +80,7 @@ namespace Once.Data {
 				if (first) { newRadio.Checked = true; first = false; };
 
 				this.Controls.Add(newRadio);
+				pos += 20;
 			}
 			
 			this.Height = pos + 20;
