@@ -21,9 +21,8 @@ namespace Once.Data
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             RuntimeIntegerGridControl c = DataGridView.EditingControl as RuntimeIntegerGridControl;
-            // Value is read without a null check, so the cell must hold a value when editing
-            // starts.
-            c.Text = Value.ToString();
+            // A cell with no value starts editing with empty text.
+            c.Text = Value == null ? "" : Value.ToString();
         }
         public override Type EditType
         {
