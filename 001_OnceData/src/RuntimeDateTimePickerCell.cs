@@ -71,11 +71,11 @@ namespace Once.Data
         }
 
         /// <summary>
-        /// Only null counts as empty here, so the empty new-row string is treated as a value.
+        /// Both null and the empty new-row string count as empty.
         /// </summary>
         public bool EsValorVacio()
         {
-            if (Value == null)
+            if (Value == null || Value.ToString() == "")
             {
                 return true;
             }

@@ -218,11 +218,11 @@ namespace Once.Data
 
         /// <summary>
         /// The mask with nothing typed reads "  /  /", so that text counts as empty along with
-        /// null.
+        /// null and the empty new-row string.
         /// </summary>
         public bool EsValorVacio()
         {
-            if (Value == null || Value.ToString() == "  /  /")
+            if (Value == null || Value.ToString() == "  /  /" || Value.ToString() == "")
             {
                 return true;
             }
