@@ -205,14 +205,15 @@ namespace Once.Data
         /// </summary>
         private void DesplegarCalendario_GotFocus(object sender, EventArgs e)
         {
-            // A new panel and calendar are built on every focus. dtp_DateSelected removes only one
-            // "Calendario" control per selection.
+            // A new panel and calendar are built on every focus, after any popup left on the form
+            // by an earlier focus has been removed.
             Panel panel = new Panel();
             MonthCalendar mc = new MonthCalendar();
 
             MaskedTextBox cajaTexto = (MaskedTextBox)sender;
             // The popup is attached to the form, so it can draw outside the box's own container.
             Form formPrincipal = cajaTexto.FindForm();
+            QuitarCalendarios(formPrincipal);
 
             // The panel and the calendar share the name "Calendario". Lookups rely on it both at
             // form level and inside the panel.
@@ -291,6 +292,15 @@ namespace Once.Data
             panel.Visible = true;
 
 
+        }
+
+        private static void QuitarCalendarios(Form formulario)
+        {
+            foreach (Control c in formulario.Controls.Find("Calendario", false))
+            {
+                formulario.Controls.Remove(c);
+                formulario.BeginInvoke(new MethodInvoker(c.Dispose));
+            }
         }
 
         private void btn_Click(object sender, EventArgs e)
@@ -396,11 +406,11 @@ namespace Once.Data
             // from the box.
             inpFecha.Focus();
 
-            //ocultamos el primer control "Calendario"
+            //ocultamos los controles "Calendario"
             Form formulario = inpFecha.FindForm();
-            // RemoveByKey removes the first match only, so popups from earlier focus events can
-            // remain on the form.
-            formulario.Controls.RemoveByKey("Calendario");
+            // Every "Calendario" popup on the form is removed, including any built by the focus
+            // above.
+            QuitarCalendarios(formulario);
             // SendKeys posts a Tab, so focus advances to the next control after the date is
             // accepted.
             SendKeys.Send("{TAB}");
