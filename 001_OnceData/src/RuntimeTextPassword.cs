@@ -97,8 +97,12 @@ namespace Once.Data
             // ReadOnly.
             if (sino)
             {
-                // Each call with true adds another subscription, and a single call with false
-                // removes only one of them.
+                // Any earlier subscription is removed first, so repeated calls with true keep
+                // only one of them.
+                txtPas.KeyPress -= new KeyPressEventHandler(RuntimeTextPassword_KeyPress);
+                txtRev.KeyPress -= new KeyPressEventHandler(RuntimeTextPassword_KeyPress);
+                txtPas.KeyDown -= new KeyEventHandler(txtPas_KeyDown);
+                txtRev.KeyDown -= new KeyEventHandler(txtPas_KeyDown);
                 txtPas.KeyPress += new KeyPressEventHandler(RuntimeTextPassword_KeyPress);
                 txtRev.KeyPress += new KeyPressEventHandler(RuntimeTextPassword_KeyPress);
                 txtPas.KeyDown += new KeyEventHandler(txtPas_KeyDown);
