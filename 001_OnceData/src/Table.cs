@@ -913,7 +913,7 @@ namespace Once.Data
                 }
                 cadMarcador = Mind.SQLTypeCharacter(Fields[fields[i]].TypeNET, Rc.ConnectionProvider);
                 sqlOperadorTemp = Mind.SQLTypeOperator(Fields[fields[i]].TypeNET, false);
-                SQLCampos += fields[i] + " " + sqlOperadorTemp + " " + cadMarcador + valorCampo + cadMarcador;
+                SQLCampos += (i > 0 ? ", " : "") + fields[i] + " " + sqlOperadorTemp + " " + cadMarcador + valorCampo + cadMarcador;
             }
             string SQLMarcador = Mind.SQLTypeCharacter(Fields[GetPK().Name].TypeNET, Rc.ConnectionProvider);
             string SQLOperador = Mind.SQLTypeOperator(Fields[GetPK().Name].TypeNET, false);
@@ -1326,7 +1326,7 @@ namespace Once.Data
 
                 Field f = Fields[splitColumnName[1]];
                 string cadTmpValor = Mind.AppendWildCardCharacter(value, wildcard);
-                string strTmpSQL = "SELECT TOP 1 1 " + Rc.GetSQLSelectFields(Name, toRight, leftLevel, null) + " FROM " + Rc.GetSQLFrom(Name, toRight, leftLevel, joinType, null) + " WHERE [" + columnFullName + "] " + f.SQLTypeOperator(ignoreCase) + f.SQLTypeCharacter() + cadTmpValor + f.SQLTypeCharacter();
+                string strTmpSQL = "SELECT TOP 1 1, " + Rc.GetSQLSelectFields(Name, toRight, leftLevel, null) + " FROM " + Rc.GetSQLFrom(Name, toRight, leftLevel, joinType, null) + " WHERE [" + columnFullName + "] " + f.SQLTypeOperator(ignoreCase) + f.SQLTypeCharacter() + cadTmpValor + f.SQLTypeCharacter();
 
                 if (Rc.ExecuteScalar(strTmpSQL) != null)
                 {
