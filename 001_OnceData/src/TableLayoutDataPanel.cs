@@ -82,6 +82,7 @@ namespace Once.Data {
                 return;
             }
             bloqueo = true;
+            try {
             if (listaEntradas == null) {
                 listaEntradas = Mind.GetIEntradasR(this);
             }
@@ -120,7 +121,9 @@ namespace Once.Data {
                 DataTable dtbaux = grilla.RelatedField.Table.SelectJoin(grilla.RelatedField.FullName + " = " + GetValorFiltro(valorPK));
                 grilla.RelatedField.Table.CargarGrilla(grilla, dtbaux); 
             }
-            bloqueo = false;
+            } finally {
+                bloqueo = false;
+            }
         }
 
         /// <summary>
