@@ -61,14 +61,13 @@ namespace Once.Data
                 DateTime temporal = (DateTime)(ejecutarCentinela ? Value : ValorSinCentinela());
 
                 // OleDb gets month/day/year with seconds removed from the time, e.g. 3/7/2024
-                // 14:05; other providers get month-day-year hour:minute without zero padding, e.g.
-                // 3-7-2024 14:5.
+                // 14:05; other providers get yyyyMMdd HH:mm, e.g. 20240307 14:05, which SQL Server
+                // reads alike in every language.
                 if (RuntimeConnection.ConnectionProvider == ConnectionProvider.OleDb)
                     result = delimitador + temporal.Month + "/" + temporal.Day + "/" + temporal.Year + " " + 
                         temporal.TimeOfDay.ToString().Remove(temporal.TimeOfDay.ToString().LastIndexOf(':')) + delimitador;
                 else
-                    result = delimitador + temporal.Month + "-" + temporal.Day + "-" + temporal.Year + " " + 
-                        temporal.TimeOfDay.Hours.ToString() + ":" + temporal.TimeOfDay.Minutes.ToString() + delimitador; 
+                    result = delimitador + temporal.ToString("yyyyMMdd HH:mm", System.Globalization.CultureInfo.InvariantCulture) + delimitador; 
                 }
             else
             {

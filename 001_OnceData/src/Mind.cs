@@ -1119,8 +1119,10 @@ namespace Once.Data
         /// <param name="connectionProvider">El proveedor de la conexión.</param>
         /// <returns>Fecha en formato compatible con SQL.</returns>
         internal static string ToSQLDate(DateTime date, ConnectionProvider connectionProvider) {
-            // The date is always month/day/year and delimited per provider. For example, on OleDb
-            // the result is "#3/7/2024#".
+            // OleDb gets month/day/year, e.g. "#3/7/2024#"; SQL Server gets 'yyyyMMdd', which it
+            // reads alike in every language.
+            if (connectionProvider == ConnectionProvider.SqlServer)
+                return SqlServer.GetSQLString(date);
             return SQLTypeCharacter(TypeCode.DateTime, connectionProvider) + date.Month.ToString() + "/" + date.Day.ToString() + "/" + date.Year.ToString() + SQLTypeCharacter(TypeCode.DateTime, connectionProvider);
         }
         

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace Once.Data {
     /// <summary>
@@ -232,10 +233,10 @@ namespace Once.Data {
         }
 
         /// <summary>
-        /// Date part only, month first, in quotes. The time of day is dropped.
+        /// Date part only, as yyyyMMdd, in quotes. The time of day is dropped.
         /// </summary>
         public static string GetSQLString(System.DateTime date) {
-            return @"'" + date.Month.ToString() + @"/" + date.Day.ToString() + @"/" + date.Year.ToString() + @"'";
+            return @"'" + date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'";
         }
 
         public static string GetSQLString(decimal num) {
@@ -302,6 +303,7 @@ namespace Once.Data {
                     return "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + pathToDatabaseFile + ";Jet OLEDB:Database Password=" + password + ";";
                 case Database.Access97_2003:
                     return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + pathToDatabaseFile + ";Jet OLEDB:Database Password=" + password;
+                case Database.SqlServerExpress_2005:
                 case Database.SqlServer_2005:
                     return @"Data Source=.\SQLEXPRESS;AttachDbFilename=" + pathToDatabaseFile + ";Integrated Security=True;User Instance=True";
                 default:
