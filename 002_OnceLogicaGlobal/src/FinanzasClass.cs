@@ -441,7 +441,12 @@ namespace Once.LogicaGlobal
         {
           dbTransaction.Commit();
           // Se actualiza el flag del cliente
-          this.UpdateFlagClientesDeuda(GetIDClienteVenta(GetIDVentasPagosVentas(idVentasPagos)));
+          object idCliente = GetIDClienteVenta(GetIDVentasPagosVentas(idVentasPagos));
+          // A sale with no customer gives DBNull here, and there is no flag to update.
+          if (idCliente != System.DBNull.Value)
+          {
+            this.UpdateFlagClientesDeuda(idCliente);
+          }
         }
         catch (Exception ex)
         {
@@ -587,7 +592,7 @@ namespace Once.LogicaGlobal
         // Se obtiene el total de deuda
         string consulta = "SELECT SUM(Ventas.Total) "
                           + " FROM Ventas LEFT JOIN ListaTiposComprobantes ON Ventas.IDTipoComprobante = ListaTiposComprobantes.ID "
-                          + " WHERE ListaTiposComprobantes.EsComprobanteMovimiento = 0 "
+                          + " WHERE (ListaTiposComprobantes.EsComprobanteMovimiento = 0 OR ListaTiposComprobantes.EsComprobanteMovimiento IS NULL) "
                           + " AND Ventas.IDCliente = " + idCliente
                           + " AND Ventas.Cancelado = 0";
         object dtTotal = Lg.rc.ExecuteScalar(consulta);
@@ -691,9 +696,8 @@ namespace Once.LogicaGlobal
         string consulta = "SELECT TOP 1 Ventas.FechaHora";
         consulta = consulta + " FROM Ventas";
         consulta = consulta + " WHERE Ventas.IDCliente = " + idCliente.ToString();
-        // A sale with no payments gives NULL from SUM, and a comparison with NULL is not true, so
-        // such a sale never starts the count.
-        consulta = consulta + " AND Ventas.Total > (SELECT SUM(VentasPagos.Pago) " +
+        // A sale with no payments counts as paid 0, so a fully unpaid sale also starts the count.
+        consulta = consulta + " AND Ventas.Total > (SELECT IIf(SUM(VentasPagos.Pago) Is Null, 0, SUM(VentasPagos.Pago)) " +
                                                     "FROM VentasPagos " +
                                                     "WHERE VentasPagos.IDVenta = Ventas.ID)";
         consulta = consulta + " ORDER BY Ventas.FechaHora ASC";
@@ -704,11 +708,12 @@ namespace Once.LogicaGlobal
 
         // Se obtiene si tuvo pagos luego de la fecha del ultimo comercial deudor
         consulta = "SELECT TOP 1 VentasPagos.FechaHora";
-        consulta = consulta + " FROM VentasPagos";
-        // This takes the first positive payment after that date from any customer's sale, because
-        // the query has no customer filter.
+        consulta = consulta + " FROM VentasPagos INNER JOIN Ventas ON VentasPagos.IDVenta = Ventas.ID";
+        // This takes the first positive payment after that date from this customer's sales.
         consulta = consulta + " WHERE VentasPagos.Pago > 0";
+        consulta = consulta + " AND Ventas.IDCliente = " + idCliente.ToString();
         consulta = consulta + " AND VentasPagos.FechaHora > " + Lg.rc.GetSQLString(fecha, true);
+        consulta = consulta + " ORDER BY VentasPagos.FechaHora ASC";
         object pagos = Lg.rc.ExecuteScalar(consulta);
         if (pagos != null) 
         {
@@ -844,6 +849,8 @@ namespace Once.LogicaGlobal
           }
 
           object idCliente = this.GetIDClienteVenta(idVenta);
+          // A sale with no customer has no flag to update.
+          if (idCliente == System.DBNull.Value) { return; }
           this.UpdateFlagClientesDeuda(idCliente);
 
           // Se chequea si metio un pago reciente
@@ -953,20 +960,20 @@ namespace Once.LogicaGlobal
         // total exceeds their active payments are listed, oldest first, which gives the order used
         // for debt payments.
         string consulta = "SELECT Ventas.ID, Ventas.FechaHora, Ventas.Total, "
-                          + "(SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Pagado, "
+                          + "(SELECT IIf(SUM(VentasPagos.Pago) Is Null, 0, SUM(VentasPagos.Pago)) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Pagado, "
                            + "(Ventas.Total - Pagado) AS Saldo, "
                             + "(ListaTiposComprobantes.DenominacionCorta & Ventas.NumeroComprobanteSerie & '-' & Ventas.NumeroComprobante) AS Comprobante "
                           + "FROM (Ventas LEFT JOIN ListaTiposComprobantes ON Ventas.IDTipoComprobante = ListaTiposComprobantes.ID) "
                           + "WHERE Ventas.IDCliente = " + idCliente.ToString()
                           + " AND Ventas.Cancelado = 0 "
                           + "AND Ventas.Total > "
-                          + "(SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) "
+                          + "(SELECT IIf(SUM(VentasPagos.Pago) Is Null, 0, SUM(VentasPagos.Pago)) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) "
                           + "ORDER BY Ventas.FechaHora ASC";
         return Lg.rc.ExecuteDataTable(consulta);
       }
 
       /// <summary>
-      /// Zero when the sale owes nothing, is cancelled, or has no active payments.
+      /// Zero when the sale owes nothing or is cancelled.
       /// </summary>
       public decimal GetDeudaSaldoByVenta(int idVenta)
       {
@@ -982,13 +989,13 @@ namespace Once.LogicaGlobal
       public DataRow GetDeudaListaByVenta(int idVenta)
       {
         string consulta = "SELECT Ventas.ID, Ventas.FechaHora, Ventas.Total, "
-                          + "(SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Pagado, "
+                          + "(SELECT IIf(SUM(VentasPagos.Pago) Is Null, 0, SUM(VentasPagos.Pago)) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Pagado, "
                            + "(Ventas.Total - Pagado) AS Saldo "
                           + "FROM Ventas "
                           + "WHERE Ventas.ID = " + idVenta.ToString()
                           + " AND Ventas.Cancelado = 0 "
                           + "AND Ventas.Total > "
-                          + "(SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) "
+                          + "(SELECT IIf(SUM(VentasPagos.Pago) Is Null, 0, SUM(VentasPagos.Pago)) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) "
                           + "ORDER BY Ventas.FechaHora ASC";
 
         DataTable tVentaDeuda = Lg.rc.ExecuteDataTable(consulta);
