@@ -44,6 +44,9 @@ namespace SelvoLix.Tests
         public void AnAddedSupplierIsOfferedForPurchases() { Sin(ProveedorNuevo); }
 
         [Fact]
+        public void ASaleOrPurchaseWhosePaymentWasCancelledIsStillOwedAndPaid() { Sin(DeudaConPagoAnulado); }
+
+        [Fact]
         public void ASaleThatTheRulesForbidIsRefusedWithItsMessage()
         {
             int antes = driver.Errores.Length;
@@ -197,6 +200,41 @@ namespace SelvoLix.Tests
             Registrar(pago, Control<TextBox>(pago, "txtPago").Text);
             if (LG.Lg.Finanzas.GetDeudaProveedor(idProveedor) != 0)
                 faltas.Add("debt left " + LG.Lg.Finanzas.GetDeudaProveedor(idProveedor));
+            frm.Close();
+            return faltas.ToArray();
+        }
+
+        // The only payment of a sale (100 of 250) and of a purchase (100 of 300) is cancelled, as Finanzas'
+        // cancel button does for a payment listed in the day's cash: the whole total is owed again, listed and
+        // collected or paid.
+        static string[] DeudaConPagoAnulado(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            int idVenta, idProducto;
+            int idCliente = Vender(f, "Carla Anulada", out idVenta);
+            LG.Lg.Finanzas.CancelarVentasPagos(Convert.ToInt32(Valor("SELECT MAX(ID) FROM VentasPagos WHERE IDVenta = " + idVenta)));
+            frmMovimientos frm = Abrir(f, "cobroDeuda_ToolStripMenuItem");
+            frm.SelectClienteEnDeudas(idCliente);
+            CobroDeudas cobro = (CobroDeudas)frm.GetModulo(Properties.Resources.Movimientos_CobroDeudas);
+            if (Control<DataGridView>(cobro, "grd").Rows.Count != 1 || Control<TextBox>(cobro, "txtPago").Text != 250.ToString("f2"))
+                faltas.Add("sale's debt shown " + Control<TextBox>(cobro, "txtPago").Text);
+            Registrar(cobro, 250.ToString("f2"));
+            if (Valor("SELECT COUNT(*) FROM VentasPagos WHERE Cancelado = 0 AND Pago = 250 AND IDVenta = " + idVenta) != 1 || LG.Lg.Finanzas.GetDeudaCliente(idCliente) != 0)
+                faltas.Add("collection not recorded");
+            frm.Close();
+
+            int idProveedor = Comprar(f, "Droguería Anulada", out idProducto);
+            int idCompra = Convert.ToInt32(Valor("SELECT MAX(ID) FROM Compras WHERE IDProveedor = " + idProveedor));
+            LG.Lg.Finanzas.CancelarComprasPagos(Convert.ToInt32(Valor("SELECT MAX(ID) FROM ComprasPagos WHERE IDCompra = " + idCompra)));
+            frm = Abrir(f, "pagoDeuda_ToolStripMenuItem");
+            PagoAcreedores pago = (PagoAcreedores)frm.GetModulo(Properties.Resources.Movimientos_PagoAcreedores);
+            Elegir(pago, idProveedor);
+            if (Control<DataGridView>(pago, "grd").Rows.Count != 1 || Control<TextBox>(pago, "txtPago").Text != 300.ToString("f2"))
+                faltas.Add("purchase's debt shown " + Control<TextBox>(pago, "txtPago").Text);
+            Control<CheckBox>(pago, "chkElegido").Checked = true;
+            Registrar(pago, 300.ToString("f2"));
+            if (LG.Lg.Finanzas.GetDeudaProveedor(idProveedor) != 0)
+                faltas.Add("payment not recorded, debt " + LG.Lg.Finanzas.GetDeudaProveedor(idProveedor));
             frm.Close();
             return faltas.ToArray();
         }

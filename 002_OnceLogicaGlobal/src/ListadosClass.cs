@@ -380,7 +380,7 @@ namespace Once.LogicaGlobal
 
                 if (Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {
-                    sql = "SELECT DISTINCT [Clientes.ID], [Clientes.Nombre], [Clientes.Emails], (SELECT SUM(VentasPagos.Pago) FROM (VentasPagos LEFT JOIN Ventas ON VentasPagos.IDVenta = Ventas.ID)" +
+                    sql = "SELECT DISTINCT [Clientes.ID], [Clientes.Nombre], [Clientes.Emails], (SELECT IIF(SUM(VentasPagos.Pago) IS NULL, 0, SUM(VentasPagos.Pago)) FROM (VentasPagos LEFT JOIN Ventas ON VentasPagos.IDVenta = Ventas.ID)" +
                         " WHERE VentasPagos.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalPagos, (SELECT SUM(Ventas.Total) FROM Ventas WHERE Ventas.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalVentas,"
                         + " (TotalVentas - TotalPagos) AS SaldoTotal "
                         + " FROM Clientes "
@@ -398,7 +398,7 @@ namespace Once.LogicaGlobal
                 datos.tabla = Lg.rc.ExecuteDataTable(sql);
 
                 // On OleDb the balance filter runs on the client side. Rows with a DBNull balance
-                // are dropped as well, which covers a client with no payments, where the
+                // are dropped as well, which covers a client with no sales, where the
                 // subtraction with a null sum gives null.
                 if (Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {

@@ -16,7 +16,7 @@ namespace Once.LogicaGlobal
                 string query_ = "SELECT DISTINCT Clientes.ID, Clientes.Nombre " +
                     " FROM (Ventas INNER JOIN Clientes ON Ventas.IDCliente = Clientes.ID) " +
                     "WHERE Ventas.Cancelado = 0 AND Ventas.Total > " +
-                        "(SELECT SUM(VentasPagos.Pago) FROM VentasPagos " +
+                        "(SELECT IIF(SUM(VentasPagos.Pago) IS NULL, 0, SUM(VentasPagos.Pago)) FROM VentasPagos " +
                         "WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) " +
                     "ORDER BY Clientes.Nombre";
 
@@ -495,7 +495,7 @@ namespace Once.LogicaGlobal
                 string query_ = "SELECT DISTINCT Proveedores.ID, Proveedores.Nombre " +
                     " FROM (Compras INNER JOIN Proveedores ON Compras.IDProveedor = Proveedores.ID) " +
                     "WHERE Compras.Cancelado = 0 AND Compras.Total > " +
-                        "(SELECT SUM(ComprasPagos.Pago) FROM ComprasPagos " +
+                        "(SELECT IIF(SUM(ComprasPagos.Pago) IS NULL, 0, SUM(ComprasPagos.Pago)) FROM ComprasPagos " +
                         "WHERE ComprasPagos.IDCompra = Compras.ID AND ComprasPagos.Cancelado = 0) " +
                     "ORDER BY Proveedores.Nombre";
 
@@ -548,7 +548,7 @@ namespace Once.LogicaGlobal
             public DataTable GetDeudaListaProveedor(int idProveedor)
             {
                 string query_ = "SELECT Compras.ID, Compras.FechaHora, Compras.Total, " +
-                        "(SELECT SUM(ComprasPagos.Pago) FROM ComprasPagos " +
+                        "(SELECT IIF(SUM(ComprasPagos.Pago) IS NULL, 0, SUM(ComprasPagos.Pago)) FROM ComprasPagos " +
                         "WHERE ComprasPagos.IDCompra = Compras.ID AND " +
                         "ComprasPagos.Cancelado = 0) AS Pagado, " +
                         "(Compras.Total - Pagado) AS Saldo, (ListaTiposComprobantes.DenominacionCorta & Compras.Comprobante) AS Comprobante " +
@@ -556,7 +556,7 @@ namespace Once.LogicaGlobal
                         "Compras.IDTipoComprobante = ListaTiposComprobantes.ID) " +
                         "WHERE Compras.IDProveedor = " + idProveedor.ToString() + " " +
                         "AND Compras.Cancelado = 0 AND Compras.Total > " +
-                        "(SELECT SUM(ComprasPagos.Pago) FROM ComprasPagos " +
+                        "(SELECT IIF(SUM(ComprasPagos.Pago) IS NULL, 0, SUM(ComprasPagos.Pago)) FROM ComprasPagos " +
                         "WHERE ComprasPagos.IDCompra = Compras.ID AND ComprasPagos.Cancelado = 0) " +
                         "ORDER BY Compras.FechaHora ASC";
 
@@ -598,14 +598,14 @@ namespace Once.LogicaGlobal
             public DataRow GetDeudaListaByCompra(int idCompra)
             {
                 string query_ = "SELECT Compras.ID, Compras.FechaHora, Compras.Total, " +
-                        "(SELECT SUM(ComprasPagos.Pago) FROM ComprasPagos " +
+                        "(SELECT IIF(SUM(ComprasPagos.Pago) IS NULL, 0, SUM(ComprasPagos.Pago)) FROM ComprasPagos " +
                         "WHERE ComprasPagos.IDCompra = Compras.ID AND " +
                         "ComprasPagos.Cancelado = 0) AS Pagado, " +
                         "(Compras.Total - Pagado) AS Saldo " +
                         "FROM Compras " +
                         "WHERE Compras.ID = " + idCompra.ToString() + " " +
                         "AND Compras.Cancelado = 0 AND Compras.Total > " +
-                        "(SELECT SUM(ComprasPagos.Pago) FROM ComprasPagos " +
+                        "(SELECT IIF(SUM(ComprasPagos.Pago) IS NULL, 0, SUM(ComprasPagos.Pago)) FROM ComprasPagos " +
                         "WHERE ComprasPagos.IDCompra = Compras.ID AND ComprasPagos.Cancelado = 0) " +
                         "ORDER BY Compras.FechaHora ASC";
                 DataTable dt = Lg.rc.ExecuteDataTable(query_);
@@ -675,18 +675,16 @@ namespace Once.LogicaGlobal
             {
                 string comprobante_ = null;
 
-                // This checks only idTipoComprobante, so a non-null type with a null comprobante
-                // reaches comprobante.ToString().
-                if (idTipoComprobante != null)
+                // comprobante_ is built only when both a type and a number are given.
+                if (idTipoComprobante != null && comprobante != null)
                 {
                     string denominacionTipoComprobante =
                         Lg.rc.Tables["ListaTiposComprobantes"].FindScalar(idTipoComprobante, "DenominacionCorta").ToString();
                     comprobante_ = denominacionTipoComprobante + comprobante.ToString();
                 }
 
-                // A null row means the purchase is cancelled, fully paid, or has no active payment
-                // rows for the SUM in the WHERE clause to compare with. In each case nothing is
-                // recorded.
+                // A null row means the purchase is cancelled or fully paid. In either case nothing
+                // is recorded.
                 DataRow compra = GetDeudaListaByCompra(idCompra);
 
                 // A zero or negative payment records nothing. A payment larger than the balance is
