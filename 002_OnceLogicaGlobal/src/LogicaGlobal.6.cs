@@ -540,6 +540,7 @@ namespace Once.LogicaGlobal
                     if (rutaImagen != "")
                     {
                         Bitmap img;
+                        Boolean imgDeArchivo = false;
                         // Paths starting with "Properties." name an embedded resource. Only the
                         // text after the last dot is used as the resource name. For example,
                         // "Properties.Resources.icono" looks up "icono".
@@ -554,12 +555,17 @@ namespace Once.LogicaGlobal
                         else
                         {
                             img = (Bitmap)Image.FromFile(rutaImagen);
+                            imgDeArchivo = true;
                         }
                         if (img != null)
                         {
                             // The thumbnail is 1 px smaller than the cell in each direction so it
                             // fits inside the cell border.
                             e.Value = img.GetThumbnailImage(currentGrid[e.ColumnIndex, e.RowIndex].Size.Width - 1, currentGrid[e.ColumnIndex, e.RowIndex].Size.Height - 1, ThumbnailCallback, IntPtr.Zero);
+                            if (imgDeArchivo)
+                            {
+                                img.Dispose();
+                            }
                         }
                     }
                 }
@@ -918,6 +924,10 @@ namespace Once.LogicaGlobal
                 {
                     System.IO.Directory.Move(pathFrom + "\\rec", dbSharedDir + "\\rec");
                 }
+                else
+                {
+                    System.IO.Directory.CreateDirectory(dbSharedDir + "\\rec");
+                }
 
                 //
                 // Se da privilegios de uso al directorio rec
@@ -966,6 +976,10 @@ namespace Once.LogicaGlobal
                 if (System.IO.Directory.Exists(pathFrom + "\\rpt"))
                 {
                     System.IO.Directory.Move(pathFrom + "\\rpt", dbSharedDir + "\\rpt");
+                }
+                else
+                {
+                    System.IO.Directory.CreateDirectory(dbSharedDir + "\\rpt");
                 }
 
                 //
