@@ -50,17 +50,15 @@ namespace Once.LogicaGlobal
                                 Cursor.Current = Cursors.Arrow;
                                 return true;
                             }
-                            else
-                            {
-                                //muestra text box p/escribir el path.
-                                if (this.GetPathToServer())
-                                    flagServidorNoEncontradoConNombreCarpetaSugerida = true;
-                            }
                         }
                     }
                 }
 
                 Cursor.Current = Cursors.Arrow;
+
+                //muestra text box p/escribir el path.
+                if (this.GetPathToServer())
+                    flagServidorNoEncontradoConNombreCarpetaSugerida = true;
 
                 //vuelve flagServidorNoEncontradoConNombreCarpetaSugerida, ya que si se encontró el server con ese nombre en alguna pc, pero luego
                 //no se encontró en el textbox, genera problemas.
