@@ -240,8 +240,11 @@ namespace Once.LogicaGlobal
                 // Only tasks created today and not yet executed count. A task marked failed
                 // through SetTareaNoRealizada keeps a NULL execution time, so it still counts
                 // here.
+                string sqlFechaCreacion = Lg.rc.ConnectionProvider == ConnectionProvider.Access
+                    ? "DATEVALUE(TareasDoctorVet.FechaHoraCreacion)"
+                    : "DATEADD(dd, 0, DATEDIFF(dd, 0, TareasDoctorVet.FechaHoraCreacion))";
                 string sql = "SELECT TOP 1 ID FROM TareasDoctorVet " +
-                                        " WHERE DATEVALUE(TareasDoctorVet.FechaHoraCreacion) = " + Lg.rc.GetSQLString(DateTime.Now.Date, true) +
+                                        " WHERE " + sqlFechaCreacion + " = " + Lg.rc.GetSQLString(DateTime.Now.Date, true) +
                                         " AND TareasDoctorVet.FechaHoraEjecucion IS NULL " +
                                         " ORDER BY TareasDoctorVet.FechaHoraCreacion";
                 if (Lg.rc.ExecuteScalar(sql) == null) return false;

@@ -521,8 +521,11 @@ namespace SelvoLix
             {
                 //Comprobar tareas que deban hacerse hoy
 
+                string sqlFechaCreacion = Lg.rc.ConnectionProvider == Once.Data.ConnectionProvider.Access
+                    ? "DATEVALUE(TareasDoctorVet.FechaHoraCreacion)"
+                    : "DATEADD(dd, 0, DATEDIFF(dd, 0, TareasDoctorVet.FechaHoraCreacion))";
                 string sql = "SELECT * FROM TareasDoctorVet WHERE " +
-                                  "DATEVALUE(TareasDoctorVet.FechaHoraCreacion) = " + Lg.rc.GetSQLString(fecha, true) + " AND TareasDoctorVet.FechaHoraEjecucion IS NULL" +
+                                  sqlFechaCreacion + " = " + Lg.rc.GetSQLString(fecha, true) + " AND TareasDoctorVet.FechaHoraEjecucion IS NULL" +
                                   " ORDER BY TareasDoctorVet.FechaHoraCreacion";
                 var tbTareas = Logica.Lg.rc.ExecuteDataTable(sql);
                 RealizarTareas(tbTareas);
