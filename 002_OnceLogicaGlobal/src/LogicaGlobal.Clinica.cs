@@ -44,7 +44,7 @@ namespace Once.LogicaGlobal
                 else if (Lg.rc.ConnectionProvider == ConnectionProvider.SqlClient)
                 {
                     // SQL SERVER
-                    sql = "SELECT * FROM Suministro WHERE Suministro.IDCliente = " + idCliente + " AND DATEADD(dd, 0, DATEDIFF(dd, 0, Suministro.FechaTentativa)) < GETDATE()"
+                    sql = "SELECT * FROM Suministro WHERE Suministro.IDCliente = " + idCliente + " AND DATEADD(dd, 0, DATEDIFF(dd, 0, Suministro.FechaTentativa)) < DATEADD(dd, 0, DATEDIFF(dd, 0, GETDATE()))"
                         + " AND Suministro.FechaSuministro IS NULL";
                 }
 
