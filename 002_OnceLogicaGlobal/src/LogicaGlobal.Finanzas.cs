@@ -670,13 +670,16 @@ namespace Once.LogicaGlobal
             }
 
             /// <summary>
-            /// This runs after every binding and adds a new button column each time. That is why
-            /// CargarGrillaPagosMedicinaPrepaga clears the columns before rebinding.
+            /// This runs after every binding and adds the button column when it is not already
+            /// present. CargarGrillaPagosMedicinaPrepaga clears the columns before rebinding.
             /// </summary>
             private void Grd_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
             {
                 DataGridView grd = (DataGridView)sender;
+                if (grd.Columns.Contains("btn"))
+                { return; }
                 DataGridViewButtonColumn btn = new DataGridViewButtonColumn();
+                btn.Name = "btn";
                 
                 grd.Columns.Add(btn);
             }
