@@ -709,6 +709,7 @@ namespace Once.LogicaGlobal
         {
           this.ID = drMatch.Id;
           this.Nombre = drMatch.Nombre;
+          tblPermisos = null;
         }
         else
         {
@@ -724,6 +725,7 @@ namespace Once.LogicaGlobal
         {
           this.ID = drMatch.Id;
           this.Nombre = drMatch.Nombre;
+          tblPermisos = null;
         }
         else
         {
