@@ -336,7 +336,7 @@ namespace Once.LogicaGlobal
                         {
                             // DATEADD with 'd' shifts each pending tentative date by the same
                             // number of days.
-                            sqlCommand = "UPDATE Suministro SET FechaTentativa = DATEADD('d', " + diferenciaDias + ", FechaTentativa) WHERE ID = " + rowAux["ID"];
+                            sqlCommand = "UPDATE Suministro SET FechaTentativa = DATEADD(" + (Lg.rc.ConnectionProvider == Once.Data.ConnectionProvider.SqlServer ? "d" : "'d'") + ", " + diferenciaDias + ", FechaTentativa) WHERE ID = " + rowAux["ID"];
                             Lg.rc.ExecuteNonQuery(sqlCommand);
                         }
                         // The reference row's tentative date is aligned to its supply date, so a
@@ -692,8 +692,8 @@ namespace Once.LogicaGlobal
 
             /// <summary>
             /// Counts a pet's unsupplied doses whose tentative day is before today. On SQL Server,
-            /// DATEADD/DATEDIFF truncates the tentative date to midnight before comparing it with
-            /// GETDATE().
+            /// DATEADD/DATEDIFF truncates the tentative date and GETDATE() to midnight before
+            /// comparing them.
             /// </summary>
             public int GetEstadoProductosPlanificadosCantidadDeVencidasMascotas(int idMascota)
             {
@@ -707,7 +707,7 @@ namespace Once.LogicaGlobal
                 }
                 else if (Lg.rc.ConnectionProvider == Once.Data.ConnectionProvider.SqlServer)
                 {
-                    sqlCommand = "SELECT * FROM Suministro WHERE Suministro.IDMascota = " + idMascota.ToString() + " AND DATEADD(dd, 0, DATEDIFF(dd, 0, Suministro.FechaTentativa)) < GETDATE() AND Suministro.FechaSuministro IS NULL";
+                    sqlCommand = "SELECT * FROM Suministro WHERE Suministro.IDMascota = " + idMascota.ToString() + " AND DATEADD(dd, 0, DATEDIFF(dd, 0, Suministro.FechaTentativa)) < DATEADD(dd, 0, DATEDIFF(dd, 0, GETDATE())) AND Suministro.FechaSuministro IS NULL";
                 }
                 return Lg.rc.ExecuteDataTable(sqlCommand).Rows.Count;
             }
