@@ -314,9 +314,12 @@ namespace Once.LogicaGlobal.Template
         {
             //al click del título se para el RtfControl de la derecha
             Control c = tableLayout.GetControlFromPosition(1, 1);
-            // Expects a control in cell (1,1), which exists only after content with attachments
+            // Cell (1,1) holds a control only after content with attachments
             // has loaded.
-            c.Select();
+            if (c != null)
+            {
+                c.Select();
+            }
         }
         #endregion
 
