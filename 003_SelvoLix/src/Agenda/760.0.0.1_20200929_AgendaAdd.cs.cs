@@ -192,7 +192,7 @@ namespace SelvoLix.Agenda
             // date change does not reload the grid.
             if (runtimeInsert1.State == RuntimeInsertStates.Adding || runtimeInsert1.State == RuntimeInsertStates.Excecute)
             {
-                LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, ((DateTimePicker)sender).Value);
+                this.EnablearBotones(LogicaGlobal.Lg.Agenda.CargarGrillaTurnosTareas(this.grdTurnosTareas, ((DateTimePicker)sender).Value));
                 this.MostrarProximos(((DateTimePicker)sender).Value);
             }
         }

@@ -88,10 +88,10 @@ namespace SelvoLix.Agenda
         }
         private void dtpFecha_DateChanged(object sender, DateRangeEventArgs e)
         {
-            // A date change reloads both grids but leaves the buttons in whatever state the
-            // previous UpdateUI set.
+            // A date change reloads both grids and enables the buttons only when tasks were
+            // loaded.
             Lg.Agenda.CargarGrillaAgenda(grdAgenda, e.Start);
-            Lg.Agenda.CargarGrillaTurnosTareas(grdTurnosTareas, e.Start);
+            EnablearBotones(Lg.Agenda.CargarGrillaTurnosTareas(grdTurnosTareas, e.Start));
         }
         private void agenda_Resize (object sender, EventArgs e)
         {
@@ -124,12 +124,8 @@ namespace SelvoLix.Agenda
                     }
                     Lg.Agenda.DeleteAgenda(fila.Cells["ID"].Value.ToString());
                 }
-                // The screen is refreshed only when today's date is shown; other days keep the
-                // deleted rows until they are reloaded.
-                if (dtpFecha.SelectionStart.Date == DateTime.Today.Date)
-                {
-                    UpdateUI();    
-                }
+                // The screen is refreshed for whichever date is shown.
+                UpdateUI();
             }
         }
 
