@@ -151,6 +151,8 @@ namespace SelvoLix.Clinica
                         int.Parse(rec["ID"].ToString()), ruta, rec["Descripcion"].ToString());
 
                     clinMru.SetEnEditMode();
+                    clinMru.RecursoDeleted += rec_RecursoDeleted;
+                    clinMru.regABM += rec_regABM;
                     flowRecursos.Controls.Add(clinMru);
                 }
             }
@@ -517,7 +519,7 @@ namespace SelvoLix.Clinica
                 if (File.Exists(LogicaGlobal.Lg.Inicio.GetAppDataDir() + @"\tempWav.wav"))
                     File.Delete(LogicaGlobal.Lg.Inicio.GetAppDataDir() + @"\tempWav.wav");
 
-                mciSendString("save recsound " + LogicaGlobal.Lg.Inicio.GetAppDataDir() + @"\tempWav.wav", "",
+                mciSendString("save recsound \"" + LogicaGlobal.Lg.Inicio.GetAppDataDir() + @"\tempWav.wav" + "\"", "",
                     0, 0);
                 mciSendString("close recsound", "", 0, 0);
                 // The recording is stored as a resource before the temporary file is deleted;
