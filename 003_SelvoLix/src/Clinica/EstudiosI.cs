@@ -47,8 +47,8 @@ namespace SelvoLix.Clinica
 			ClinicaAddMuestraRecurso _rec =
                 new ClinicaAddMuestraRecurso(idClinicaRecurso, ruta);
 
-            // Tiles added here listen for deletion and for changes. Tiles built in ReadForUpdate
-            // do not, so they neither remove themselves nor report through this panel.
+            // Tiles added here listen for deletion and for changes, as do tiles built in
+            // ReadForUpdate.
             _rec.SetEnEditMode();
             _rec.RecursoDeleted += new ClinicaAddMuestraRecurso.RecursoDeletedEventHandler(rec_RecursoDeleted);
 			_rec.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(rec_regABM);
@@ -192,6 +192,8 @@ namespace SelvoLix.Clinica
                     ClinicaAddMuestraRecurso _rec 
                         = new ClinicaAddMuestraRecurso(int.Parse(_dw["ID"].ToString()), _rutaAux, _dw["Descripcion"].ToString());
                     _rec.SetEnEditMode();
+                    _rec.RecursoDeleted += new ClinicaAddMuestraRecurso.RecursoDeletedEventHandler(rec_RecursoDeleted);
+                    _rec.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(rec_regABM);
 
                     flowRecursos.Controls.Add(_rec);                    
 				}
