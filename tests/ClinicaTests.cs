@@ -272,6 +272,38 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void APeriodicDoseGivenInCurrentAndNextListsItsNextDose()
+        {
+            Assert.Equal(new string[0], Probar(Periodica));
+        }
+
+        static string[] Periodica(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            int idMascota = NuevaMascota();
+            int pipeta = NuevoProducto("Pipeta mensual", 3, null);
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO Suministro (IDUsuario, IDMascota, IDProducto, FechaTentativa) VALUES (1, " + idMascota + ", " + pipeta + ", " + Logica.Lg.rc.GetSQLString(DateTime.Today, true) + ")");
+            int idDosis = Convert.ToInt32(Escalar("SELECT MAX(ID) FROM Suministro"));
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO SuministroTemporal (IDSuministro, CadenciaDia) VALUES (" + idDosis + ", '30')");
+            using (FrmClinicaAdd form = Abrir(f, idMascota))
+            {
+                form.MuestraModulo("Suministro planificado");
+                Planificadas planificadas = (Planificadas)form.GetModulo("Suministro planificado");
+                ComboBox modos = Buscar<ComboBox>(planificadas, "cmbModo");
+                modos.SelectedIndex = ComboList.IndexByItemData(PlanificadasModoIngreso.ActualProxima, modos);
+                PlanificadasActualProxima actualProxima = Todos(planificadas).OfType<PlanificadasActualProxima>().Single();
+                actualProxima.lstActual.SetItemChecked(actualProxima.lstActual.FindStringExact("Pipeta mensual"), true);
+                actualProxima.btnSave.PerformClick();
+                DataRow siguiente = Dosis(idMascota, pipeta, DateTime.Today.AddDays(30));
+                if (siguiente == null)
+                    return faltas.Concat(new[] { "next dose not made" }).ToArray();
+                if (!planificadas.grd.Rows.Cast<DataGridViewRow>().Any(r => r.Cells["ID"].Value.ToString() == siguiente["ID"].ToString()))
+                    faltas.Add("next dose not in the list");
+            }
+            return faltas.ToArray();
+        }
+
+        [Fact]
         public void BoardingChecksInToAKennelAndDischarges()
         {
             Assert.Equal(new[] { "message box: Revise el valor ingresado en: Canil" }, Probar(Hospedaje));

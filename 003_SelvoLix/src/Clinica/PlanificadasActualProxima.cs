@@ -119,12 +119,11 @@ namespace SelvoLix.Clinica
 					GetPlanificadasUC().UpdateTablaLocal_ReemplazoDeDosis(idMascotasSuministro, true, DateTime.Parse(dtpFecha.Text), nombreProducto, Logica.Lg.rc.Tables["Productos"].FindJoin(idProducto)["ProductosCategorias.Nombre"].ToString());
 
 					string resu = resultado.ToString();
-					// When the result holds a colon, the text from the colon onward, colon
-					// included, becomes an extra local row with no supplied date. For example,
-					// "12:34" adds ":34".
+					// When the result holds a colon, the text after the colon becomes an extra
+					// local row with no supplied date. For example, "12:34" adds "34".
 					if (resu.Contains(":"))
 					{
-						String plus = resu.Substring(resu.IndexOf(':'));
+						String plus = resu.Substring(resu.IndexOf(':') + 1);
 						GetPlanificadasUC().InsertTablaLocal(plus, row["Nombre"].ToString(), Logica.Lg.rc.Tables["Productos"].FindJoin(idProducto)["ProductosCategorias.Nombre"].ToString(), DateTime.Parse(dtpFecha.Text), null);
 					}
 				}
@@ -210,9 +209,9 @@ namespace SelvoLix.Clinica
 
 		private void RuntimeSearch_IDSelected(object sender, IDSelectedEventArgs e)
 		{
-			// FindString matches the first item starting with the descriptor and returns -1 when
+			// FindStringExact matches the first item equal to the descriptor and returns -1 when
 			// none does.
-			int j = lstActual.FindString(e.Descriptor);
+			int j = lstActual.FindStringExact(e.Descriptor);
 			if (j == -1)
 			{
 				DisplayMessages.Informacion(Resources.planificadas_BusquedaProducto);
@@ -276,7 +275,7 @@ namespace SelvoLix.Clinica
 
 		private void RuntimeSearch_IDSelected2(object sender, IDSelectedEventArgs e)
 		{
-			int j = lstProx.FindString(e.Descriptor);
+			int j = lstProx.FindStringExact(e.Descriptor);
 			if (j == -1)
 			{
 				DisplayMessages.Informacion(Resources.planificadas_BusquedaProducto);

@@ -125,7 +125,7 @@ namespace SelvoLix.Clinica
 		private void f_RegistryABM(object sender, Once.Data.RuntimeControls.RegistryInfoEventArgs e)
 		{
 			((System.Data.DataTable)cmbProducto.DataSource).Rows.Add(e.ID, e.Descriptor);
-			var indexObj = cmbProducto.FindString(e.Descriptor);
+			var indexObj = cmbProducto.FindStringExact(e.Descriptor);
 			if (indexObj == -1)
 			{
 				Once.Lib.DisplayMessages.Informacion(Resources.planificadas_BusquedaProducto);
@@ -177,7 +177,7 @@ namespace SelvoLix.Clinica
 
 		private void RuntimeSearch_IDSelected(object sender, Once.Data.RuntimeControls.IDSelectedEventArgs e)
 		{
-			var indexObj = cmbProducto.FindString(e.Descriptor);
+			var indexObj = cmbProducto.FindStringExact(e.Descriptor);
 			if (indexObj == -1)
 			{
 				Once.Lib.DisplayMessages.Informacion(Resources.planificadas_BusquedaProducto);

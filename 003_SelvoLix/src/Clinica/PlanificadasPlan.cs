@@ -80,9 +80,9 @@ namespace SelvoLix.Clinica
 
         private void RuntimeSearch_IDSelected(object sender, IDSelectedEventArgs e)
         {
-            // FindString matches by prefix. It gives -1 when the chosen product is not in this
-            // combo's list.
-            int cmbIndex = this.cmbProducto.FindString(e.Descriptor);
+            // FindStringExact matches the whole name. It gives -1 when the chosen product is not
+            // in this combo's list.
+            int cmbIndex = this.cmbProducto.FindStringExact(e.Descriptor);
             if (cmbIndex == -1)
             {
                 DisplayMessages.Informacion(Resources.planificadas_BusquedaProducto);
