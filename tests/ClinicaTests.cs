@@ -304,6 +304,37 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void APlanAppliesTheSequenceAsEdited()
+        {
+            Assert.Equal(new string[0], Probar(PlanEditado));
+        }
+
+        static string[] PlanEditado(frmPrincipal f)
+        {
+            var faltas = new List<string>();
+            int idMascota = NuevaMascota();
+            int moquillo = NuevoProducto("Vacuna moquillo", 3, null), tos = NuevoProducto("Vacuna tos", 3, null);
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO SuministroPlan (Nombre, PlanStr) VALUES ('Plan cachorro', '>" + moquillo + "')");
+            using (FrmClinicaAdd form = Abrir(f, idMascota))
+            {
+                form.MuestraModulo("Suministro planificado");
+                Planificadas planificadas = (Planificadas)form.GetModulo("Suministro planificado");
+                ComboBox modos = Buscar<ComboBox>(planificadas, "cmbModo");
+                modos.SelectedIndex = ComboList.IndexByItemData(PlanificadasModoIngreso.Plan, modos);
+                PlanificadasPlan plan = Todos(planificadas).OfType<PlanificadasPlan>().Single();
+                plan.cmbPlan.SelectedIndex = plan.cmbPlan.FindStringExact("Plan cachorro");
+                plan.cmbProducto.SelectedIndex = plan.cmbProducto.FindStringExact("Vacuna tos");
+                plan.btnAddProducto.PerformClick();
+                plan.btnSave.PerformClick();
+                if (Dosis(idMascota, moquillo, DateTime.Today) == null)
+                    faltas.Add("stored product not planned");
+                if (Dosis(idMascota, tos, DateTime.Today) == null)
+                    faltas.Add("added product not planned");
+            }
+            return faltas.ToArray();
+        }
+
+        [Fact]
         public void BoardingChecksInToAKennelAndDischarges()
         {
             Assert.Equal(new[] { "message box: Revise el valor ingresado en: Canil" }, Probar(Hospedaje));

@@ -225,7 +225,7 @@ namespace SelvoLix.Clinica
             }
 
             //Proceso el String
-            String p = Lg.rc.Tables["SuministroPlan"].Find(this.cmbPlan.SelectedValue)["PlanStr"].ToString();
+            String p = this.planString;
             String acum = "";
             String car = "";
             // Day gaps add up from now: ">12+3>7+2>9" schedules 12 today, 7 in 3 days and 9 in 5
