@@ -468,6 +468,17 @@ namespace Once.LogicaGlobal
                     // set.
                     sql += " ORDER BY Ventas.FechaHora" + orderBy;
                 }
+                else
+                {
+                    sql = "SELECT Ventas.ID AS 'Ventas.ID', Ventas.FechaHora AS 'Ventas.FechaHora', (ISNULL(CAST(ListaTiposComprobantes.DenominacionCorta AS VARCHAR(50)), '') + ISNULL(CAST(Ventas.NumeroComprobanteSerie AS VARCHAR(50)), '') + '-' + ISNULL(CAST(Ventas.NumeroComprobante AS VARCHAR(50)), '')) AS Comprobante, " +
+                        " Clientes.Nombre AS 'Clientes.Nombre', Usuarios.Nombre AS 'Usuarios.Nombre', Ventas.Total AS Total, Ventas.Cancelado AS Cancelado, Clientes.ID AS 'Clientes.ID', " +
+                        " (SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Entrada, " +
+                        " (Ventas.Total - (SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0)) AS Saldo " +
+                        " FROM (((Ventas LEFT JOIN Clientes ON Ventas.IDCliente = Clientes.ID) " +
+                        " LEFT JOIN ListaTiposComprobantes ON Ventas.IDTipoComprobante = ListaTiposComprobantes.ID) " +
+                        " LEFT JOIN Usuarios ON Usuarios.ID = Ventas.IDUsuario) " +
+                        " WHERE Ventas.IDCliente = " + idCliente + cancelado + " ORDER BY Ventas.FechaHora" + orderBy;
+                }
 
                 Datos_Ventas datos = new Datos_Ventas();
                 datos.tabla = Lg.rc.ExecuteDataTable(sql);

@@ -132,11 +132,21 @@ namespace SelvoLix
 
                 if (Logica.Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {
-                    // This query is built only for the OleDb provider; for any other provider
-                    // sqlOrder stays empty and that empty string is what gets executed.
+                    // Access syntax for the OleDb provider; the other providers use the SQL Server
+                    // query below, which produces the same column names.
                     sqlOrder = "SELECT [Ventas.ID], [Ventas.FechaHora], (ListaTiposComprobantes.DenominacionCorta & Ventas.NumeroComprobanteSerie & '-' & Ventas.NumeroComprobante) AS Comprobante, " +
                     " [Clientes.Nombre], [Mascotas.Nombre], [Usuarios.Nombre], Ventas.Total AS Total, Ventas.Cancelado AS Cancelado, [Clientes.ID], " +
                     " (SELECT SUM(VentasPagos.Pago) AS Pagado FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Entrada, (Ventas.Total - Entrada) AS Saldo " +
+                    " FROM ((((Ventas LEFT JOIN Clientes ON Ventas.IDCliente = Clientes.ID) LEFT JOIN Mascotas ON Ventas.IDMascota = Mascotas.ID) " +
+                    " LEFT JOIN ListaTiposComprobantes ON Ventas.IDTipoComprobante = ListaTiposComprobantes.ID) LEFT JOIN Usuarios ON Usuarios.ID = Ventas.IDUsuario) " +
+                    " WHERE Ventas.IDCliente = " + idCliente + cancelado + " ORDER BY Ventas.FechaHora" + order;
+                }
+                else
+                {
+                    sqlOrder = "SELECT Ventas.ID AS 'Ventas.ID', Ventas.FechaHora AS 'Ventas.FechaHora', (ISNULL(CAST(ListaTiposComprobantes.DenominacionCorta AS VARCHAR(50)), '') + ISNULL(CAST(Ventas.NumeroComprobanteSerie AS VARCHAR(50)), '') + '-' + ISNULL(CAST(Ventas.NumeroComprobante AS VARCHAR(50)), '')) AS Comprobante, " +
+                    " Clientes.Nombre AS 'Clientes.Nombre', Mascotas.Nombre AS 'Mascotas.Nombre', Usuarios.Nombre AS 'Usuarios.Nombre', Ventas.Total AS Total, Ventas.Cancelado AS Cancelado, Clientes.ID AS 'Clientes.ID', " +
+                    " (SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0) AS Entrada, " +
+                    " (Ventas.Total - (SELECT SUM(VentasPagos.Pago) FROM VentasPagos WHERE VentasPagos.IDVenta = Ventas.ID AND VentasPagos.Cancelado = 0)) AS Saldo " +
                     " FROM ((((Ventas LEFT JOIN Clientes ON Ventas.IDCliente = Clientes.ID) LEFT JOIN Mascotas ON Ventas.IDMascota = Mascotas.ID) " +
                     " LEFT JOIN ListaTiposComprobantes ON Ventas.IDTipoComprobante = ListaTiposComprobantes.ID) LEFT JOIN Usuarios ON Usuarios.ID = Ventas.IDUsuario) " +
                     " WHERE Ventas.IDCliente = " + idCliente + cancelado + " ORDER BY Ventas.FechaHora" + order;
