@@ -156,6 +156,21 @@ namespace SelvoLix.Tests
         }
 
         [Fact]
+        public void AnImportThatFailsLeavesTheProgramUsable()
+        {
+            using (ProgramHost host = Start())
+            {
+                Assert.Equal("True True", host.Driver.EnVentana<string>(f =>
+                {
+                    // An older backup folder without its files: the import throws.
+                    Directory.CreateDirectory(Path.Combine(Unidad().Name, "ResguardosDrVet", "05-08-2014"));
+                    try { Restablecer(f, Unidad()); } catch (Exception) { }
+                    return Application.OpenForms.OfType<frmConfig>().Single().Enabled + " " + f.Enabled;
+                }));
+            }
+        }
+
+        [Fact]
         public void StartUpgradesAnEarlierVersionStepByStepAndTheDataStillReads()
         {
             using (ProgramHost host = Start())

@@ -382,8 +382,14 @@ namespace SelvoLix {
             lblResguardoInfoDrAct.Text = Properties.Resources.frmConfig_Resguardos_DrAct;
             lblResguardoInfoDrAct.Visible = true;
             Actualizacion_NewThread actualizacionThread = new Actualizacion_NewThread(Actualizacion_NewThread_Func);
-            Boolean b = actualizacionThread(ru);
-            this.Cursor = Cursors.Arrow;
+            Boolean b = false;
+            try {
+              b = actualizacionThread(ru);
+            } finally {
+              this.Cursor = Cursors.Arrow;
+              this.Enabled = true;
+              Once.LogicaGlobal.LogicaGlobal.Lg.refFrmPrincipal.Enabled = true;
+            }
             if (b) {
               Once.Lib.DisplayMessages.Informacion(Properties.Resources.frmConfig_ReestablecerExito);
               Application.Restart();
