@@ -1480,7 +1480,7 @@ namespace Once.Data
         {
             // The value is true when the name is invalid. That covers JET type names, in any case,
             // and the names in the OleDbType enumeration.
-            bool esValido = false;
+            bool esInvalido = false;
             string nombreIgno = nombreCampo.ToLower();
 
             if (nombreIgno == "string" || nombreIgno == "memo" || nombreIgno == "text" || nombreIgno == "longtext" || nombreIgno == "byte" || nombreIgno == "short" || 
@@ -1488,14 +1488,14 @@ namespace Once.Data
                 || nombreIgno == "decimal" || nombreIgno == "variant" || nombreIgno == "bit"
                 || nombreIgno == "binary" || nombreIgno == "date" || nombreIgno == "datetime"
                 || nombreIgno == "object" || nombreIgno == "longbinary")
-                esValido = true;
+                esInvalido = true;
 
             string[] lstTipos = Enum.GetNames(typeof(OleDbType));
             foreach(string strTipo in lstTipos)
                 if(strTipo.ToLower() == nombreIgno)
-                    esValido = true;
+                    esInvalido = true;
 
-            return esValido;
+            return esInvalido;
         }
 
         internal bool EsRegistroExistenteByCombo(Field relatedField, Field baseField, string comboText, List<Control> controlesDerivados) {
