@@ -21,8 +21,7 @@ namespace Once.Data
         {
             Tab,
             LongPanel,
-            TabPages = Tab,
-            METagMCSag = LongPanel
+            TabPages = Tab
         }
 
         public enum ErrorHighLight

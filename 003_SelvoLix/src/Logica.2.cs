@@ -113,7 +113,7 @@ namespace SelvoLix {
 				// The clinical record form is split into the data sections given by this type,
 				// which decides where the study fields below appear.
 				MascotaClinicaInsertConfig.DataSectionsType =
-					RuntimeInsertConfig.DataSections.METagMCSag;
+					RuntimeInsertConfig.DataSections.LongPanel;
 				MascotaClinicaInsertConfig.
 					GetIFC(DebugClass.GetVarName(() => MascotasClinicaSchema.IDMascota))
 					.InsertVisible = false;
