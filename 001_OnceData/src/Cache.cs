@@ -212,12 +212,10 @@ namespace Once.Data
         internal DataRow Find(string column, object value, WildcardTypes wildcard, bool ignoreCase)
         {
             Sincronizar();
-            DataRow row;
 
             if (column.ToLower() == pkLowerName)
             {
-                row = cache.Rows.Find(value);
-                return row;
+                return cache.Rows.Find(value);
             }
             else
             {
@@ -394,8 +392,7 @@ namespace Once.Data
 
             if (columnfullName.ToLower() == pkLowerNameFull)
             {
-                DataRow row = cache.Rows.Find(value);
-                return row;
+                return cache.Rows.Find(value);
             }
             else
             {

@@ -1159,7 +1159,6 @@ namespace Once.Data
         /// <returns></returns>
         public Field GetPK()
         {
-            Field pk;
             foreach (Field f in fields)
             {
                 if (f.IsPrimaryKey)
@@ -1188,8 +1187,7 @@ namespace Once.Data
                     return f;
                 }
             }
-            pk = this[this.Mind.GetFieldName(1, name)];
-            return pk;
+            return this[this.Mind.GetFieldName(1, name)];
         }
 
         #endregion CRUD

@@ -468,12 +468,11 @@ namespace Once.LogicaGlobal
                 //-----------------------------------------------
                 //------CUMPLEAÑOS CLIENTES--(y contactos)--------
 
-                ListadosClass Lc = Lg.Listados;
                 {
                     DateTime aux_hoy = DateTime.Now;
 
                     //es el día hoy.
-                    foreach (DataRow contacto in Lc.GetCumpleaños(aux_hoy.Date).tabla.Rows)
+                    foreach (DataRow contacto in Lg.Listados.GetCumpleaños(aux_hoy.Date).tabla.Rows)
                     {
                         string strTabla = "";
                         int strID = 0;

@@ -773,9 +773,7 @@ namespace Once.LogicaGlobal
                         + " ORDER BY " + OnceTabla.Suministro.FechaTentativa.TableDotColumnName(OnceTabla.Suministro.TableName);
                 }
 
-                DataTable tablaPlanificadas = Lg.rc.ExecuteDataTable(sqlTablaPlanificadas);
-
-                return tablaPlanificadas;
+                return Lg.rc.ExecuteDataTable(sqlTablaPlanificadas);
             }
 
 
