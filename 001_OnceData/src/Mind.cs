@@ -1239,7 +1239,7 @@ namespace Once.Data
                     {
                         if (ctlAux is DataGridView)
                         {
-                            lista.Add((Control)ctlAux);
+                            lista.Add(ctlAux);
                             continue;
                         }
                     }

@@ -788,7 +788,7 @@ namespace Once.Data
 
         private void MaintainInsert(RuntimeInsertConfig ic)
         {
-            List<Field> fields = rc.GetFields(ic.table, true, (byte)1);
+            List<Field> fields = rc.GetFields(ic.table, true, 1);
             bool found = false, save = false;
 
             //Chequeo que todos los campos de la conf existan actualmente en la tabla
@@ -843,7 +843,7 @@ namespace Once.Data
 
             //Ahora chequeo las tablas para los GRIDS
 
-            List<TablePresentation> tps = rc.GetTablesPresentation(ic.table, true, (byte)1);
+            List<TablePresentation> tps = rc.GetTablesPresentation(ic.table, true, 1);
             found = false;
             save = false;
             foreach (TablePresentation tp in tps)

@@ -268,7 +268,7 @@ namespace Once.Data
         {
             get
             {
-                return ((TablePresentation)Common.SearchInList((System.Collections.IList)tablasRelacionadas, "Table", table)).TableLayout;
+                return ((TablePresentation)Common.SearchInList(tablasRelacionadas, "Table", table)).TableLayout;
 
             }
         }
@@ -298,12 +298,12 @@ namespace Once.Data
         /// </summary>
         private void InicializarCampos(RuntimeConnection rc)
         {
-            foreach (Field f in rc.GetFields(table, true, (byte)1))
+            foreach (Field f in rc.GetFields(table, true, 1))
             {
                 InsertFieldConfig ifc = new InsertFieldConfig(f);
                 insertFields.Add(ifc);  
             }
-            tablasRelacionadas = rc.GetTablesPresentation(table, true, (byte)1);
+            tablasRelacionadas = rc.GetTablesPresentation(table, true, 1);
             foreach (TablePresentation tp in tablasRelacionadas)
             {
                 // Each related table gets its own copy of the layout so that editing one table

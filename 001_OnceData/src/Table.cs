@@ -63,7 +63,7 @@ namespace Once.Data
                 object[] parametros = new object[13];
                 parametros[0] = reader.ReadString();
                 reader.Read();
-                parametros[1] = (string)reader.ReadString();
+                parametros[1] = reader.ReadString();
                 reader.Read();
                 parametros[2] = reader.ReadString();
                 reader.Read();
@@ -77,13 +77,13 @@ namespace Once.Data
                 reader.Read();
                 if (!reader.IsEmptyElement)
                 {
-                    parametros[7] = (string)reader.ReadString();
+                    parametros[7] = reader.ReadString();
                     reader.Read();
                 }
                 else { parametros[7] = null;reader.Read(); }
                 if (!reader.IsEmptyElement)
                 {
-                    parametros[8] = (string)reader.ReadString();
+                    parametros[8] = reader.ReadString();
                     reader.Read();
                 }
                 else { parametros[8] = "";reader.Read(); }
@@ -138,7 +138,7 @@ namespace Once.Data
                         fields.Add(new ObjectField(this, nombreCampoTemp, tipo, parametros));
                         break;
                     default:
-                        Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, (long)0, Once.Properties.Resources.err_IndiceFueraDeRango, this.ToString() + " Cpo: " + nombreCampoTemp, "", rc.UserID, true);
+                        Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, 0, Once.Properties.Resources.err_IndiceFueraDeRango, this.ToString() + " Cpo: " + nombreCampoTemp, "", rc.UserID, true);
                         break;
                 }
                 reader.Read();
@@ -649,13 +649,13 @@ namespace Once.Data
                         fields.Add(new ObjectField(this, nombreCampo, tipoCpo));
                         break;
                     default:
-                        Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, (long)0, Once.Properties.Resources.err_IndiceFueraDeRango, this.ToString() + " Cpo: " + nombreCampo, "", rc.UserID, true);
+                        Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, 0, Once.Properties.Resources.err_IndiceFueraDeRango, this.ToString() + " Cpo: " + nombreCampo, "", rc.UserID, true);
                         break;
                 }
 
                 if (Rc.ConnectionProvider == ConnectionProvider.OleDb && Mind.EsNombreCampoInvalidoJET(nombreCampo))
                 {
-                    Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, (long)0,
+                    Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, 0,
                         Once.Properties.Resources.err_NombreCampoInvalido, this.ToString()
                         + " Cpo: " + nombreCampo, "", rc.UserID, true);
                 }
@@ -695,7 +695,7 @@ namespace Once.Data
                         {
                             if (tipoEliminacion == DeleteTypes.DeleteRelated && relacion.Field.IsRequired)
                             {
-                                Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, (long)0, Once.Properties.Resources.err_EliminarForzadaRequired, this.ToString(), "", rc.UserID, true);
+                                Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, 0, Once.Properties.Resources.err_EliminarForzadaRequired, this.ToString(), "", rc.UserID, true);
                                 break;
                             }
                             relacion.Table.Delete(relacion.Field, valuePK, tipoEliminacion, ref tablasProcesadas);
@@ -1105,7 +1105,7 @@ namespace Once.Data
         {
             if (!Exists(GetPK().Name, valuePK))
             {
-                Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, (long)0, Once.Properties.Resources.err_NoExisteLlavePrimaria, ToString(), "", rc.UserID, true);
+                Rc.AppendErrorLog(Once.Lib.Log.ErrorType.ErrorApplication, 0, Once.Properties.Resources.err_NoExisteLlavePrimaria, ToString(), "", rc.UserID, true);
                 return false;
             }
             Field pk = GetPK();

@@ -717,9 +717,9 @@ namespace Once.Data.RuntimeControls
                         // with text.
                         if (anteriorVacio && rcb.Text.Length > 0)
                         {
-                            SetPrimeroEnFoco(ref primeroEnFocoValidacion, listaRCB[listaRCB.IndexOf(rcb) - 1] as IEntradas);
+                            SetPrimeroEnFoco(ref primeroEnFocoValidacion, listaRCB[listaRCB.IndexOf(rcb) - 1]);
                             valido = false;
-                            NotificarError(rcb, config.ResalteErroresMode, InputErrors.RuntimeInsert_Required, "", (listaRCB[listaRCB.IndexOf(rcb) - 1] as IEntradas).GetCampo().FullName);
+                            NotificarError(rcb, config.ResalteErroresMode, InputErrors.RuntimeInsert_Required, "", listaRCB[listaRCB.IndexOf(rcb) - 1].GetCampo().FullName);
                             if (config.ResalteErroresMode == RuntimeInsertConfig.ErrorHighLight.ShowMessageBoxAndCancel)
                                 break;
                         }
@@ -2769,13 +2769,13 @@ namespace Once.Data.RuntimeControls
                 ctl = cmbs;
                 // The combo width is the descriptor's maximum length times the width of "j" in the
                 // default font. For 20 characters and a 5 px "j", the combo is 100 px wide.
-                cmbs.Size = new Size((int)fldDerivado.Table.GetDescriptor().MaxLen * TextRenderer.MeasureText("j", Control.DefaultFont).Width, ifo.Combo.Height);
+                cmbs.Size = new Size(fldDerivado.Table.GetDescriptor().MaxLen * TextRenderer.MeasureText("j", Control.DefaultFont).Width, ifo.Combo.Height);
             }
             else
             {
                 cmb = new RuntimeComboBox(fld.FullName, fld, fldDerivado);
                 ctl = cmb;
-                cmb.Size = new Size((int)fldDerivado.Table.GetDescriptor().MaxLen * TextRenderer.MeasureText("j", Control.DefaultFont).Width, ifo.Combo.Height);
+                cmb.Size = new Size(fldDerivado.Table.GetDescriptor().MaxLen * TextRenderer.MeasureText("j", Control.DefaultFont).Width, ifo.Combo.Height);
             }
             cmb.MaxLength = fldDerivado.Table.GetDescriptor().MaxLen;
             #endregion 2
@@ -3004,7 +3004,7 @@ namespace Once.Data.RuntimeControls
             List<String> procesadas = new List<string>();
             // Tables returned for the derived table are pre-marked as processed, so the build
             // below does not branch into them.
-            foreach (TablePresentation tablas in Rc.GetTablesPresentation(derivedField.Table.Name, false, (byte)1))
+            foreach (TablePresentation tablas in Rc.GetTablesPresentation(derivedField.Table.Name, false, 1))
                 procesadas.Add(tablas.Table);
 
             // Element 0 of the unreversed result is the deepest one-to-one panel of the first

@@ -850,7 +850,7 @@ namespace Once.Data.RuntimeControls
                 cmbSearch1.SelectedIndexChanged -= cmb_SelectedIndexChanged;
                 foreach (ComboSearchItems csi in cmbSearch1.Items)
                 {
-                    if (csi.fld == Rc.Tables[Table].GetDescriptor() as Field)
+                    if (csi.fld == Rc.Tables[Table].GetDescriptor())
                     {
                         cmbSearch1.SelectedIndex = cmbSearch1.FindString(csi.text);
                         break;
