@@ -402,15 +402,15 @@ namespace Once.LogicaGlobal
                 // subtraction with a null sum gives null.
                 if (Lg.rc.ConnectionProvider == ConnectionProvider.OleDb)
                 {
-                    List<DataRow> abra = new List<DataRow>();
+                    List<DataRow> selec = new List<DataRow>();
                     foreach (DataRow dr in datos.tabla.Rows)
                     {
                         if (dr["SaldoTotal"] == DBNull.Value || decimal.Parse(dr["SaldoTotal"].ToString()) <= 0)
                         {
-                            abra.Add(dr);
+                            selec.Add(dr);
                         }
                     }
-                    foreach (DataRow dr in abra)
+                    foreach (DataRow dr in selec)
                     {
                         datos.tabla.Rows.Remove(dr);
                     }

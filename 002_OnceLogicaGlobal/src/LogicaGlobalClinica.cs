@@ -377,11 +377,11 @@ namespace Once.LogicaGlobal
                     _CadenciaDia = "NULL";
                 else
                     _CadenciaDia = Lg.rc.GetSQLString(CadenciaDia.ToString());
-                string _1rtipoConsumo;
+                string _ConsumoDia;
                 if (ConsumoDia == null || ConsumoDia.ToString() == "")
-                    _1rtipoConsumo = "NULL";
+                    _ConsumoDia = "NULL";
                 else
-                    _1rtipoConsumo = Lg.rc.GetSQLString(ConsumoDia.ToString());
+                    _ConsumoDia = Lg.rc.GetSQLString(ConsumoDia.ToString());
                 string _FechaInicio;
                 if (FechaInicio == null || FechaInicio.ToString() == "")
                     _FechaInicio = "NULL";
@@ -390,7 +390,7 @@ namespace Once.LogicaGlobal
 
 
                 Lg.rc.ExecuteNonQuery("INSERT INTO SuministroTemporal (IDSuministro, CadenciaDia, ConsumoDia, FechaInicio) VALUES (" +
-                    _IDSuministro + ", " + _CadenciaDia + ", " + _1rtipoConsumo + ", " + _FechaInicio + ")");
+                    _IDSuministro + ", " + _CadenciaDia + ", " + _ConsumoDia + ", " + _FechaInicio + ")");
 
                 return Lg.rc.Tables["SuministroTemporal"].GetLastIdentity();
             }
@@ -406,11 +406,11 @@ namespace Once.LogicaGlobal
                     _CadenciaDia = "NULL";
                 else
                     _CadenciaDia = Lg.rc.GetSQLString(CadenciaDia.ToString());
-                string _1rtipoCinsumo;
+                string _ConsumoDia;
                 if (ConsumoDia == null || ConsumoDia.ToString() == "")
-                    _1rtipoCinsumo = "NULL";
+                    _ConsumoDia = "NULL";
                 else
-                    _1rtipoCinsumo = Lg.rc.GetSQLString(ConsumoDia.ToString());
+                    _ConsumoDia = Lg.rc.GetSQLString(ConsumoDia.ToString());
                 string _FechaInicio;
                 if (FechaInicio == null || FechaInicio.ToString() == "")
                     _FechaInicio = "NULL";
@@ -418,7 +418,7 @@ namespace Once.LogicaGlobal
                     _FechaInicio = Lg.rc.GetSQLString(FechaInicio.ToString());
 
                 Lg.rc.ExecuteNonQuery("UPDATE SuministroTemporal SET IDSuministro = " + _IDSuministro + ", CadenciaDia = " + _CadenciaDia +
-                    ", ConsumoDia = " + _1rtipoCinsumo + ", FechaInicio = " + _FechaInicio + " WHERE IDSuministro = " + pkValue.ToString());
+                    ", ConsumoDia = " + _ConsumoDia + ", FechaInicio = " + _FechaInicio + " WHERE IDSuministro = " + pkValue.ToString());
                 return pkValue;
             }
 
