@@ -12,7 +12,6 @@ using Once.Config;
 using System.Drawing.Imaging;
 using Once.Data;
 using System.Linq;
-using ProductResources = Once.LogicaGlobal.Properties.Resources;
 using Microsoft.Win32;
 
 
@@ -590,7 +589,7 @@ namespace Once.LogicaGlobal
                 textBoxAuxiliar.ReadOnly = true;
                 textBoxAuxiliar.Multiline = true;
                 textBoxAuxiliar.Height = 30;
-                textBoxAuxiliar.Text = ProductResources.Clinica_SeSuministro + " " + nombreProducto;
+                textBoxAuxiliar.Text = Resources.Clinica_SeSuministro + " " + nombreProducto;
                 textBoxAuxiliar.Dock = DockStyle.Fill;
                 textBoxAuxiliar.MouseWheel += new MouseEventHandler(Rtf_MouseWheel);
 
@@ -845,7 +844,7 @@ namespace Once.LogicaGlobal
                     if (objValue != null && objValue.ToString() != "")
                     {
                         DateTime date = DateTime.Parse(objValue.ToString());
-                        grd[OnceTabla.Suministro.FechaSuministro.ColumnName.ToString(), e.RowIndex].ToolTipText = ProductResources.planificadas_FechaDeSuministro + date.ToString("D");
+                        grd[OnceTabla.Suministro.FechaSuministro.ColumnName.ToString(), e.RowIndex].ToolTipText = Resources.planificadas_FechaDeSuministro + date.ToString("D");
                     }
                     else
                     {
@@ -873,7 +872,7 @@ namespace Once.LogicaGlobal
                 if (grd.Columns[e.ColumnIndex].Name.Equals(OnceTabla.Suministro.FechaTentativa.ColumnName))
                 {
                     DateTime dateTentativa = DateTime.Parse(grd[OnceTabla.Suministro.FechaTentativa.ColumnName.ToString(), e.RowIndex].Value.ToString());
-                    grd[OnceTabla.Suministro.FechaTentativa.ColumnName.ToString(), e.RowIndex].ToolTipText = ProductResources.planificadas_FechaTentativa + dateTentativa.ToString("D");
+                    grd[OnceTabla.Suministro.FechaTentativa.ColumnName.ToString(), e.RowIndex].ToolTipText = Resources.planificadas_FechaTentativa + dateTentativa.ToString("D");
 
                     // TimeSpan.Days truncates toward zero, so the count is whole days. Due
                     // yesterday at 09:00 and viewed today at 15:00 gives −1.25 days, shown as
@@ -883,7 +882,7 @@ namespace Once.LogicaGlobal
                     if (diasDiferencia < 0)
                     {
                         grd[OnceTabla.Suministro.FechaTentativa.ColumnName.ToString(), e.RowIndex].ToolTipText +=
-                            ". (" + ProductResources.planificadas_VencidaHace + diasDiferencia * -1 + ProductResources.planificadas_dias + ")";
+                            ". (" + Resources.planificadas_VencidaHace + diasDiferencia * -1 + Resources.planificadas_dias + ")";
                     }
                 }
 
