@@ -725,7 +725,7 @@ namespace Once.LogicaGlobal
                           + " FROM (TareasDoctorVet"
                           + " LEFT JOIN MensajeriaTextos"
                           + " ON TareasDoctorVet.IDMensajeriaTextos = MensajeriaTextos.ID) "
-                          + " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + "1"
+                          + " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoDeuda
                           + " AND TareasDoctorVet.TablaEntidad = 'Clientes' "
                           + " AND TareasDoctorVet.IDEntidad = 'ID'"
                           + " AND TareasDoctorVet.ValorEntidad = " + idCliente.ToString()
@@ -757,7 +757,7 @@ namespace Once.LogicaGlobal
 
         // Se obtiene la cantidad de avisos despues de la ultima venta
         consulta = "SELECT COUNT(TareasDoctorVet.ID) FROM (TareasDoctorVet LEFT JOIN MensajeriaTextos ON TareasDoctorVet.IDMensajeriaTextos = MensajeriaTextos.ID) "
-                          + " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + "8"
+                          + " WHERE TareasDoctorVet.TiposTareasDoctorVet = " + (int)TiposTareasDoctorVet.AvisoSaldoAFavorCliente
                           + " AND TareasDoctorVet.TablaEntidad = 'Clientes' "
                           + " AND TareasDoctorVet.IDEntidad = 'ID'"
                           + " AND TareasDoctorVet.ValorEntidad = " + idCliente.ToString()

@@ -307,15 +307,15 @@ namespace Once.LogicaGlobal
             /// </summary>
             public bool InsertProductoAGrillaVentasDeudaSaldoAFavor(DataGridView grd, int idProducto, decimal monto)
             {
-                if (idProducto == -1) //deuda
+                if (idProducto == (int)CasosEspecialesGrillaVentas.Deuda) //deuda
                 {
                     // A debt line is always quantity 1 at the given amount, so its subtotal equals
                     // monto. Its tax and discount cells are 0, the same as product rows.
-                    grd.Rows.Add(-1, Resources.Finanzas_Deuda, decimal.Parse("1").ToString("f2"), "", monto.ToString("f2"), 0,  0, GetSubTotal(1, monto).ToString("f2"));
+                    grd.Rows.Add((int)CasosEspecialesGrillaVentas.Deuda, Resources.Finanzas_Deuda, decimal.Parse("1").ToString("f2"), "", monto.ToString("f2"), 0,  0, GetSubTotal(1, monto).ToString("f2"));
                 }
-                else if (idProducto == -2) //a favor
+                else if (idProducto == (int)CasosEspecialesGrillaVentas.SaldoAFavor) //a favor
                 {
-                    grd.Rows.Add(-2, Resources.Finanzas_AFavor, decimal.Parse("1").ToString("f2"), "", monto.ToString("f2"), 0,  0, GetSubTotal(1, monto).ToString("f2"));
+                    grd.Rows.Add((int)CasosEspecialesGrillaVentas.SaldoAFavor, Resources.Finanzas_AFavor, decimal.Parse("1").ToString("f2"), "", monto.ToString("f2"), 0,  0, GetSubTotal(1, monto).ToString("f2"));
                 }
                 return true;
             }
@@ -615,7 +615,7 @@ namespace Once.LogicaGlobal
 
                 foreach (DataGridViewRow fila in grd.Rows)
                 {
-                    if (int.Parse(fila.Cells["idProducto"].Value.ToString()) == -1)
+                    if (int.Parse(fila.Cells["idProducto"].Value.ToString()) == (int)CasosEspecialesGrillaVentas.Deuda)
                     {
                         // Only the first debt line counts. Any later -1 rows are ignored, and the
                         // result is 0 when there is none.

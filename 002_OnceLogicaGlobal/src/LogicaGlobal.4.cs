@@ -189,7 +189,7 @@ namespace Once.LogicaGlobal
                 {
                     // Rows with idProducto -2 carry the balance in favour being used and cannot be
                     // removed.
-                    if (int.Parse(grd["idProducto", e.RowIndex].Value.ToString()) == -2)
+                    if (int.Parse(grd["idProducto", e.RowIndex].Value.ToString()) == (int)CasosEspecialesGrillaVentas.SaldoAFavor)
                     {
                         DisplayMessages.Informacion(Resources.Finanzas_NoEsPosibleEliminarProductoSaldoAFavor);
                         return;
@@ -286,13 +286,13 @@ namespace Once.LogicaGlobal
                         if (EsCasoEspecialDeudaSaldoAFavor(r))
                         {
                             //si es ingreso a favor
-                            if (idproducto_ == -1)
+                            if (idproducto_ == (int)CasosEspecialesGrillaVentas.Deuda)
                             {
                                 //ingreso a favor
                                 pago = RegistrarCobroDeudaCronologica(int.Parse(IDCliente.ToString()), pago, idTipoPago, FechaHora, IDUsuario, null);
                             }
                             //si es usar saldo
-                            else if (idproducto_ == -2)
+                            else if (idproducto_ == (int)CasosEspecialesGrillaVentas.SaldoAFavor)
                             {
                                 // On the rows that use a balance in favour, the price is negative.
                                 // A price of -50 records 50 used, and that same 50 is later
