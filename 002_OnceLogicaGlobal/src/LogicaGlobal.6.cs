@@ -524,19 +524,19 @@ namespace Once.LogicaGlobal
                 DataGridView currentGrid = (DataGridView)sender;
                 if (currentGrid.Columns[e.ColumnIndex].Name == "DibujoImagen")
                 {
-                    string rutaDalColumename = "";
+                    string columnaRuta = "";
                     // Wider than 50 px uses the large icon path, otherwise the small one. Either
                     // way the image is scaled to the cell below.
                     if (currentGrid.Columns["DibujoImagen"].Width > 50)
                     {
-                        rutaDalColumename = "RutaIcono";
+                        columnaRuta = "RutaIcono";
                     }
                     else
                     {
-                        rutaDalColumename = "RutaIconoChico";
+                        columnaRuta = "RutaIconoChico";
                     }
 
-                    String rutaImagen = currentGrid[rutaDalColumename, e.RowIndex].Value.ToString();
+                    String rutaImagen = currentGrid[columnaRuta, e.RowIndex].Value.ToString();
                     if (rutaImagen != "")
                     {
                         Bitmap img;

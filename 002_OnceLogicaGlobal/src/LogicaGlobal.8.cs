@@ -475,7 +475,7 @@ namespace Once.LogicaGlobal
                     foreach (DataRow contacto in Lg.Listados.GetCumpleaños(aux_hoy.Date).tabla.Rows)
                     {
                         string strTabla = "";
-                        int strID = 0;
+                        int idSujeto = 0;
                         string nombreCliente = "";
                         string nombreMascota = "";
 
@@ -486,7 +486,7 @@ namespace Once.LogicaGlobal
 
                         nombreMascota = "";
 
-                        strID = int.Parse(contacto["Sujeto_ID"].ToString());
+                        idSujeto = int.Parse(contacto["Sujeto_ID"].ToString());
                         switch (contacto["Tipo"].ToString())
                         {
                             case "Cliente":
@@ -506,7 +506,7 @@ namespace Once.LogicaGlobal
                                     param_TipoTarea = TiposTareasDoctorVet.Recordatorio_Cumpleaños_Cliente;
                                 }
 
-                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosCliente(strID);
+                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosCliente(idSujeto);
 
                                 nombreCliente = contacto["AuxCliente"].ToString();
 
@@ -518,7 +518,7 @@ namespace Once.LogicaGlobal
 
                                 param_TipoTarea = TiposTareasDoctorVet.Recordatorio_Cumpleaños_Proveedor;
 
-                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosProveedor(strID);
+                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosProveedor(idSujeto);
 
                                 nombreCliente = contacto["Sujeto_Nombre"].ToString();
                                 break;
@@ -529,7 +529,7 @@ namespace Once.LogicaGlobal
 
                                 param_TipoTarea = TiposTareasDoctorVet.Recordatorio_Cumpleaños_Usuario;
 
-                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosUsuarios(strID);
+                                mediosHabilitados = Lg.Mensajeria.GetMediosHabilitadosUsuarios(idSujeto);
 
                                 nombreCliente = contacto["Sujeto_Nombre"].ToString();
                                 break;
@@ -541,7 +541,7 @@ namespace Once.LogicaGlobal
                         if (mediosHabilitados.Count == 0)
                         {
                             InsertTareasDoctorVet
-                            (strTabla, "ID", strID, DateTime.Now, null, param_TipoTarea, 
+                            (strTabla, "ID", idSujeto, DateTime.Now, null, param_TipoTarea, 
                                 TiposMediosTareasDoctorVet.NingunoHabilitado, null, null, null, null);
                         }
                         else
@@ -556,7 +556,7 @@ namespace Once.LogicaGlobal
 
 
                                 InsertTareasDoctorVet
-                                (strTabla, "ID", strID, DateTime.Now, null, param_TipoTarea, medio, param_TA.idMensajeriaTextos, param_TA.texto, param_TA.asunto, null);
+                                (strTabla, "ID", idSujeto, DateTime.Now, null, param_TipoTarea, medio, param_TA.idMensajeriaTextos, param_TA.texto, param_TA.asunto, null);
 
                             }
                         }
