@@ -318,9 +318,9 @@ namespace SelvoLix
                     IDMascota = Lg.rc.Tables["MascotasAmpliado"].FindScalar("CodigoPersonalizado", IDMascota, "IDMascota");
                     if (IDMascota != null)
                     {
-                        // idu holds the old pet id. It is used below to read the pet's species
+                        // idm is the old pet id. It is used below to read the pet's species
                         // from the old Mascotas table.
-                        object idu = row["idm"];
+                        object idm = row["idm"];
                         int IDUsuario = idUsuarioAdministracionInt;
                         object IDExpediente = InsertMascotasClinica(int.Parse(IDMascota.ToString()), IDUsuario, DateTime.Parse(row["fecha"].ToString()));
                         if (IDExpediente != null)
@@ -329,52 +329,52 @@ namespace SelvoLix
                             // is missing, FindDescriptor returns null and the int.Parse of its
                             // text stops the whole migration.
                             object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Química urinaria");
-                            object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, row["obs"]);
-                            if (IDMektronItem != null)
+                            object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, row["obs"]);
+                            if (IDMascotasEC != null)
                             {
                                 object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Método");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Metodo2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Metodo2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Color");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Color2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Color2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Aspecto");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Aspecto2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Aspecto2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Densidad");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Densidad2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Densidad2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Proteínas");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Proteinas2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Proteinas2"].ToString());
                                 // Species code "1" takes the canine glucose item. Every other
                                 // species takes the feline one.
-                                if (rcClientes.Tables["Mascotas"].Find(idu)["esp"].ToString() == "1")
+                                if (rcClientes.Tables["Mascotas"].Find(idm)["esp"].ToString() == "1")
                                     IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Glucosa canino");
                                 else
                                     IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Glucosa felino");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Glucosa2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Glucosa2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Biliares");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Biliares2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Biliares2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Sangre");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Sangre2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Sangre2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cetónicos");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Cetonicos2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Cetonicos2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Células");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Celulas2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Celulas2"].ToString());
                                 // The same species rule picks the canine or feline leukocyte item.
-                                if (rcClientes.Tables["Mascotas"].Find(idu)["esp"].ToString() == "1")
+                                if (rcClientes.Tables["Mascotas"].Find(idm)["esp"].ToString() == "1")
                                     IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Leucocitos canino");
                                 else
                                     IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Leucocitos felino");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Leucositos2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Leucositos2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Eritrocitos");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Eritrocitos2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Eritrocitos2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cilindros");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Cilindros2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Cilindros2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cristales");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Cristales2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Cristales2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Bacterias");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Bacterias2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Bacterias2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Ph");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Ph2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Ph2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Otros");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["Otros2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["Otros2"].ToString());
 
                             }
 
@@ -398,15 +398,15 @@ namespace SelvoLix
                         if (IDExpediente != null)
                         {
                             object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Coproparasitológico");
-                            object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                            if (IDMektronItem != null)
+                            object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                            if (IDMascotasEC != null)
                             {
                                 object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Técnica");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["tecnica2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["tecnica2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Identificación bioquímica");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["identbio2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["identbio2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Antiparasitario sensible");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["antipsen2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["antipsen2"].ToString());
                             }
 
                         }
@@ -430,17 +430,17 @@ namespace SelvoLix
                         if (IDExpediente != null)
                         {
                             object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Cultivo antibiograma");
-                            object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                            if (IDMektronItem != null)
+                            object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                            if (IDMascotasEC != null)
                             {
                                 object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tipo muestra");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["tmuetra2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["tmuetra2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tipo coloración");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["tcol2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["tcol2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Identificación bioquímica");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["identmues2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["identmues2"].ToString());
                                 IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Antibiótico sensible");
-                                InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["tantsen2"].ToString());
+                                InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["tantsen2"].ToString());
                             }
 
                         }
@@ -473,59 +473,59 @@ namespace SelvoLix
                                 if (esp.ToString() == "1")
                                 {
                                     object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Hematología canina");
-                                    object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                                    if (IDMektronItem != null)
+                                    object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                                    if (IDMascotasEC != null)
                                     {
                                         object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hematocrito canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hemoglobina canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hematies canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Concentración media Hb. Glob. canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Volumen globular medio canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Leucocitos canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
                                         // Several white-cell items exist twice, once with a "%"
                                         // unit and once with an absolute unit. Columns 7–12 take
                                         // the absolute version (unit not "%") and columns 13–18
                                         // take the percentage version (unit "%").
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos Juv.' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Eosinófilos canino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
                                         // Basófilos is found by name only, so columns 10 and 16
                                         // both go to the same item.
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Basófilos");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Linfocitos canino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Monocitos canino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos Juv.' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Eosinófilos canino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Basófilos");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Linfocitos canino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Monocitos canino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Plaquetas canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tiempo de coagulación canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tiempo de sangría canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tiempo de protombina");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["22"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["22"].ToString());
                                     }
                                 }
                                 else
@@ -533,51 +533,51 @@ namespace SelvoLix
                                     // The feline panel ends at column 21, so it has no
                                     // prothrombin-time item.
                                     object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Hematología felina");
-                                    object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                                    if (IDMektronItem != null)
+                                    object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                                    if (IDMascotasEC != null)
                                     {
                                         object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hematocrito felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hemoglobina felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Hematies felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Concentración media Hb. Glob. felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Volumen globular medio felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Leucocitos felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos maduros' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos en banda' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Eosinófilos felino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Basófilos");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Linfocitos felino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Monocitos felino' AND ProductosUnidades.Nombre <> '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos maduros' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Neutrófilos en banda' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Eosinófilos felino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Basófilos");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Linfocitos felino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
                                         IDItem = Lg.rc.ExecuteScalar("SELECT EstudiosCItems.ID FROM EstudiosCItems LEFT JOIN ProductosUnidades ON EstudiosCItems.IDUnidad = ProductosUnidades.ID WHERE EstudiosCItems.Item = 'Monocitos felino' AND ProductosUnidades.Nombre = '%'");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Plaquetas felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tiempo de coagulación felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Tiempo de sangría felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
                                     }
                                 }
                             }
@@ -604,107 +604,107 @@ namespace SelvoLix
                                 if (esp.ToString() == "1")
                                 {
                                     object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Bioquímica sanguínea caninos");
-                                    object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                                    if (IDMektronItem != null)
+                                    object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                                    if (IDMascotasEC != null)
                                     {
                                         object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Ácido úrico");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Albúminas canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Globulinas canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
                                         // "Alb. : Glob." has no species suffix, so both panels
                                         // write to the same item.
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Alb. : Glob.");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Creatinina canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Glucosa canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cálcio");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Fósforo canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Amilasa");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Colesterol canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Triglicéridos canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Fosfata alcalina canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Bilirrubina total canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Bilirrubina dir");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Bilirrubina indirecta");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Fibrinógeno");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Proteínas totales canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("GOT canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("GPT canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Lipasa");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["20"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("GGT");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["21"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("T3");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["22"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["22"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("T4");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["23"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["23"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("CPK");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["24"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["24"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Úrea canino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["25"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["25"].ToString());
                                     }
                                 }
                                 else
                                 {
                                     object IDProducto = Lg.rc.Tables["Productos"].FindDescriptor("Bioquímica sanguínea felinos");
-                                    object IDMektronItem = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
-                                    if (IDMektronItem != null)
+                                    object IDMascotasEC = InsertMascotasEC(int.Parse(IDExpediente.ToString()), int.Parse(IDProducto.ToString()), null, null);
+                                    if (IDMascotasEC != null)
                                     {
                                         object IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Proteínas totales felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["1"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Albúminas felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["2"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Globulinas felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["3"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Alb. : Glob.");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["4"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Úrea felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["5"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Creatinina felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["6"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Glucosa felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["7"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cálcio");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["8"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Fósforo felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["9"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Globulinas felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["10"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Colesterol felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["11"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Triglicéridos felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["12"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("GOT felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["13"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("GPT felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["14"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Fosfata alcalina felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["15"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Bilirrubina total felino");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["16"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Potasio");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["17"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Sodio");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["18"].ToString());
                                         IDItem = Lg.rc.Tables["EstudiosCItems"].FindDescriptor("Cloro");
-                                        InsertMascotasECDetalle(int.Parse(IDMektronItem.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
+                                        InsertMascotasECDetalle(int.Parse(IDMascotasEC.ToString()), int.Parse(IDItem.ToString()), row["19"].ToString());
                                     }
                                 }
 
@@ -940,15 +940,15 @@ namespace SelvoLix
                         // regimen carries into the next one.
                         if (bandera)
                         {
-                            object nombre = Lg.rc.Tables["Productos"].FindScalar("Notas", nro, "ID");
-                            if (nombre == null)
+                            object IDProducto = Lg.rc.Tables["Productos"].FindScalar("Notas", nro, "ID");
+                            if (IDProducto == null)
                             {
                                 object buscaArticulo = rcFinanzas.Tables["Articulos"].FindScalar("ida", nro, "nom");
                                 if (buscaArticulo != null)
-                                    nombre = Lg.rc.Tables["Productos"].FindScalar("Nombre", buscaArticulo, "ID");
+                                    IDProducto = Lg.rc.Tables["Productos"].FindScalar("Nombre", buscaArticulo, "ID");
                             }
-                            if (nombre != null)
-                                diasProductos = diasProductos + ">" + nombre.ToString();
+                            if (IDProducto != null)
+                                diasProductos = diasProductos + ">" + IDProducto.ToString();
                         }
                         else
                             diasProductos = diasProductos + "+" + nro;

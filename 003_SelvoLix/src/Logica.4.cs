@@ -44,12 +44,12 @@ namespace SelvoLix
                 {
                     return null;
                 }
-                string iDUsuario = IDUsuario.ToString();
-                string sQLString = Lg.rc.GetSQLString(FechaHora, true);
-                string str3 = IDProducto.ToString();
-                string str4 = Lg.rc.GetSQLString(Cantidad);
-                string str5 = IDUnidad.ToString();
-                Lg.rc.ExecuteNonQuery("INSERT INTO UsoInterno (IDUsuario, FechaHora, IDProducto, Cantidad, IDUnidad) VALUES (" + iDUsuario + ", " + sQLString + ", " + str3 + ", " + str4 + ", " + str5 + ")");
+                string sIDUsuario = IDUsuario.ToString();
+                string sFechaHora = Lg.rc.GetSQLString(FechaHora, true);
+                string sIDProducto = IDProducto.ToString();
+                string sCantidad = Lg.rc.GetSQLString(Cantidad);
+                string sIDUnidad = IDUnidad.ToString();
+                Lg.rc.ExecuteNonQuery("INSERT INTO UsoInterno (IDUsuario, FechaHora, IDProducto, Cantidad, IDUnidad) VALUES (" + sIDUsuario + ", " + sFechaHora + ", " + sIDProducto + ", " + sCantidad + ", " + sIDUnidad + ")");
                 // The identity is read right after the insert, with nothing written in between.
                 return Lg.rc.Tables["UsoInterno"].GetLastIdentity();
             }
@@ -61,7 +61,7 @@ namespace SelvoLix
             /// </summary>
             internal object InsertVentas(object IDCliente, object IDMascota, int IDUsuario, DateTime FechaHora, decimal SubTotal, decimal DescuentoRecargo, decimal Total, object IDTipoComprobante, object NumeroComprobante, object NumeroComprobanteSerie, object Facturado, object Cancelado)
             {
-                string str;
+                string sIDCliente;
                 if ((IDCliente != null) && !Lg.rc.Tables["Clientes"].Exists("ID", IDCliente))
                 {
                     return null;
@@ -100,28 +100,28 @@ namespace SelvoLix
                 }
                 if ((IDCliente == null) || (IDCliente.ToString() == ""))
                 {
-                    str = "NULL";
+                    sIDCliente = "NULL";
                 }
                 else
                 {
-                    str = IDCliente.ToString();
+                    sIDCliente = IDCliente.ToString();
                 }
-                string str2 = (IDMascota == null) || (IDMascota.ToString() == "") ? "NULL" : IDMascota.ToString();
-                string iDUsuario = IDUsuario.ToString();
-                string sQLString = Lg.rc.GetSQLString(FechaHora, true);
-                string str4 = Lg.rc.GetSQLString(SubTotal);
-                string str5 = Lg.rc.GetSQLString(DescuentoRecargo);
-                string str6 = Lg.rc.GetSQLString(Total);
-                string str7 = (IDTipoComprobante == null) || (IDTipoComprobante.ToString() == "") ? "NULL" : IDTipoComprobante.ToString();
+                string sIDMascota = (IDMascota == null) || (IDMascota.ToString() == "") ? "NULL" : IDMascota.ToString();
+                string sIDUsuario = IDUsuario.ToString();
+                string sFechaHora = Lg.rc.GetSQLString(FechaHora, true);
+                string sSubTotal = Lg.rc.GetSQLString(SubTotal);
+                string sDescuentoRecargo = Lg.rc.GetSQLString(DescuentoRecargo);
+                string sTotal = Lg.rc.GetSQLString(Total);
+                string sIDTipoComprobante = (IDTipoComprobante == null) || (IDTipoComprobante.ToString() == "") ? "NULL" : IDTipoComprobante.ToString();
                 // The voucher numbers go through long.Parse, so non-numeric text throws
                 // FormatException instead of returning null.
-                string str8 = (NumeroComprobante == null) || (NumeroComprobante.ToString() == "") ? "NULL" : long.Parse(NumeroComprobante.ToString()).ToString();
-                string str9 = (NumeroComprobanteSerie == null) || (NumeroComprobanteSerie.ToString() == "") ? "NULL" : long.Parse(NumeroComprobanteSerie.ToString()).ToString();
+                string sNumeroComprobante = (NumeroComprobante == null) || (NumeroComprobante.ToString() == "") ? "NULL" : long.Parse(NumeroComprobante.ToString()).ToString();
+                string sNumeroComprobanteSerie = (NumeroComprobanteSerie == null) || (NumeroComprobanteSerie.ToString() == "") ? "NULL" : long.Parse(NumeroComprobanteSerie.ToString()).ToString();
                 // Flags are parsed with bool.Parse. Only "True" or "False" text, in any case, is
                 // accepted.
-                string str10 = ((Facturado == null) || (Facturado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((bool)bool.Parse(Facturado.ToString()));
-                string str11 = ((Cancelado == null) || (Cancelado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((bool)bool.Parse(Cancelado.ToString()));
-                Lg.rc.ExecuteNonQuery("INSERT INTO Ventas (IDCliente, IDMascota, IDUsuario, FechaHora, SubTotal, DescuentoRecargo, Total, IDTipoComprobante, NumeroComprobante, NumeroComprobanteSerie, Facturado, Cancelado) VALUES (" + str + ", " + str2 + ", " + iDUsuario + ", " + sQLString + ", " + str4 + ", " + str5 + ", " + str6 + ", " + str7 + ", " + str8 + ", " + str9 + ", " + str10 + ", " + str11 + ")");
+                string sFacturado = ((Facturado == null) || (Facturado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(bool.Parse(Facturado.ToString()));
+                string sCancelado = ((Cancelado == null) || (Cancelado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(bool.Parse(Cancelado.ToString()));
+                Lg.rc.ExecuteNonQuery("INSERT INTO Ventas (IDCliente, IDMascota, IDUsuario, FechaHora, SubTotal, DescuentoRecargo, Total, IDTipoComprobante, NumeroComprobante, NumeroComprobanteSerie, Facturado, Cancelado) VALUES (" + sIDCliente + ", " + sIDMascota + ", " + sIDUsuario + ", " + sFechaHora + ", " + sSubTotal + ", " + sDescuentoRecargo + ", " + sTotal + ", " + sIDTipoComprobante + ", " + sNumeroComprobante + ", " + sNumeroComprobanteSerie + ", " + sFacturado + ", " + sCancelado + ")");
                 return Lg.rc.Tables["Ventas"].GetLastIdentity();
             }
 
@@ -171,15 +171,15 @@ namespace SelvoLix
                 {
                     return null;
                 }
-                string iDVenta = IDVenta.ToString();
-                string str2 = IDProducto.ToString();
-                string sQLString = Lg.rc.GetSQLString(Precio);
-                string str4 = Lg.rc.GetSQLString(Cantidad);
-                string str5 = Lg.rc.GetSQLString(Unidad.ToString());
-                string str6 = Lg.rc.GetSQLString(Impuesto);
-                string str7 = Lg.rc.GetSQLString(DescuentoRecargo);
-                string str8 = Lg.rc.GetSQLString(SubTotal);
-                Lg.rc.ExecuteNonQuery("INSERT INTO VentasDetalle (IDVenta, IDProducto, Precio, Cantidad, Unidad, Impuesto, DescuentoRecargo, SubTotal) VALUES (" + iDVenta + ", " + str2 + ", " + sQLString + ", " + str4 + ", " + str5 + ", " + str6 + ", " + str7 + ", " + str8 + ")");
+                string sIDVenta = IDVenta.ToString();
+                string sIDProducto = IDProducto.ToString();
+                string sPrecio = Lg.rc.GetSQLString(Precio);
+                string sCantidad = Lg.rc.GetSQLString(Cantidad);
+                string sUnidad = Lg.rc.GetSQLString(Unidad.ToString());
+                string sImpuesto = Lg.rc.GetSQLString(Impuesto);
+                string sDescuentoRecargo = Lg.rc.GetSQLString(DescuentoRecargo);
+                string sSubTotal = Lg.rc.GetSQLString(SubTotal);
+                Lg.rc.ExecuteNonQuery("INSERT INTO VentasDetalle (IDVenta, IDProducto, Precio, Cantidad, Unidad, Impuesto, DescuentoRecargo, SubTotal) VALUES (" + sIDVenta + ", " + sIDProducto + ", " + sPrecio + ", " + sCantidad + ", " + sUnidad + ", " + sImpuesto + ", " + sDescuentoRecargo + ", " + sSubTotal + ")");
                 return Lg.rc.Tables["VentasDetalle"].GetLastIdentity();
             }
 
@@ -225,17 +225,17 @@ namespace SelvoLix
                 {
                     return null;
                 }
-                string iDVenta = IDVenta.ToString();
-                string iDUsuario = IDUsuario.ToString();
-                string sQLString = Lg.rc.GetSQLString(FechaHora, true);
-                string str4 = IDTipoPago.ToString();
-                string str5 = Lg.rc.GetSQLString(Pago);
-                string str6 = (IDTipoComprobante == null) || (IDTipoComprobante.ToString() == "") ? "NULL" : IDTipoComprobante.ToString();
+                string sIDVenta = IDVenta.ToString();
+                string sIDUsuario = IDUsuario.ToString();
+                string sFechaHora = Lg.rc.GetSQLString(FechaHora, true);
+                string sIDTipoPago = IDTipoPago.ToString();
+                string sPago = Lg.rc.GetSQLString(Pago);
+                string sIDTipoComprobante = (IDTipoComprobante == null) || (IDTipoComprobante.ToString() == "") ? "NULL" : IDTipoComprobante.ToString();
                 // The voucher text is quoted through GetSQLString. An empty value becomes SQL NULL
                 // rather than an empty string.
-                string str7 = ((Comprobante == null) || (Comprobante.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(Comprobante.ToString());
-                string str8 = ((Cancelado == null) || (Cancelado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((bool)bool.Parse(Cancelado.ToString()));
-                Lg.rc.ExecuteNonQuery("INSERT INTO VentasPagos (IDVenta, IDUsuario, FechaHora, IDTipoPago, Pago, IDTipoComprobante, Comprobante, Cancelado) VALUES (" + iDVenta + ", " + iDUsuario + ", " + sQLString + ", " + str4 + ", " + str5 + ", " + str6 + ", " + str7 + ", " + str8 + ")");
+                string sComprobante = ((Comprobante == null) || (Comprobante.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(Comprobante.ToString());
+                string sCancelado = ((Cancelado == null) || (Cancelado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(bool.Parse(Cancelado.ToString()));
+                Lg.rc.ExecuteNonQuery("INSERT INTO VentasPagos (IDVenta, IDUsuario, FechaHora, IDTipoPago, Pago, IDTipoComprobante, Comprobante, Cancelado) VALUES (" + sIDVenta + ", " + sIDUsuario + ", " + sFechaHora + ", " + sIDTipoPago + ", " + sPago + ", " + sIDTipoComprobante + ", " + sComprobante + ", " + sCancelado + ")");
                 return Lg.rc.Tables["VentasPagos"].GetLastIdentity();
             }
 
@@ -273,27 +273,27 @@ namespace SelvoLix
                 {
                     return null;
                 }
-                string sQLString;
+                string sDescripcion;
                 if ((Descripcion == null) || (Descripcion.ToString() == ""))
                 {
-                    sQLString = "NULL";
+                    sDescripcion = "NULL";
                 }
                 else
                 {
-                    sQLString = Lg.rc.GetSQLString(Descripcion.ToString());
+                    sDescripcion = Lg.rc.GetSQLString(Descripcion.ToString());
                 }
-                string str2 = Lg.rc.GetSQLString(FechaHora, false);
+                string sFechaHora = Lg.rc.GetSQLString(FechaHora, false);
                 // Alarma is parsed with DateTime.Parse under the current culture, so its text must
                 // follow that culture's date format.
-                string str3 = ((Alarma == null) || (Alarma.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((DateTime)DateTime.Parse(Alarma.ToString()), false);
-                string iDUsuario = IDUsuario.ToString();
-                string str5 = (IDTipo == null) || (IDTipo.ToString() == "") ? "NULL" : IDTipo.ToString();
-                string str6 = (IDServicio == null) || (IDServicio.ToString() == "") ? "NULL" : IDServicio.ToString();
-                string str7 = (IDMascota == null) || (IDMascota.ToString() == "") ? "NULL" : IDMascota.ToString();
-                string str8 = (IDCliente == null) || (IDCliente.ToString() == "") ? "NULL" : IDCliente.ToString();
-                string str9 = ((Realizado == null) || (Realizado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((bool)bool.Parse(Realizado.ToString()));
-                string str10 = ((CierrePerfil == null) || (CierrePerfil.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString((bool)bool.Parse(CierrePerfil.ToString()));
-                Lg.rc.ExecuteNonQuery("INSERT INTO Agenda (Descripcion, FechaHora, Alarma, IDUsuario, IDTipo, IDServicio, IDMascota, IDCliente, Realizado, CierrePerfil) VALUES (" + sQLString + ", " + str2 + ", " + str3 + ", " + iDUsuario + ", " + str5 + ", " + str6 + ", " + str7 + ", " + str8 + ", " + str9 + ", " + str10 + ")");
+                string sAlarma = ((Alarma == null) || (Alarma.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(DateTime.Parse(Alarma.ToString()), false);
+                string sIDUsuario = IDUsuario.ToString();
+                string sIDTipo = (IDTipo == null) || (IDTipo.ToString() == "") ? "NULL" : IDTipo.ToString();
+                string sIDServicio = (IDServicio == null) || (IDServicio.ToString() == "") ? "NULL" : IDServicio.ToString();
+                string sIDMascota = (IDMascota == null) || (IDMascota.ToString() == "") ? "NULL" : IDMascota.ToString();
+                string sIDCliente = (IDCliente == null) || (IDCliente.ToString() == "") ? "NULL" : IDCliente.ToString();
+                string sRealizado = ((Realizado == null) || (Realizado.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(bool.Parse(Realizado.ToString()));
+                string sCierrePerfil = ((CierrePerfil == null) || (CierrePerfil.ToString() == "")) ? "NULL" : Lg.rc.GetSQLString(bool.Parse(CierrePerfil.ToString()));
+                Lg.rc.ExecuteNonQuery("INSERT INTO Agenda (Descripcion, FechaHora, Alarma, IDUsuario, IDTipo, IDServicio, IDMascota, IDCliente, Realizado, CierrePerfil) VALUES (" + sDescripcion + ", " + sFechaHora + ", " + sAlarma + ", " + sIDUsuario + ", " + sIDTipo + ", " + sIDServicio + ", " + sIDMascota + ", " + sIDCliente + ", " + sRealizado + ", " + sCierrePerfil + ")");
                 return Lg.rc.Tables["Agenda"].GetLastIdentity();
             }
         }
@@ -621,12 +621,12 @@ namespace SelvoLix
             {
                 string q = "SELECT COUNT(ID) FROM Suministro WHERE Suministro.IDMascota = " + idMascota + " AND Suministro.ID <> " + idSuministro +
                     " AND Suministro.FechaSuministro IS NULL AND Suministro.FechaTentativa <= " + Logica.Lg.rc.GetSQLString(fechaTentativa, false);
-                object foo = Lg.rc.ExecuteScalar(q);
-                if (foo == null || foo.ToString() == "")
+                object vencimientosAnteriores = Lg.rc.ExecuteScalar(q);
+                if (vencimientosAnteriores == null || vencimientosAnteriores.ToString() == "")
                 {
                     return 0;
                 }
-                return int.Parse(foo.ToString());
+                return int.Parse(vencimientosAnteriores.ToString());
             }
 
 

@@ -80,10 +80,10 @@ namespace SelvoLix.Clinica
             // empty.
             if (_cboIDEstudio.SelectedItem != null)
             {
-                string _hash;
-                _hash = ((ComboBoxItem)_cboIDEstudio.SelectedItem).ItemData.ToString();
+                string _idEstudio;
+                _idEstudio = ((ComboBoxItem)_cboIDEstudio.SelectedItem).ItemData.ToString();
 
-                foreach (DataRow _dr in Logica.Lg.rc.Tables["EstudiosCDetalle"].SelectJoin("EstudiosCDetalle.IDProducto = " + _hash).Rows)
+                foreach (DataRow _dr in Logica.Lg.rc.Tables["EstudiosCDetalle"].SelectJoin("EstudiosCDetalle.IDProducto = " + _idEstudio).Rows)
                 {
                     int _indexRow = _dgv.Rows.Add(_dr["EstudiosCItems.Item"].ToString());
 

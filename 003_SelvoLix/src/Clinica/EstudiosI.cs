@@ -141,14 +141,14 @@ namespace SelvoLix.Clinica
 
         private void EstudiosI_Validated(object sender, EventArgs e)
         {
-            string _hash = riEstudiosI.GetEntry("MascotasEI.IDEstudio_ProductosServicios").Text;
+            string _estudio = riEstudiosI.GetEntry("MascotasEI.IDEstudio_ProductosServicios").Text;
 
             // A blank entry is skipped; an unknown study only warns here, and the save check is
             // what blocks it.
-            if (_hash == "")
+            if (_estudio == "")
                 return;
 
-            if (!Logica.Lg.rc.Tables["Productos"].ExistsDescriptor(_hash))
+            if (!Logica.Lg.rc.Tables["Productos"].ExistsDescriptor(_estudio))
                 DisplayMessages.Informacion(FindForm(), Resources.ClinicaAdd_EI);
         }
 
