@@ -586,10 +586,10 @@ namespace SelvoLix
                                 grd[1, fila].Value = SelvoLix.Properties.Resources.HospedajeCuchaApagada;
                             }
 
-                            // IDTipo 2 is painted solid blue and every other type light violet
+                            // A stay (Hospedaje) is painted solid blue and every other type light violet
                             // (192, 192, 255). The cast to int assumes the column comes back as
                             // Int32.
-                            if ((int)m["IDTipo"] == 2)
+                            if ((int)m["IDTipo"] == (int)TiposHospedaje.Hospedaje)
                             {
                                 grd[col, fila].Style.BackColor = System.Drawing.Color.Blue;
                             }

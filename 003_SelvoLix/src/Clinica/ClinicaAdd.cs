@@ -437,8 +437,8 @@ namespace SelvoLix.Clinica
         void cmbUsuario_KeyUp(object sender, KeyEventArgs e)
         {
             // The "new user" link is offered only when the typed name matches no list item and the
-            // current user has the "nuevo" permission for entity 2.
-            if (cmbUsuario.SelectedIndex == -1 && cmbUsuario.Text != "" && LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios(2).nuevo)
+            // current user has the "nuevo" permission for the Usuarios module.
+            if (cmbUsuario.SelectedIndex == -1 && cmbUsuario.Text != "" && LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios((int)CodigoModulos.usuarios).nuevo)
                 lblNuevoUsuario.Visible = true;
             else
                 lblNuevoUsuario.Visible = false;

@@ -138,8 +138,8 @@ namespace SelvoLix.Clinica
 		private void cmbProducto_KeyUp(object sender, KeyEventArgs e)
 		{
 			// The new-product link appears only when the typed text matches no item, is not empty
-			// and the user may create products (permission 3).
-			if (cmbProducto.SelectedIndex == -1 && cmbProducto.Text != "" && Once.LogicaGlobal.LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios(3).nuevo)
+			// and the user may create products (Productos module permission).
+			if (cmbProducto.SelectedIndex == -1 && cmbProducto.Text != "" && Once.LogicaGlobal.LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios((int)CodigoModulos.productos).nuevo)
 			{
 				lblNuevoProducto.Visible = true;
 			}

@@ -25,7 +25,7 @@ namespace SelvoLix.Finanzas
             InitializeComponent();
 
             //Agregue cualquier inicialización después de la llamada a InitializeComponent().
-            LogicaGlobal.UsuariosClass.PermisosUsuarios permisos = LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios(15);
+            LogicaGlobal.UsuariosClass.PermisosUsuarios permisos = LogicaGlobal.Lg.Usuarios.GetPermisosUsuarios((int)CodigoModulos.cajaDiaria);
 
             // Permission checks only disable buttons and date pickers; the handlers below don't
             // check permissions again. Without the modify permission the dates can't be changed,
