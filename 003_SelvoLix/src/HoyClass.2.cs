@@ -215,7 +215,6 @@ namespace SelvoLix
 
             void buttonAgenda_Click(object sender, EventArgs e)
             {
-                Label obj = (Label)sender;
                 Lg.refFrmPrincipal.MuestraModulo(Properties.Resources.frmPrincipal_btnAgenda);
             }
 

@@ -344,9 +344,9 @@ namespace SelvoLix
             /// </summary>
             private void TareaMensualFrecuenciaClientes()
             {
-                foreach (object obj in Lg.rc.Tables["Clientes"].Select().Rows)
+                foreach (DataRow row in Lg.rc.Tables["Clientes"].Select().Rows)
                 {
-                    int id = int.Parse(((DataRow)obj)["ID"].ToString());
+                    int id = int.Parse(row["ID"].ToString());
                     // EsFrecuente counts the windows in its ref parameter, which must start at 0.
                     int realizadas = 0;
                     // A client counts as frequent according to EsFrecuente, given the current

@@ -109,9 +109,7 @@ namespace SelvoLix
             internal Datos_Hospedados GetHospedadosQueTerminanPeriodoEnXtiempo(uint xTiempo)
             {
                 // xTiempo is not used, so this returns every current stay.
-                Datos_Hospedados rdo = this.GetHospedados();
-
-                return rdo;
+                return this.GetHospedados();
             }
 
             internal Datos_Ventas GetVentasByCliente(int idCliente, bool orderDesc, bool soloNoCanceladas)

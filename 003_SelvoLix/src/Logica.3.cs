@@ -1537,9 +1537,8 @@ namespace SelvoLix
                 // Debt, good-buyer and frequent-client flags depend on the sales and payments
                 // imported above and on the thresholds just set. They must therefore be computed
                 // last, for every client.
-                foreach (Object rowClienteObj in Lg.rc.Tables["Clientes"].Select().Rows)
+                foreach (DataRow rowCliente in Lg.rc.Tables["Clientes"].Select().Rows)
                 {
-                    DataRow rowCliente = (DataRow)rowClienteObj;
                     int IDCliente = int.Parse(rowCliente["ID"].ToString());
                     LogicaGlobal.Lg.Finanzas.UpdateFlagClientesDeuda(IDCliente);
                     if (LogicaGlobal.Lg.Finanzas.EsBuenComprador(IDCliente, Config.Cfg.Perfil))
@@ -1550,9 +1549,8 @@ namespace SelvoLix
                 }
 
                 // The last food consumed is recomputed per pet only after all sales exist.
-                foreach (Object rowMascotaObj in Lg.rc.Tables["Mascotas"].Select().Rows)
+                foreach (DataRow rowMascota in Lg.rc.Tables["Mascotas"].Select().Rows)
                 {
-                    DataRow rowMascota = (DataRow)rowMascotaObj;
                     int IDMascota = int.Parse(rowMascota["ID"].ToString());
                     LogicaGlobal.Lg.Finanzas.UpdateFlagUltimoAlimentoConsumido(IDMascota);
                 }

@@ -13,7 +13,6 @@ using System.IO;
 using System.Data.OleDb;
 using System.Web;
 using System.Runtime.Serialization.Json;
-using System.Runtime.Serialization.Json;
 using System.Net.Mail;
 using System.Security.Cryptography;
 using System.ComponentModel.Design;
@@ -446,7 +445,7 @@ namespace SelvoLix
             }
 
         
-            ((RuntimeInsert)sender).SetValue("Clientes.FechaIngreso", System.DateTime.Now);
+            entryForm.SetValue("Clientes.FechaIngreso", System.DateTime.Now);
 
             return true;
 
@@ -509,7 +508,7 @@ namespace SelvoLix
 
 
                 DataGridViewTextBoxColumn col0 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-                ((DataGridViewTextBoxColumn)col0).DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                col0.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 col0.Width = 31;
                 grd.Columns.Add(col0);
 

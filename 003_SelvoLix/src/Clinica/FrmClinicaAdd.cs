@@ -47,7 +47,7 @@ namespace SelvoLix.Clinica
                 Modulo _modulo = new Modulo(Resources.Datos_UsuariosPermisosModulos_clinica,
                                       (Bitmap)Resources.ResourceManager.GetObject("Clinica57x41_1"),
                                       (Bitmap)Resources.ResourceManager.GetObject("Clinica57x41_0"),
-                                      (AddPanel)frmCli, (int)EnumModulo._Clinica);
+                                      frmCli, (int)EnumModulo._Clinica);
                 base.AddModulo(_modulo);
 
                 #endregion
@@ -62,7 +62,7 @@ namespace SelvoLix.Clinica
                 Modulo _modulo = new Modulo(Resources.Datos_UsuariosPermisosModulos_clinica_planificadas,
                                       (Bitmap)Resources.ResourceManager.GetObject("Vacunacion57x41_1"),
                                       (Bitmap)Resources.ResourceManager.GetObject("Vacunacion57x41_0"),
-                                      (AddPanel)frmPV, (int)EnumModulo._Planificadas);
+                                      frmPV, (int)EnumModulo._Planificadas);
                 base.AddModulo(_modulo);
 
                 #endregion
@@ -78,7 +78,7 @@ namespace SelvoLix.Clinica
                 Modulo _modulo = new Modulo(Resources.Datos_UsuariosPermisosModulos_clinica_ec,
                                             (Bitmap)Resources.ResourceManager.GetObject("EstComp57x41_1"),
                                             (Bitmap)Resources.ResourceManager.GetObject("EstComp57x41_0"),
-                                            (AddPanel)_frmEC, (int)EnumModulo._EstudiosComplementarios);
+                                            _frmEC, (int)EnumModulo._EstudiosComplementarios);
                 base.AddModulo(_modulo);
 
                 #endregion
@@ -93,7 +93,7 @@ namespace SelvoLix.Clinica
                 Modulo _modulo = new Modulo(Resources.Datos_UsuariosPermisosModulos_clinica_ei,
                                             (Bitmap)Resources.ResourceManager.GetObject("EstImg57x41_1"),
                                             (Bitmap)Resources.ResourceManager.GetObject("EstImg57x41_0"),
-                                            (AddPanel)_frmEI, (int)EnumModulo._EstudiosPorImagenes);
+                                            _frmEI, (int)EnumModulo._EstudiosPorImagenes);
                 base.AddModulo(_modulo);
                 #endregion
             }
@@ -105,8 +105,7 @@ namespace SelvoLix.Clinica
                 Hospedaje _frmH = new Hospedaje();
                 _frmH.regABM += new LogicaGlobal.RegInsertedUpdatedOrDeletedEventHandler(regABM_Event);
 
-                // Hospedaje uses typed resources and passes the panel without a cast, unlike the
-                // other sections.
+                // Hospedaje uses typed resources, unlike the other sections.
                 Modulo _modulo = new Modulo(Resources.propietarios_Hospedaje,
                                             Resources.Hospedaje1,
                                             Resources.Hospedaje0,

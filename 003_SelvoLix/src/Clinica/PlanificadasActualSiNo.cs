@@ -110,7 +110,7 @@ namespace SelvoLix.Clinica
 			// Prefills the category from the parent's filter unless it shows all categories.
 			if (GetPlanificadasUC().cmbCategorias.Text != "Todos")
 			{
-				var cmbTemp = (ComboBox)(object)frmInsert.RuntimeInsert.GetEntry("Productos.IDCategoria");
+				var cmbTemp = (ComboBox)frmInsert.RuntimeInsert.GetEntry("Productos.IDCategoria");
 				cmbTemp.SelectedIndex = cmbTemp.FindString(GetPlanificadasUC().cmbCategorias.Text);
 			}
 			// NoAction lets RegistryInserted hand the new row back to this strip.
