@@ -15,7 +15,7 @@ namespace SelvoLix.Tests
     sealed class ProgramHost : IDisposable
     {
         static readonly string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(ProgramHost).Assembly.Location),
-            "../../../003_SelvoLix/bin/Debug/SelvoLix.exe"));
+            "../../../SelvoLix/bin/Debug/SelvoLix.exe"));
         readonly AppDomain domain;
         public readonly Driver Driver;
 
