@@ -1,5 +1,5 @@
 -- The older version's data files (6.1) with the tables and columns that ConvertirAlNuevoSelvoLix reads, in Jet SQL
--- for the OleDb stand-in: a line "-- file.mdb" starts a file, each other line is one statement. Two clients, one pet.
+-- for the OleDb stand-in: a line "-- file.mdb" starts a file, each other line is one statement. Two clients, one pet, an article whose category was deleted, planned for the pet with no date, and an appointment with its alarm.
 -- clientes.mdb
 CREATE TABLE MLEspecies (ID COUNTER, Nom TEXT(50))
 CREATE UNIQUE INDEX PK_MLEspecies ON MLEspecies (ID) WITH PRIMARY
@@ -36,14 +36,16 @@ CREATE TABLE MAHemograma (ID COUNTER, idm LONG)
 CREATE TABLE MABio (ID COUNTER, idm LONG)
 CREATE TABLE MRayos (idray COUNTER, idm LONG)
 CREATE TABLE MEco (ideco COUNTER, idm LONG)
-CREATE TABLE ArtPlan (ID COUNTER, idm LONG, ida LONG)
+CREATE TABLE ArtPlan (ID COUNTER, idm LONG, ida LONG, Si LONG, rep DATETIME, Col DATETIME)
+INSERT INTO ArtPlan (idm, ida, Si) VALUES (1, 1, 0)
 CREATE TABLE MHospedaje (idcanil COUNTER, idm LONG)
 CREATE TABLE Consumo (ID COUNTER, idm LONG, ida LONG)
 -- finanzas.mdb
 CREATE TABLE FLCategorias (IDCat COUNTER, Nom TEXT(50), suministro TEXT(1), PorcentajeGanancia DOUBLE)
 CREATE UNIQUE INDEX PK_FLCategorias ON FLCategorias (IDCat) WITH PRIMARY
-CREATE TABLE Articulos (ida COUNTER, nom TEXT(100), idcat LONG)
+CREATE TABLE Articulos (ida COUNTER, nom TEXT(100), idcat LONG, uni TEXT(10), can DOUBLE, canUni DOUBLE, costoNeto CURRENCY, CostoImp CURRENCY, p1 CURRENCY, p2 CURRENCY, p3 CURRENCY, p4 CURRENCY, ventaImp DOUBLE, p1Porcentaje DOUBLE, p2Porcentaje DOUBLE, p3Porcentaje DOUBLE, p4Porcentaje DOUBLE, p1Calcular LONG, p2Calcular LONG, p3Calcular LONG, p4Calcular LONG, Min DOUBLE, CodigoProveedor TEXT(50), cb TEXT(50), vto LONG)
 CREATE UNIQUE INDEX PK_Articulos ON Articulos (ida) WITH PRIMARY
+INSERT INTO Articulos (nom, idcat, uni, can, canUni, costoNeto, CostoImp, p1, p2, p3, p4, ventaImp, p1Porcentaje, p2Porcentaje, p3Porcentaje, p4Porcentaje, p1Calcular, p2Calcular, p3Calcular, p4Calcular, Min, CodigoProveedor, cb, vto) VALUES ('Vacuna triple', 9, 'u', 10, 1, 100, 21, 200, 200, 200, 200, 21, 0, 0, 0, 0, 1, 1, 1, 1, 2, '', '', 0)
 CREATE TABLE Servicios (ID COUNTER, IDA LONG, tiempo LONG)
 CREATE TABLE ArtVenc (ID COUNTER, ida LONG)
 CREATE TABLE TiposFiscal (ID COUNTER, Nombre TEXT(50))
@@ -67,7 +69,8 @@ CREATE TABLE Usuarios (idu COUNTER, nom TEXT(50), up TEXT(50), ut TEXT(1))
 CREATE UNIQUE INDEX PK_Usuarios ON Usuarios (idu) WITH PRIMARY
 INSERT INTO Usuarios (nom, up, ut) VALUES ('Dra. Ruiz', 'clave', '0')
 CREATE TABLE Regimen (ID COUNTER, nom TEXT(50), reg MEMO)
-CREATE TABLE TareasAgenda (ID COUNTER, dia DATETIME, hor DATETIME)
+CREATE TABLE TareasAgenda (ID COUNTER, dia DATETIME, hor DATETIME, est BIT, ida LONG, tip LONG, des TEXT(100), ala DATETIME)
+INSERT INTO TareasAgenda (dia, hor, est, ida, tip, des, ala) VALUES (#2014-05-10#, #1899-12-30 09:30:00#, False, 1, 1, 'Vacunación', #1899-12-30 09:00:00#)
 -- os.mdb
 CREATE TABLE Cobradores (id COUNTER, nom TEXT(50))
 CREATE TABLE Medicos (id COUNTER, nom TEXT(50))

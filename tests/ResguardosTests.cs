@@ -65,6 +65,42 @@ namespace SelvoLix.Tests
                 Assert.Equal("Ana", host.Driver.EnVentana<string>(Clientes));
         }
 
+        [Fact]
+        public void ABrokenBackupIsNotRestoredAndTheDataStays()
+        {
+            using (ProgramHost host = Start())
+            {
+                Assert.Equal("False Ana", host.Driver.EnVentana<string>(f =>
+                {
+                    Logica.Lg.Update.InsertClientes("Ana", null, null, null, null, null, null, null);
+                    string carpeta = Path.Combine(Unidad().Name, "SelvoLixRes");
+                    Directory.CreateDirectory(carpeta);
+                    File.WriteAllText(Path.Combine(carpeta, DateTime.Now.ToShortDateString().Replace(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator, "-") + ".zip"), "no zip");
+                    return LG.Lg.Update.RestablecerResguardo(Unidad(), Once.LogicaGlobal.TipoAplicacion.SelvoLix) + " " + Clientes(f);
+                }));
+                Assert.StartsWith("message box: ", host.Driver.Errores.Single());
+            }
+        }
+
+        // Step 743 takes the service details off the products of a services category, and leaves the others'.
+        [Fact]
+        public void TheStep743TakesTheServiceDetailsOffServiceProductsOnly()
+        {
+            using (ProgramHost host = Start())
+                Assert.Equal("Baño", host.Driver.EnVentana<string>(f =>
+                {
+                    RuntimeConnection rc = Logica.Lg.rc;
+                    rc.ExecuteNonQuery("INSERT INTO ProductosCategorias (Nombre, EsCategoriaServicios) VALUES ('Consultas', -1)");
+                    object servicios = rc.ExecuteScalar("SELECT ID FROM ProductosCategorias WHERE Nombre = 'Consultas'");
+                    rc.ExecuteNonQuery("INSERT INTO Productos (Nombre, IDCategoria, IDUnidad, Cantidad) VALUES ('Consulta general', " + servicios + ", 16, 0)");
+                    rc.ExecuteNonQuery("INSERT INTO Productos (Nombre, IDCategoria, IDUnidad, Cantidad) VALUES ('Baño', 2, 16, 0)");
+                    rc.ExecuteNonQuery("INSERT INTO ProductosServicios (IDProducto, TiempoPromedio) SELECT ID, 30 FROM Productos WHERE Nombre IN ('Consulta general', 'Baño')");
+                    LG.Lg.Update.Update_743_102();
+                    return string.Join(" ", rc.ExecuteDataTable("SELECT Productos.Nombre FROM ProductosServicios INNER JOIN Productos ON ProductosServicios.IDProducto = Productos.ID " +
+                        "WHERE Productos.Nombre IN ('Consulta general', 'Baño')").Rows.Cast<DataRow>().Select(r => r[0]));
+                }));
+        }
+
         static string Archivo(string nombre)
         {
             return Path.Combine(Path.GetDirectoryName(typeof(ResguardosTests).Assembly.Location), "../..", nombre);
@@ -95,7 +131,9 @@ namespace SelvoLix.Tests
                     "Gómez, Laura | Centro / Norte | San Martín 120 | 4444-1111, 15-2222 | laura@correo.example | Cartel | 1 | False",
                     "Pérez, Jorge |  | Belgrano 45 | 4444-3333 |  | Cartel | 2 | True",
                     "Toby | Gómez, Laura | Boxer | Atigrado | Manso | Macho | 24.5 | 1 | Control anual | Dra. Ruiz",
-                    "Veterinaria del Centro" }, host.Driver.EnVentana<string[]>(Importar));
+                    "Veterinaria del Centro",
+                    "Vacuna triple | Categoría eliminada | 1",
+                    "Vacunación | Toby | 2014-05-10 09:30 | 2014-05-10 09:00" }, host.Driver.EnVentana<string[]>(Importar));
                 Assert.Empty(host.Driver.Errores);
             }
         }
@@ -105,6 +143,9 @@ namespace SelvoLix.Tests
         {
             string ruta = Path.Combine(Unidad().Name, "ResguardosDrVet", "05-08-2014") + Path.DirectorySeparatorChar;
             ArchivosViejos(ruta);
+            // The agenda types, the second of which the imported appointments take.
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO AgendaTipos (Nombre) VALUES ('Turno')");
+            Logica.Lg.rc.ExecuteNonQuery("INSERT INTO AgendaTipos (Nombre) VALUES ('Control')");
             Assert.True(Logica.Lg.Update.ConvertirAlNuevoSelvoLix(ruta));
             RuntimeConnection rc = Logica.Lg.rc;
             return rc.ExecuteDataTable("SELECT Clientes.Nombre, ListaRegiones.Nombre, Direccion, Telefonos, Emails, ClientesMarketing.Nombre, CodigoPersonalizado, FaltaEmail " +
@@ -116,7 +157,12 @@ namespace SelvoLix.Tests
                 "LEFT JOIN MascotasCaracteres ON Mascotas.IDCaracter = MascotasCaracteres.ID) LEFT JOIN MascotasSexos ON Mascotas.IDSexo = MascotasSexos.ID) " +
                 "LEFT JOIN MascotasAmpliado ON Mascotas.ID = MascotasAmpliado.IDMascota) LEFT JOIN MascotasClinica ON Mascotas.ID = MascotasClinica.IDMascota) " +
                 "LEFT JOIN MascotasClinicaExploracion ON MascotasClinica.ID = MascotasClinicaExploracion.IDMascotasClinica) LEFT JOIN Usuarios ON MascotasClinica.IDUsuario = Usuarios.ID").Rows.Cast<DataRow>())
-                .Select(r => string.Join(" | ", r.ItemArray)).Concat(new[] { Once.Config.Config.Cfg.General.DatosVeterinaria.RazonSocial }).ToArray();
+                .Select(r => string.Join(" | ", r.ItemArray)).Concat(new[] { Once.Config.Config.Cfg.General.DatosVeterinaria.RazonSocial })
+                .Concat(rc.ExecuteDataTable("SELECT Productos.Nombre, ProductosCategorias.Nombre, (SELECT COUNT(*) FROM Suministro WHERE Suministro.IDProducto = Productos.ID) " +
+                "FROM Productos INNER JOIN ProductosCategorias ON Productos.IDCategoria = ProductosCategorias.ID WHERE Productos.Nombre = 'Vacuna triple'").Rows.Cast<DataRow>()
+                .Select(r => string.Join(" | ", r.ItemArray)))
+                .Concat(rc.ExecuteDataTable("SELECT Descripcion, Mascotas.Nombre, FechaHora, Alarma FROM Agenda INNER JOIN Mascotas ON Agenda.IDMascota = Mascotas.ID").Rows.Cast<DataRow>()
+                .Select(r => r[0] + " | " + r[1] + " | " + Convert.ToDateTime(r[2]).ToString("yyyy-MM-dd HH:mm") + " | " + Convert.ToDateTime(r[3]).ToString("yyyy-MM-dd HH:mm"))).ToArray();
         }
 
         // Restablecer in the settings window, on the drive given, answering Yes to its questions.

@@ -102,6 +102,7 @@ namespace Once.LogicaGlobal
 
             public bool RestablecerResguardo(DriveInfo drive, TipoAplicacion tipoAplicacion)
             {
+                string tempResDir = null;
                 try
                 {
                     //Cerramos la conexión a la base:
@@ -142,7 +143,7 @@ namespace Once.LogicaGlobal
 
                     //Hacemos un backup antes de clickear el botón para el futuro caso
                     //que tmb el resguardo que estamos instalando esté corrupto:
-                    string tempResDir = GenerarTempResActual(drDir);
+                    tempResDir = GenerarTempResActual(drDir);
 
                     //Limpiamos lo que estamos por reemplazar:
                     File.Delete(drDir + "db.accdb");
@@ -167,6 +168,19 @@ namespace Once.LogicaGlobal
                 }
                 catch (Exception ex)
                 {
+                    // A restore that fails once the current data is cleared puts back the copy taken before.
+                    if (tempResDir != null && File.Exists(tempResDir + "db.accdb"))
+                    {
+                        string drDir = LogicaGlobal.Lg.Inicio.GetAppDataDir();
+                        File.Copy(tempResDir + "db.accdb", drDir + "db.accdb", true);
+                        foreach (string carpeta in new string[] { "rc\\", "rec\\" })
+                        {
+                            if (Directory.Exists(drDir + carpeta))
+                                Directory.Delete(drDir + carpeta, true);
+                            if (Directory.Exists(tempResDir + carpeta))
+                                Once.Lib.IO.DirectoryCopy(tempResDir + carpeta, drDir + carpeta, true);
+                        }
+                    }
                     LogicaGlobal.Lg.rc.OpenConnection();
                     Lib.DisplayMessages.Informacion(ex.Message);
 
@@ -182,7 +196,7 @@ namespace Once.LogicaGlobal
                 //  Es necesario sacarlo para mostrar correctamente la lista de productos y servicios relacionados entre sí.
                 string sql = "SELECT * FROM Productos LEFT JOIN ProductosCategorias " +
                              "ON Productos.IDCategoria = ProductosCategorias.ID " +
-                             "WHERE ProductosCategorias.EsCategoriaServicios = 0";
+                             "WHERE ProductosCategorias.EsCategoriaServicios = -1";
 
                 foreach (System.Data.DataRow row in LogicaGlobal.Lg.rc.ExecuteDataTable(sql).Rows)
                 {

@@ -803,9 +803,10 @@ namespace SelvoLix
                 {
                     // The old category id is turned into a name and matched by name in the new
                     // table. If the old category no longer exists, ExecuteScalar returns null and
-                    // the ToString on it throws.
+                    // idcat stays null.
                     object idcat = rcFinanzas.ExecuteScalar("SELECT Nom FROM FLCategorias WHERE IDCat = " + row["idcat"].ToString());
-                    idcat = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(idcat.ToString());
+                    if (idcat != null)
+                        idcat = Lg.rc.Tables["ProductosCategorias"].FindDescriptor(idcat.ToString());
                     // Products whose category is not found go into one shared "Categoría
                     // eliminada" category. It is created the first time it is needed and reused
                     // after that.
@@ -878,8 +879,9 @@ namespace SelvoLix
                             // The old Si code decides the dates. With 1 or 3, the next date comes
                             // from rep, and Col, when set, replaces rep as the last rabies shot.
                             // With 0 or 2, only the next date is set, from rep. With 4, both dates
-                            // come from Col. Any other code leaves the next date at
-                            // DateTime.MinValue and the rabies date null.
+                            // come from Col. Any other code, or an empty rep with 0 or 2 or an empty
+                            // Col with 4, leaves the next date at DateTime.MinValue and the rabies
+                            // date null.
                             if (row["Si"].ToString() == "1" || row["Si"].ToString() == "3")
                             {
                                 if (row["rep"] != DBNull.Value)
@@ -890,9 +892,9 @@ namespace SelvoLix
                                 if (row["Col"] != DBNull.Value)
                                     fechaUltimaVacunaAntiRabica = DateTime.Parse(row["Col"].ToString());
                             }
-                            else if (row["Si"].ToString() == "0" || row["Si"].ToString() == "2")
+                            else if ((row["Si"].ToString() == "0" || row["Si"].ToString() == "2") && row["rep"] != DBNull.Value)
                                 fechaSuministroProximo = DateTime.Parse(row["rep"].ToString());
-                            else if (row["Si"].ToString() == "4")
+                            else if (row["Si"].ToString() == "4" && row["Col"] != DBNull.Value)
                             {
                                 fechaUltimaVacunaAntiRabica = DateTime.Parse(row["Col"].ToString());
                                 fechaSuministroProximo = DateTime.Parse(row["col"].ToString());
@@ -1484,11 +1486,11 @@ namespace SelvoLix
                                 {
                                     clienteID = Lg.rc.Tables["MascotasAmpliado"].FindScalar("CodigoPersonalizado", rowAgenda["ida"], "IDMascota");
                                     if (clienteID != null && clienteID.ToString() != "")
-                                        InsertAgenda(rowAgenda["des"], fechaHora, rowAgenda["ala"], idUsuarioAdministracionInt, modo, auxTipo, clienteID, ((IDNombre)LogicaGlobal.Lg.Propietarios.GetClienteByIDMascota_DoctorVet(int.Parse(clienteID.ToString()))).Id, estado, null);
+                                        InsertAgenda(rowAgenda["des"], fechaHora, avisar, idUsuarioAdministracionInt, modo, auxTipo, clienteID, ((IDNombre)LogicaGlobal.Lg.Propietarios.GetClienteByIDMascota_DoctorVet(int.Parse(clienteID.ToString()))).Id, estado, null);
                                     else
                                     {
                                         clienteID = Lg.rc.Tables["ClientesAmpliado"].FindScalar("CodigoPersonalizado", rowAgenda["ida"], "IDCliente");
-                                        InsertAgenda(rowAgenda["des"], fechaHora, rowAgenda["ala"], idUsuarioAdministracionInt, modo, auxTipo, null, clienteID, estado, null);
+                                        InsertAgenda(rowAgenda["des"], fechaHora, avisar, idUsuarioAdministracionInt, modo, auxTipo, null, clienteID, estado, null);
                                     }
                                 }
                             }
