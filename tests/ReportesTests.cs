@@ -104,6 +104,11 @@ namespace SelvoLix.Tests
                 "Mascotas.Nombre", "Michi", "Toby");
             if (!deHoy.Contains("Michi 0") || deHoy.Contains(" 1"))
                 faltas.Add("for today: " + deHoy);
+            // Neither owner has communication settings, so neither is listed for home visits.
+            foreach (var domiciliarias in new[] { listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias(hoy.AddDays(-1), hoy.AddDays(1)),
+                Logica.Lg.Listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias(hoy.AddDays(-1), hoy.AddDays(1)) })
+                if (Filas(domiciliarias, "Mascotas.Nombre", "Michi", "Toby") != "")
+                    faltas.Add("home visits: " + Filas(domiciliarias, "Mascotas.Nombre", "Michi", "Toby"));
             return faltas.ToArray();
         }
 

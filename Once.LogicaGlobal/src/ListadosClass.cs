@@ -271,16 +271,16 @@ namespace Once.LogicaGlobal
             /// <returns></returns>
             public Datos_Suministro GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias(DateTime desde, DateTime hasta)
             {
-                // Same filter as above, but it first drops clients without PlanificadasTarea.
-                // bool.Parse throws if that column is DBNull, which is possible for a client with
-                // no ClientesComunicacion row because of the LEFT JOIN.
+                // Same filter as above, but it first drops clients without PlanificadasTarea,
+                // as well as a client with no ClientesComunicacion row, whose column is DBNull
+                // because of the LEFT JOIN.
                 Datos_Suministro datos = GetSuministroPlanificado(desde, hasta);
 
                 List<DataRow> selec = new List<DataRow>();
 
                 foreach (DataRow dr in datos.tabla.Rows)
                 {
-                    if (!bool.Parse(dr["ClientesComunicacion.PlanificadasTarea"].ToString()))
+                    if (dr["ClientesComunicacion.PlanificadasTarea"] == DBNull.Value || !bool.Parse(dr["ClientesComunicacion.PlanificadasTarea"].ToString()))
                     {
                         selec.Add(dr);
                         continue;
@@ -388,11 +388,11 @@ namespace Once.LogicaGlobal
                 }
                 else
                 {
-                    sql = "SELECT DISTINCT Clientes.ID AS 'Clientes.ID', Clientes.Nombre AS 'Clientes.Nombre', Clientes.Emails AS 'Clientes.Emails' (SELECT SUM(VentasPagos.Pago) FROM (VentasPagos LEFT JOIN Ventas ON VentasPagos.IDVenta = Ventas.ID)" +
-                        " WHERE VentasPagos.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalPagos, (SELECT SUM(Ventas.Total) FROM Ventas WHERE Ventas.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalVentas,"
-                        + " (TotalVentas - TotalPagos) AS SaldoTotal "
-                        + " FROM Clientes "
-                        + " ORDER BY Clientes.Nombre WHERE SaldoTotal > 0 ";
+                    // SQL Server reads no alias of the same SELECT, so the sums come from a derived table.
+                    sql = "SELECT *, (TotalVentas - TotalPagos) AS SaldoTotal FROM (SELECT DISTINCT Clientes.ID AS 'Clientes.ID', Clientes.Nombre AS 'Clientes.Nombre', Clientes.Emails AS 'Clientes.Emails', (SELECT ISNULL(SUM(VentasPagos.Pago), 0) FROM (VentasPagos LEFT JOIN Ventas ON VentasPagos.IDVenta = Ventas.ID)" +
+                        " WHERE VentasPagos.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalPagos, (SELECT SUM(Ventas.Total) FROM Ventas WHERE Ventas.Cancelado = 0 AND Ventas.IDCliente = Clientes.ID) AS TotalVentas"
+                        + " FROM Clientes) AS Deudores "
+                        + " WHERE (TotalVentas - TotalPagos) > 0 ORDER BY [Clientes.Nombre]";
                 }
 
                 datos.tabla = Lg.rc.ExecuteDataTable(sql);

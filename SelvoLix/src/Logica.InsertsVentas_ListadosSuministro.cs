@@ -527,8 +527,9 @@ namespace SelvoLix
                 foreach (DataRow row in datos.tabla.Rows)
                 {
                     // The flag is read through bool.Parse, so its text must be "True" or "False",
-                    // ignoring case. Any other text throws FormatException.
-                    if (!bool.Parse(row["ClientesComunicacion.PlanificadasTarea"].ToString()))
+                    // ignoring case; a client with no ClientesComunicacion row (DBNull from the
+                    // LEFT JOIN) is not marked either.
+                    if (row["ClientesComunicacion.PlanificadasTarea"] == System.DBNull.Value || !bool.Parse(row["ClientesComunicacion.PlanificadasTarea"].ToString()))
                     {
                         datarowsBorrar.Add(row);
                     }
