@@ -246,6 +246,15 @@ namespace SelvoLix.Tests
                     faltas.Add("payment " + pago["ID"] + " not cancelled");
             if (ProgramaFinanzas.Numero(rc.Tables["ClientesFlags"].FindScalar(cliente, "Deuda")) != 0)
                 faltas.Add("debt left after cancelling");
+
+            // A cancelled payment that keeps its amount, as an imported quote's does, leaves the day's cash as it was.
+            DataGridView info = ProgramaFinanzas.Control<DataGridView>(finanzas, "grdInfo");
+            finanzas.UpdateUI();
+            decimal enCaja = ProgramaFinanzas.Numero(info.Rows[0].Cells["Valor"].Value);
+            ProgramaFinanzas.Insertar("VentasPagos", "IDVenta, IDUsuario, FechaHora, IDTipoPago, Pago, Cancelado", venta, 1, DateTime.Now, 1, 500, -1);
+            finanzas.UpdateUI();
+            if (ProgramaFinanzas.Numero(info.Rows[0].Cells["Valor"].Value) != enCaja)
+                faltas.Add("cancelled payment in the day's cash");
             return faltas.ToArray();
         }
 

@@ -93,7 +93,7 @@ namespace Once.LogicaGlobal
                         pagosEntradas.Add(drr["Nombre"].ToString(), 0);
                 }
                 
-                sqlMovimientos = "SELECT VentasPagos.Pago, ListaTiposPagos.Nombre FROM (VentasPagos LEFT JOIN ListaTiposPagos ON VentasPagos.IDTipoPago = ListaTiposPagos.ID) WHERE DATEVALUE(VentasPagos.FechaHora) BETWEEN " + Lg.rc.GetSQLString(desde, true) +
+                sqlMovimientos = "SELECT VentasPagos.Pago, ListaTiposPagos.Nombre FROM (VentasPagos LEFT JOIN ListaTiposPagos ON VentasPagos.IDTipoPago = ListaTiposPagos.ID) WHERE VentasPagos.Cancelado = 0 AND DATEVALUE(VentasPagos.FechaHora) BETWEEN " + Lg.rc.GetSQLString(desde, true) +
                     " AND " + Lg.rc.GetSQLString(hasta, true);
 
                 var datos = Lg.rc.ExecuteDataTable(sqlMovimientos);
@@ -119,7 +119,7 @@ namespace Once.LogicaGlobal
                         pagosSalidas.Add(drr["Nombre"].ToString(), 0);
                 }
 
-                sqlMovimientos = "SELECT ComprasPagos.Pago, ListaTiposPagos.Nombre FROM (ComprasPagos LEFT JOIN ListaTiposPagos ON ComprasPagos.IDTipoPago = ListaTiposPagos.ID) WHERE DATEVALUE(ComprasPagos.FechaHora) BETWEEN " + Lg.rc.GetSQLString(desde, true) +
+                sqlMovimientos = "SELECT ComprasPagos.Pago, ListaTiposPagos.Nombre FROM (ComprasPagos LEFT JOIN ListaTiposPagos ON ComprasPagos.IDTipoPago = ListaTiposPagos.ID) WHERE ComprasPagos.Cancelado = 0 AND DATEVALUE(ComprasPagos.FechaHora) BETWEEN " + Lg.rc.GetSQLString(desde, true) +
                     " AND " + Lg.rc.GetSQLString(hasta, true);
 
                 var datosPagosSalidas = Lg.rc.ExecuteDataTable(sqlMovimientos);
