@@ -277,6 +277,15 @@ namespace SelvoLix.Tests
             var faltas = new List<string>();
             string archivo;
             RuntimeConnection rc = Tablas(out archivo);
+            // A table with only a named configuration still gets its default one.
+            RuntimeGridConfig porDefecto = rc.Config.GetGridConfig(rc.UserID, "Especies", "Default");
+            rc.Config.GetGridConfig(rc.UserID, "Especies", "Propia");
+            rc.Config.DeleteGridConfig(porDefecto);
+            rc.Config.GetSearchConfig("Especies", "Propia");
+            rc.Config.GetInsertConfig("Especies", "Propia");
+            if (rc.Config.GetGridConfig(rc.UserID, "Especies", "Default") == null || rc.Config.GetSearchConfig(rc.UserID, "Especies", "Default") == null
+                || rc.Config.GetInsertConfig(rc.UserID, "Especies", "Default") == null)
+                faltas.Add("no default configuration beside a named one");
             rc.ExecuteNonQuery("INSERT INTO Razas (Nombre) VALUES ('Siames')");
             Form ventana = new Form();
             RuntimeGrid grilla = new RuntimeGrid();

@@ -603,6 +603,13 @@ namespace Once.Data
                         break;
                     }
                 }
+                //Si solo hay confs con nombre, creo la "Default"
+                if (src == null)
+                {
+                    src = new RuntimeSearchConfig(rc, userID, table, "Default");
+                    searchConfigs.Add(src);
+                    src.RuntimeConfig = this;
+                }
             }
             else
             {
@@ -710,6 +717,13 @@ namespace Once.Data
                         src = rsc;
                         break;
                     }
+                }
+                //Si solo hay confs con nombre, creo la "Default"
+                if (src == null)
+                {
+                    src = new RuntimeGridConfig(rc, userID, table, "Default");
+                    gridConfigs.Add(src);
+                    src.RuntimeConfig = this;
                 }
             }
             else
@@ -906,6 +920,14 @@ namespace Once.Data
                         src = rsc;
                         break;
                     }
+                }
+                //Si solo hay confs con nombre, creo la "Default"
+                if (src == null)
+                {
+                    src = new RuntimeInsertConfig(rc, userID, table, "Default");
+                    CloneRuntimeInsertConfig(this.GlobalRuntimeInsertConfig, src);
+                    insertConfigs.Add(src);
+                    src.RuntimeConfig = this;
                 }
             }
             else
