@@ -161,6 +161,12 @@ namespace SelvoLix.Tests
                 faltas.Add("owner not found by name");
             if (!Igual(Mascotas(p).SelectedID, firulais) || Mascotas(p).GetEntry("Mascotas.Nombre").Text != "Firulais")
                 faltas.Add("the found owner's pet not shown");
+
+            // A letter that cannot go out for want of an address flags the address, and leaves the e-mail's flag.
+            object faltaEmail = Valor("SELECT FaltaEmail FROM ClientesFlags WHERE IDCliente = " + bruno);
+            LG.Lg.Propietarios.UpdateClientesFlagsSetFaltaDatosMedio(Convert.ToInt32(bruno), Once.LogicaGlobal.TiposMediosTareasDoctorVet.Carta, true);
+            if (!Convert.ToBoolean(Valor("SELECT FaltaDireccion FROM ClientesFlags WHERE IDCliente = " + bruno)) || !Equals(Valor("SELECT FaltaEmail FROM ClientesFlags WHERE IDCliente = " + bruno), faltaEmail))
+                faltas.Add("missing address not flagged");
             return faltas.ToArray();
         }
 

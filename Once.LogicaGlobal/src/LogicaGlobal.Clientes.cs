@@ -332,14 +332,19 @@ namespace Once.LogicaGlobal
 
         public void UpdateClientesFlagsSetFaltaDatosMedio(int idCliente, TiposMediosTareasDoctorVet tipoMedio, bool valor)
         {
+            // The flag of the data that the medium needs: the address for a letter, the phone for a
+            // text message or a call, the WhatsApp number; e-mail and the other media set FaltaEmail.
+            string campo = tipoMedio == TiposMediosTareasDoctorVet.Carta ? "FaltaDireccion"
+                : tipoMedio == TiposMediosTareasDoctorVet.Sms || tipoMedio == TiposMediosTareasDoctorVet.LlamadoTelefoniaFija ? "FaltaTelefono"
+                : tipoMedio == TiposMediosTareasDoctorVet.WhatsApp ? "FaltaWhatsApp" : "FaltaEmail";
             if (!Lg.rc.Tables["ClientesFlags"].ExistsID(idCliente))
             {
-                // A new row is created with only FaltaEmail set, whatever tipoMedio is; the other
-                // flags take the table defaults.
-                Lg.rc.ExecuteNonQuery("INSERT INTO ClientesFlags (IDCliente, FaltaEmail) VALUES (" + idCliente.ToString() + ", " + Lg.rc.GetSQLString(valor) + ")");
+                // A new row is created with only that flag set; the other flags take the table
+                // defaults.
+                Lg.rc.ExecuteNonQuery("INSERT INTO ClientesFlags (IDCliente, " + campo + ") VALUES (" + idCliente.ToString() + ", " + Lg.rc.GetSQLString(valor) + ")");
                 return;
             }
-            Lg.rc.ExecuteNonQuery("UPDATE ClientesFlags SET FaltaEmail = " + Lg.rc.GetSQLString(valor) + " WHERE IDCliente = " + idCliente.ToString());
+            Lg.rc.ExecuteNonQuery("UPDATE ClientesFlags SET " + campo + " = " + Lg.rc.GetSQLString(valor) + " WHERE IDCliente = " + idCliente.ToString());
         }
 
         public Cliente GetClienteByIDSuministro(int idSuministro)
