@@ -67,18 +67,19 @@ namespace SelvoLix.Hoy
 
         private void Lg_RealizacionTareasTermino()
         {
-            this.SuspendLayout();
             // Invoke runs Cargar2 on the thread that owns tblHoy's handle and waits until the
-            // board has been reloaded, so the controls are only touched from that thread.
+            // board has been reloaded, so the controls, and their layout, are only touched from
+            // that thread.
             this.tblHoy.Invoke(new Cargar(Cargar2), new object[] { this.tblHoy, DateTime.Now });
             ejecucionDeTareasTermino = true;
-            this.ResumeLayout();
         }
 
         public delegate void Cargar(TableLayoutPanel t, DateTime date);
         private void Cargar2(TableLayoutPanel t, DateTime date)
         {
+            this.SuspendLayout();
             Logica.Lg.Hoy.CargarPizarra_NoDinamico(t, date);
+            this.ResumeLayout();
         }
 
         private void Lg_CreacionTareasInicioFinalizada()
