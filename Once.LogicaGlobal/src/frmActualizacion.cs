@@ -28,7 +28,7 @@ namespace Once.LogicaGlobal
                     downloadTxtPath = "http://www.vendor.example/selvolix/download/ver.txt";
                     downloadTxtInfoPath = "http://www.vendor.example/selvolix/download/vertxt.txt";
                     updateFile = "actSelvoLix";
-                    downloadFilePath = "http://www.vendor.example/selvolix/download/";
+                    downloadFilePath = "https://www.vendor.example/selvolix/download/";
                     break;
                 case TipoAplicacion.DoctorGes:
                     this.Text = Once.LogicaGlobal.Properties.Resources.frmAtualizacion_FormTitle_DoctorGes;
@@ -37,7 +37,7 @@ namespace Once.LogicaGlobal
                     downloadTxtPath = "http://www.vendor.example/doctorges/download/ver.txt";
                     downloadTxtInfoPath = "http://www.vendor.example/doctorges/download/vertxt.txt";
                     updateFile = "actDoctorGes";
-                    downloadFilePath = "http://www.vendor.example/doctorges/download/";
+                    downloadFilePath = "https://www.vendor.example/doctorges/download/";
                     break;
                 default:
                     break;
