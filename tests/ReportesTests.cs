@@ -107,8 +107,11 @@ namespace SelvoLix.Tests
             // Neither owner has communication settings, so neither is listed for home visits.
             foreach (var domiciliarias in new[] { listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias(hoy.AddDays(-1), hoy.AddDays(1)),
                 Logica.Lg.Listados.GetSuministroPlanificadoQueDeberiaSuministrarseOSeSuministroEnIntervalo_YNoFueraDeEl_SoloDomiciliarias(hoy.AddDays(-1), hoy.AddDays(1)) })
-                if (Filas(domiciliarias, "Mascotas.Nombre", "Michi", "Toby") != "")
-                    faltas.Add("home visits: " + Filas(domiciliarias, "Mascotas.Nombre", "Michi", "Toby"));
+            {
+                string listadas = Filas(domiciliarias, "Mascotas.Nombre", "Michi", "Toby");
+                if (listadas != "")
+                    faltas.Add("home visits: " + listadas);
+            }
             return faltas.ToArray();
         }
 
